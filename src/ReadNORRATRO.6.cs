@@ -1,0 +1,160 @@
+using System;
+using System.Text;
+using System.Data.SQLite;
+using System.IO;
+using System.Windows.Forms;
+using System.Windows;
+using System.Runtime.CompilerServices;
+
+namespace TORLAREL
+{
+    public partial class ReadNORRATRO
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void WriteSupportReport()
+        {
+            // These are 1-based floor numbers. Every lookup into the per-floor support arrays
+            // subtracts 1, so entry 1 reads index 0.
+            int[] floorNumbers;
+            floorNumbers = new int[1] { 1 };
+            // FileMode.Create truncates any existing file at SavePath, so each run replaces the
+            // report rather than appending to it.
+            System.IO.FileStream stream; stream = System.IO.File.Open(SavePath, System.IO.FileMode.Create);
+            System.IO.StreamWriter writer;
+            writer = new System.IO.StreamWriter(stream, Encoding.Default);
+            // The row number runs across all floors in this report. It is incremented before it is
+            // written, so the first support row is numbered 1.
+            int counter;
+            counter = 0;
+            writer.Write(TextResources.StringTable.DecodeLookup(11176));
+            writer.Write(TextResources.StringTable.DecodeLookup(268));
+            // The header gives the number of floors in the report. This count is what follows the
+            // first line break.
+            writer.Write(TextResources.StringTable.DecodeLookup(11192) + floorNumbers.Length.ToString());
+            writer.Write(TextResources.StringTable.DecodeLookup(268));
+
+            for (int f = 0; f < floorNumbers.Length; f++)
+            {
+                writer.Write(TextResources.StringTable.DecodeLookup(11216) + floorNumbers[f].ToString());
+                writer.Write(TextResources.StringTable.DecodeLookup(268));
+                // The floor header states how many supports follow. Keep it in step with the loop
+                // bound below so that a reader can count the rows.
+                writer.Write(TextResources.StringTable.DecodeLookup(11226) + NORRATROPlateSupport.MdlSupportID[floorNumbers[f] - 1].Length.ToString());
+                writer.Write(TextResources.StringTable.DecodeLookup(268));
+                writer.Write(TextResources.StringTable.DecodeLookup(11248));
+                writer.Write(TextResources.StringTable.DecodeLookup(268));
+                for (int s = 0; s < NORRATROPlateSupport.MdlSupportID[floorNumbers[f] - 1].Length; s++)
+                {
+                    writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(11362) + floorNumbers[f].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.SIMIndex[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.StartLoc[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.EndLoc[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.LeftArea[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.RightArea[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(712));
+                    writer.Write(TextResources.StringTable.DecodeLookup(268));
+                }
+            }
+            // The writer is closed before the stream so that its buffered text is flushed into the
+            // file first.
+            writer.Close();
+            stream.Close();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void WriteFloorPlateReport(string path, int elevation)
+        {
+            int floorIndex;
+            floorIndex = -1;
+            // The loop never breaks, so when several floors fall within tolerance, the last match
+            // is used.
+            for (int f = 0; f < FloorData.FloorNum; f++)
+            {
+                // A floor's top is its base level plus its storey height. Matching allows a
+                // difference under 10 units, e.g. LevelB 3000 and Height 3000 match an elevation
+                // of 6005 (difference 5) but not 6010.
+                if (Math.Abs(FloorData.LevelB[f] + FloorData.Height[f] - elevation) < 10)
+                {
+                    floorIndex = f;
+                }
+            }
+            System.IO.FileStream stream; stream = System.IO.File.Open(path, System.IO.FileMode.Create);
+            System.IO.StreamWriter writer;
+            writer = new System.IO.StreamWriter(stream, Encoding.Default);
+            // One counter numbers both sections. Slab rows carry on from the last support row,
+            // e.g. 4 supports give the first slab row number 5.
+            int counter;
+            counter = 0;
+            writer.Write(TextResources.StringTable.DecodeLookup(11216) + FloorData.SIMIndex[floorIndex].ToString());
+            writer.Write(TextResources.StringTable.DecodeLookup(268));
+            writer.Write(TextResources.StringTable.DecodeLookup(11226) + NORRATROPlateSupport.MdlSupportID[floorIndex].Length.ToString());
+            writer.Write(TextResources.StringTable.DecodeLookup(268));
+            writer.Write(TextResources.StringTable.DecodeLookup(11248));
+            writer.Write(TextResources.StringTable.DecodeLookup(268));
+            for (int s = 0; s < NORRATROPlateSupport.MdlSupportID[floorIndex].Length; s++)
+            {
+                writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(11362) + FloorData.SIMIndex[floorIndex].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.SIMIndex[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.StartLoc[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.EndLoc[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.LeftArea[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.RightArea[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(712));
+                writer.Write(TextResources.StringTable.DecodeLookup(268));
+            }
+            writer.Write(TextResources.StringTable.DecodeLookup(11396) + NORRATROPlate.MdlPlateID[floorIndex].Length.ToString());
+            writer.Write(TextResources.StringTable.DecodeLookup(268));
+            writer.Write(TextResources.StringTable.DecodeLookup(11414));
+            writer.Write(TextResources.StringTable.DecodeLookup(268));
+            for (int p = 0; p < NORRATROPlate.SIMIndex[floorIndex].Length; p++)
+            {
+                // Each slab row gives the floor's mapped index, the slab's mapped index, the
+                // number of location points, the room-hole flag and the thickness. Its
+                // mapped-index list and point list follow.
+                writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(6940) + FloorData.SIMIndex[floorIndex].ToString() + TextResources.StringTable.DecodeLookup(694) + NORRATROPlate.SIMIndex[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlLocArr[floorIndex][p].Length.ToString() + TextResources.StringTable.DecodeLookup(3292) + NORRATROPlate.MdlIsRoomHole[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlThick[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(694));
+                for (int k = 0; k < NORRATROPlate.SIMIndexArr[floorIndex][p].Length; k++)
+                {
+                    writer.Write(NORRATROPlate.SIMIndexArr[floorIndex][p][k].ToString() + TextResources.StringTable.DecodeLookup(688));
+                }
+                writer.Write(TextResources.StringTable.DecodeLookup(384));
+                // Points are written after their count from the row header, so a reader can split
+                // the list.
+                for (int n = 0; n < NORRATROPlate.MdlLocArr[floorIndex][p].Length; n++)
+                {
+                    writer.Write(TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlLocArr[floorIndex][p][n].ToString());
+                }
+                // The X and Y reinforcement and the reinforcement angle close each slab row, after
+                // the point list.
+                writer.Write(TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlRebarX[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlRebarY[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlRebarAngle[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(384));
+                writer.Write(TextResources.StringTable.DecodeLookup(268));
+            }
+            writer.Close();
+            stream.Close();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static ReadNORRATRO()
+        {
+            LookupText01 = TextResources.StringTable.DecodeLookup(11584);
+            LookupText02 = TextResources.StringTable.DecodeLookup(11606);
+            LookupText03 = TextResources.StringTable.DecodeLookup(11636);
+            LookupText04 = TextResources.StringTable.DecodeLookup(11656);
+            LookupText05 = TextResources.StringTable.DecodeLookup(11674);
+            LookupText06 = TextResources.StringTable.DecodeLookup(11692);
+            LookupText07 = TextResources.StringTable.DecodeLookup(11712);
+            LookupText08 = TextResources.StringTable.DecodeLookup(11738);
+            LookupText09 = TextResources.StringTable.DecodeLookup(11762);
+            LookupText10 = TextResources.StringTable.DecodeLookup(11794);
+            LookupText12 = TextResources.StringTable.DecodeLookup(11846);
+            LookupText13 = TextResources.StringTable.DecodeLookup(11870);
+            LookupText14 = TextResources.StringTable.DecodeLookup(11894);
+            LookupText15 = TextResources.StringTable.DecodeLookup(11912);
+            CantiPlateSql = TextResources.StringTable.DecodeLookup(11946);
+            ColumnTypeSql = TextResources.StringTable.DecodeLookup(11974);
+            ColumnSegSql = TextResources.StringTable.DecodeLookup(11998);
+            ColCapSql = TextResources.StringTable.DecodeLookup(12020);
+            BraceTypeSql = TextResources.StringTable.DecodeLookup(12050);
+            LookupText21 = TextResources.StringTable.DecodeLookup(12078);
+            LookupText22 = TextResources.StringTable.DecodeLookup(12104);
+            BeamDataQuery = TextResources.StringTable.DecodeLookup(11846);
+            BeamPropertyQuery = TextResources.StringTable.DecodeLookup(12136);
+            BeamForceQuery = TextResources.StringTable.DecodeLookup(12168);
+            LookupText27 = TextResources.StringTable.DecodeLookup(11998);
+            LookupText28 = TextResources.StringTable.DecodeLookup(12224);
+            LookupText29 = TextResources.StringTable.DecodeLookup(12254);
+            LookupText30 = TextResources.StringTable.DecodeLookup(12280);
+            LookupText31 = TextResources.StringTable.DecodeLookup(12304);
+            LookupText32 = TextResources.StringTable.DecodeLookup(12336);
+            LookupText33 = TextResources.StringTable.DecodeLookup(11692);
+            CaseCountQuery = TextResources.StringTable.DecodeLookup(12370);
+        }
+    }
+}
