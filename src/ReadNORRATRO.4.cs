@@ -12,14 +12,14 @@ using TextResources;
 
 namespace TORLAREL
 {
-    public partial class ReadNORRATRO
+    public partial class ReadYJK
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadBeamReinforcement()
         {
             string j;
             SQLiteDataReader reader, resultReader;
-            reader = xIX4ZaslB9.RunPrefixedQuery(rkn4rfamSy);
+            reader = sqlHelper.RunPrefixedQuery(LookupText26);
             while (reader.Read())
             {
                 int num, floor_id;
@@ -118,7 +118,7 @@ namespace TORLAREL
 
             }
             j = StringTable.DecodeLookup(9314);
-            resultReader = xIX4ZaslB9.RunQuery(j);
+            resultReader = sqlHelper.RunQuery(j);
             while (resultReader.Read())
             {
                 int num2, floor_id;
@@ -179,7 +179,7 @@ namespace TORLAREL
                 }
             }
             j = StringTable.DecodeLookup(9376);
-            resultReader = xIX4ZaslB9.RunQuery(j);
+            resultReader = sqlHelper.RunQuery(j);
             while (resultReader.Read())
             {
                 int num3, floor_id;
@@ -264,7 +264,7 @@ namespace TORLAREL
         private void LoadBeamAsmFiles()
         {
             string filePath = null;
-            for (int j = 0; j < this.NORRATROMdlFloor.FloorNum; j++)
+            for (int j = 0; j < this.YJKMdlFloor.FloorNum; j++)
             {
                 filePath = ModelPath + StringTable.DecodeLookup(9430) + (j + 1).ToString() + StringTable.DecodeLookup(9456);
 
@@ -429,7 +429,7 @@ namespace TORLAREL
 
             SQLiteDataReader reader, nextReader;
 
-            reader = xIX4ZaslB9.RunPrefixedQuery(BeamPropertyQuery);
+            reader = sqlHelper.RunPrefixedQuery(BeamPropertyQuery);
             while (reader.Read())
             {
                 int num4 = Convert.ToInt32(reader[0].ToString());
@@ -513,7 +513,7 @@ namespace TORLAREL
             // This second property query runs after the first, so for the same beam and property
             // its values overwrite the earlier ones.
             j = StringTable.DecodeLookup(9610);
-            nextReader = xIX4ZaslB9.RunPrefixedQuery(j);
+            nextReader = sqlHelper.RunPrefixedQuery(j);
             while (nextReader.Read())
             {
                 int num7 = Convert.ToInt32(nextReader[0].ToString());
@@ -591,40 +591,40 @@ namespace TORLAREL
         {
             // The ratio arrays mirror the jagged shape of MdlBeamID: floors first, then beams,
             // then locations. Floors and beams with null data keep null entries.
-            this.NORRATROBeam.MdlBeamTopRatio = new double[this.NORRATROBeam.MdlBeamID.Length][][];
-            this.NORRATROBeam.MdlBeamBottomRatio = new double[this.NORRATROBeam.MdlBeamID.Length][][];
-            for (int i = 0; i < this.NORRATROBeam.MdlBeamID.Length; i++)
+            this.YJKBeam.MdlBeamTopRatio = new double[this.YJKBeam.MdlBeamID.Length][][];
+            this.YJKBeam.MdlBeamBottomRatio = new double[this.YJKBeam.MdlBeamID.Length][][];
+            for (int i = 0; i < this.YJKBeam.MdlBeamID.Length; i++)
             {
-                if (this.NORRATROBeam.MdlBeamID[i] != null)
+                if (this.YJKBeam.MdlBeamID[i] != null)
                 {
-                    this.NORRATROBeam.MdlBeamTopRatio[i] = new double[this.NORRATROBeam.MdlBeamID[i].Length][];
-                    this.NORRATROBeam.MdlBeamBottomRatio[i] = new double[this.NORRATROBeam.MdlBeamID[i].Length][];
-                    for (int j = 0; j < this.NORRATROBeam.MdlBeamID[i].Length; j++)
+                    this.YJKBeam.MdlBeamTopRatio[i] = new double[this.YJKBeam.MdlBeamID[i].Length][];
+                    this.YJKBeam.MdlBeamBottomRatio[i] = new double[this.YJKBeam.MdlBeamID[i].Length][];
+                    for (int j = 0; j < this.YJKBeam.MdlBeamID[i].Length; j++)
                     {
-                        if (this.NORRATROBeam.MdlBeamAsTop[i][j] != null)
+                        if (this.YJKBeam.MdlBeamAsTop[i][j] != null)
                         {
-                            this.NORRATROBeam.MdlBeamTopRatio[i][j] = new double[this.NORRATROBeam.MdlBeamAsTop[i][j].Length];
-                            this.NORRATROBeam.MdlBeamBottomRatio[i][j] = new double[this.NORRATROBeam.MdlBeamAsBtm[i][j].Length];
+                            this.YJKBeam.MdlBeamTopRatio[i][j] = new double[this.YJKBeam.MdlBeamAsTop[i][j].Length];
+                            this.YJKBeam.MdlBeamBottomRatio[i][j] = new double[this.YJKBeam.MdlBeamAsBtm[i][j].Length];
                             // The number of locations comes from the top-steel array. The bottom
                             // array is assumed to be at least as long.
-                            int Max_Loc_Num = this.NORRATROBeam.MdlBeamAsTop[i][j].Length;
+                            int Max_Loc_Num = this.YJKBeam.MdlBeamAsTop[i][j].Length;
                             // A beam whose type id matches no entry keeps an allocated but
                             // unfilled ratio array, which defaults to zeros.
-                            for (int k = 0; k < this.NORRATROBeamType.BeamTypeID.Length; k++)
+                            for (int k = 0; k < this.YJKBeamType.BeamTypeID.Length; k++)
                             {
-                                if (this.NORRATROBeam.MdlBeamTypeID[i][j] == this.NORRATROBeamType.BeamTypeID[k])
+                                if (this.YJKBeam.MdlBeamTypeID[i][j] == this.YJKBeamType.BeamTypeID[k])
                                 {
                                     // Ratios are computed only for type material 6 with a nonzero
                                     // section. This also prevents division by zero.
-                                    if (this.NORRATROBeamType.BeamTypeMat[k] == 6 && this.NORRATROBeamType.BeamSectPara[k].B != 0.0 && this.NORRATROBeamType.BeamSectPara[k].H != 0.0)
+                                    if (this.YJKBeamType.BeamTypeMat[k] == 6 && this.YJKBeamType.BeamSectPara[k].B != 0.0 && this.YJKBeamType.BeamSectPara[k].H != 0.0)
                                     {
                                         for (int l = 0; l < Max_Loc_Num; l++)
                                         {
                                             // The ratio is a percentage of the gross section. For
                                             // example, As = 600 with B = 300 and H = 500 gives 100
                                             // * 600 / 150000 = 0.4.
-                                            this.NORRATROBeam.MdlBeamTopRatio[i][j][l] = 100.0 * this.NORRATROBeam.MdlBeamAsTop[i][j][l] / (this.NORRATROBeamType.BeamSectPara[k].B * this.NORRATROBeamType.BeamSectPara[k].H);
-                                            this.NORRATROBeam.MdlBeamBottomRatio[i][j][l] = 100.0 * this.NORRATROBeam.MdlBeamAsBtm[i][j][l] / (this.NORRATROBeamType.BeamSectPara[k].B * this.NORRATROBeamType.BeamSectPara[k].H);
+                                            this.YJKBeam.MdlBeamTopRatio[i][j][l] = 100.0 * this.YJKBeam.MdlBeamAsTop[i][j][l] / (this.YJKBeamType.BeamSectPara[k].B * this.YJKBeamType.BeamSectPara[k].H);
+                                            this.YJKBeam.MdlBeamBottomRatio[i][j][l] = 100.0 * this.YJKBeam.MdlBeamAsBtm[i][j][l] / (this.YJKBeamType.BeamSectPara[k].B * this.YJKBeamType.BeamSectPara[k].H);
                                         }
                                     }
                                     else
@@ -633,8 +633,8 @@ namespace TORLAREL
                                         // all-zero ratios so that every matched entry has values.
                                         for (int m = 0; m < Max_Loc_Num; m++)
                                         {
-                                            this.NORRATROBeam.MdlBeamTopRatio[i][j][m] = 0.0;
-                                            this.NORRATROBeam.MdlBeamBottomRatio[i][j][m] = 0.0;
+                                            this.YJKBeam.MdlBeamTopRatio[i][j][m] = 0.0;
+                                            this.YJKBeam.MdlBeamBottomRatio[i][j][m] = 0.0;
                                         }
                                     }
                                 }
@@ -650,72 +650,72 @@ namespace TORLAREL
         {
             string j;
             SQLiteDataReader reader;
-            reader = xIX4ZaslB9.RunPrefixedQuery(LookupText27);
+            reader = sqlHelper.RunPrefixedQuery(LookupText27);
 
             // The per-floor arrays are allocated before any column rows are read. Floors with a
             // zero count stay null and must be skipped by readers.
-            this.NORRATROColumn.ProMdlColumnID = new long[this.NORRATROMdlFloor.FloorNum][];
-            this.NORRATROColumn.ProMdlColumnIndex = new int[this.NORRATROMdlFloor.FloorNum][];
-            this.NORRATROColumn.ProMdlColumnNodeID = new int[this.NORRATROMdlFloor.FloorNum][];
-            for (int k = 0; k < this.NORRATROMdlFloor.FloorNum; k++)
+            this.YJKColumn.ProMdlColumnID = new long[this.YJKMdlFloor.FloorNum][];
+            this.YJKColumn.ProMdlColumnIndex = new int[this.YJKMdlFloor.FloorNum][];
+            this.YJKColumn.ProMdlColumnNodeID = new int[this.YJKMdlFloor.FloorNum][];
+            for (int k = 0; k < this.YJKMdlFloor.FloorNum; k++)
             {
                 j = StringTable.DecodeLookup(9644) + (k + 1).ToString();
-                reader = xIX4ZaslB9.RunQuery(j);
+                reader = sqlHelper.RunQuery(j);
                 reader.Read();
                 int col_number = Convert.ToInt32(reader[0].ToString());
                 if (col_number != 0)
                 {
-                    this.NORRATROColumn.ProMdlColumnID[k] = new long[col_number];
-                    this.NORRATROColumn.ProMdlColumnIndex[k] = new int[col_number];
-                    this.NORRATROColumn.ProMdlColumnNodeID[k] = new int[col_number];
-                    for (int i = 0; i < this.NORRATROColumn.ProMdlColumnID[k].Length; i++)
+                    this.YJKColumn.ProMdlColumnID[k] = new long[col_number];
+                    this.YJKColumn.ProMdlColumnIndex[k] = new int[col_number];
+                    this.YJKColumn.ProMdlColumnNodeID[k] = new int[col_number];
+                    for (int i = 0; i < this.YJKColumn.ProMdlColumnID[k].Length; i++)
                     {
                         // An index of -1 means the column is not matched to any model column. It
                         // is the default until a match is found.
-                        this.NORRATROColumn.ProMdlColumnIndex[k][i] = -1;
+                        this.YJKColumn.ProMdlColumnIndex[k][i] = -1;
                     }
                 }
             }
-            for (int j2 = 0; j2 < this.NORRATROMdlFloor.FloorNum; j2++)
+            for (int j2 = 0; j2 < this.YJKMdlFloor.FloorNum; j2++)
             {
                 j = StringTable.DecodeLookup(9740) + (j2 + 1).ToString();
-                reader = xIX4ZaslB9.RunQuery(j);
+                reader = sqlHelper.RunQuery(j);
                 reader.Read();
                 // Column rows are only read on floors whose count query returned nonzero.
                 if (Convert.ToInt32(reader[0]) != 0)
                 {
                     j = StringTable.DecodeLookup(9836) + (j2 + 1).ToString();
-                    reader = xIX4ZaslB9.RunQuery(j);
+                    reader = sqlHelper.RunQuery(j);
                     int k = 0;
                     while (reader.Read())
                     {
-                        this.NORRATROColumn.ProMdlColumnID[j2][k] = Convert.ToInt32(reader[0]);
+                        this.YJKColumn.ProMdlColumnID[j2][k] = Convert.ToInt32(reader[0]);
                         int num14 = Convert.ToInt32(reader[5]);
-                        this.NORRATROColumn.ProMdlColumnNodeID[j2][k] = num14;
+                        this.YJKColumn.ProMdlColumnNodeID[j2][k] = num14;
                         Point item4 = null;
                         int num15 = 0;
                         // The column's node is looked for first on the node table one floor up,
                         // then two floors up, and finally on its own floor. Bounds and null checks
                         // guard the upper lookups.
-                        if (j2 + 1 < this.NORRATRONode.ProMdlNodeID.Length && this.NORRATRONode.ProMdlNodeID[j2 + 1] != null)
+                        if (j2 + 1 < this.YJKNode.ProMdlNodeID.Length && this.YJKNode.ProMdlNodeID[j2 + 1] != null)
                         {
-                            for (int l = 0; l < this.NORRATRONode.ProMdlNodeID[j2 + 1].Length; l++)
+                            for (int l = 0; l < this.YJKNode.ProMdlNodeID[j2 + 1].Length; l++)
                             {
-                                if (num14 == this.NORRATRONode.ProMdlNodeID[j2 + 1][l])
+                                if (num14 == this.YJKNode.ProMdlNodeID[j2 + 1][l])
                                 {
-                                    item4 = new Point(this.NORRATRONode.ProMdlNodeLoc[j2 + 1][l]);
+                                    item4 = new Point(this.YJKNode.ProMdlNodeLoc[j2 + 1][l]);
                                     num15++;
                                     break;
                                 }
                             }
                         }
-                        if (num15 == 0 && j2 + 2 < this.NORRATRONode.ProMdlNodeID.Length && this.NORRATRONode.ProMdlNodeID[j2 + 2] != null)
+                        if (num15 == 0 && j2 + 2 < this.YJKNode.ProMdlNodeID.Length && this.YJKNode.ProMdlNodeID[j2 + 2] != null)
                         {
-                            for (int m = 0; m < this.NORRATRONode.ProMdlNodeID[j2 + 2].Length; m++)
+                            for (int m = 0; m < this.YJKNode.ProMdlNodeID[j2 + 2].Length; m++)
                             {
-                                if (num14 == this.NORRATRONode.ProMdlNodeID[j2 + 2][m])
+                                if (num14 == this.YJKNode.ProMdlNodeID[j2 + 2][m])
                                 {
-                                    item4 = new Point(this.NORRATRONode.ProMdlNodeLoc[j2 + 2][m]);
+                                    item4 = new Point(this.YJKNode.ProMdlNodeLoc[j2 + 2][m]);
                                     num15++;
                                     break;
                                 }
@@ -725,11 +725,11 @@ namespace TORLAREL
                         {
                             // The same-floor node table is used without a null check, so it must
                             // exist for every floor that has columns.
-                            for (int i = 0; i < this.NORRATRONode.ProMdlNodeID[j2].Length; i++)
+                            for (int i = 0; i < this.YJKNode.ProMdlNodeID[j2].Length; i++)
                             {
-                                if (num14 == this.NORRATRONode.ProMdlNodeID[j2][i])
+                                if (num14 == this.YJKNode.ProMdlNodeID[j2][i])
                                 {
-                                    item4 = new Point(this.NORRATRONode.ProMdlNodeLoc[j2][i]);
+                                    item4 = new Point(this.YJKNode.ProMdlNodeLoc[j2][i]);
                                     num15++;
                                     break;
                                 }
@@ -737,7 +737,7 @@ namespace TORLAREL
                         }
                         if (num15 == 0)
                         {
-                            this.NORRATROColumn.ProMdlColumnIndex[j2][k] = -1;
+                            this.YJKColumn.ProMdlColumnIndex[j2][k] = -1;
                         }
                         else
                         {
@@ -746,13 +746,13 @@ namespace TORLAREL
                             for (int l = 1; l < 10; l++)
                             {
                                 int num16 = 0;
-                                for (int j3 = 0; j3 < this.NORRATROColumn.MdlColumnID[j2].Length; j3++)
+                                for (int j3 = 0; j3 < this.YJKColumn.MdlColumnID[j2].Length; j3++)
                                 {
                                     // The first model column within tolerance takes the match.
                                     // Later columns are not compared for a closer fit.
-                                    if (this.NORRATROColumn.MdlTopLoc[j2][j3].IsMerge(item4, 100 * l, 800 * l))
+                                    if (this.YJKColumn.MdlTopLoc[j2][j3].IsMerge(item4, 100 * l, 800 * l))
                                     {
-                                        this.NORRATROColumn.ProMdlColumnIndex[j2][k] = j3;
+                                        this.YJKColumn.ProMdlColumnIndex[j2][k] = j3;
                                         num16++;
                                         break;
                                     }

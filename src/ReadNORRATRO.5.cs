@@ -4,23 +4,23 @@ using System.IO;
 using System.Text;
 namespace TORLAREL
 {
-    public partial class ReadNORRATRO
+    public partial class ReadYJK
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadColumnMaterials()
         {
             // Every column starts at the frame seismic grade, so a column with no key-3 row keeps
             // it; floors with no column array are skipped.
-            for (int floor = 0; floor < NORRATROMdlFloor.FloorNum; floor++)
+            for (int floor = 0; floor < YJKMdlFloor.FloorNum; floor++)
             {
-                if (NORRATROColumn.MdlSeismisGrade[floor] != null)
+                if (YJKColumn.MdlSeismisGrade[floor] != null)
                 {
-                    for (int k = 0; k < NORRATROColumn.MdlSeismisGrade[floor].Length; k++)
-                        NORRATROColumn.MdlSeismisGrade[floor][k] = NORRATROProInfo.FrameSeismisGrade;
+                    for (int k = 0; k < YJKColumn.MdlSeismisGrade[floor].Length; k++)
+                        YJKColumn.MdlSeismisGrade[floor][k] = YJKProInfo.FrameSeismisGrade;
                 }
 
             }
-            System.Data.SQLite.SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(LookupText28);
+            System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText28);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());
@@ -34,64 +34,64 @@ namespace TORLAREL
                 if (floorNo % 10 == 0)
                 {
                     floorNo = floorNo / 10;
-                    if (floorNo > NORRATROColumn.ProMdlColumnID.Length)
+                    if (floorNo > YJKColumn.ProMdlColumnID.Length)
                         continue;
-                    if (NORRATROColumn.ProMdlColumnID[floorNo - 1] == null)
+                    if (YJKColumn.ProMdlColumnID[floorNo - 1] == null)
                         continue;
-                    for (int k = 0; k < NORRATROColumn.ProMdlColumnID[floorNo - 1].Length; k++)
+                    for (int k = 0; k < YJKColumn.ProMdlColumnID[floorNo - 1].Length; k++)
                     {
-                        if (columnId == NORRATROColumn.ProMdlColumnID[floorNo - 1][k])
+                        if (columnId == YJKColumn.ProMdlColumnID[floorNo - 1][k])
                         {
-                            int index = NORRATROColumn.ProMdlColumnIndex[floorNo - 1][k];
+                            int index = YJKColumn.ProMdlColumnIndex[floorNo - 1][k];
                             if (index == -1)
                                 continue;
                             int key = Convert.ToInt32(reader[1]);
                             // The location flag is written for every matched row whatever its key:
                             // -1 on the fixed floor, 0 on the floor just above it, and 1 on any
                             // other floor.
-                            if (floorNo == NORRATROProInfo.FixedFloor)
-                                NORRATROColumn.MdlColumnLocInfo[floorNo - 1][index] = -1;
-                            else if (floorNo == NORRATROProInfo.FixedFloor + 1)
-                                NORRATROColumn.MdlColumnLocInfo[floorNo - 1][index] = 0;
+                            if (floorNo == YJKProInfo.FixedFloor)
+                                YJKColumn.MdlColumnLocInfo[floorNo - 1][index] = -1;
+                            else if (floorNo == YJKProInfo.FixedFloor + 1)
+                                YJKColumn.MdlColumnLocInfo[floorNo - 1][index] = 0;
                             else
-                                NORRATROColumn.MdlColumnLocInfo[floorNo - 1][index] = 1;
+                                YJKColumn.MdlColumnLocInfo[floorNo - 1][index] = 1;
                             switch (key)
                             {
                                 case 0:
-                                    NORRATROColumn.MdlMaterialType[floorNo - 1][index] = Convert.ToInt32(reader[2]);
+                                    YJKColumn.MdlMaterialType[floorNo - 1][index] = Convert.ToInt32(reader[2]);
                                     // Material code 6 is stored as 1 and every other code as 2;
                                     // ReadColumnDesignResults only reads reinforcement for columns
                                     // stored as 1.
-                                    if (NORRATROColumn.MdlMaterialType[floorNo - 1][index] == 6)
-                                        NORRATROColumn.MdlMaterialType[floorNo - 1][index] = 1;
+                                    if (YJKColumn.MdlMaterialType[floorNo - 1][index] == 6)
+                                        YJKColumn.MdlMaterialType[floorNo - 1][index] = 1;
                                     else
-                                        NORRATROColumn.MdlMaterialType[floorNo - 1][index] = 2;
+                                        YJKColumn.MdlMaterialType[floorNo - 1][index] = 2;
                                     break;
                                 case 1:
-                                    NORRATROColumn.MdlMdlRcc[floorNo - 1][index] = Convert.ToInt32(reader[2]);
+                                    YJKColumn.MdlMdlRcc[floorNo - 1][index] = Convert.ToInt32(reader[2]);
                                     break;
                                 case 2:
                                     break;
                                 case 3:
                                     // The grade is stored as an offset from 70101, so a value of
                                     // 70103 is kept as 2.
-                                    NORRATROColumn.MdlSeismisGrade[floorNo - 1][index] = Convert.ToInt32(reader[2]) - 70101;
+                                    YJKColumn.MdlSeismisGrade[floorNo - 1][index] = Convert.ToInt32(reader[2]) - 70101;
                                     break;
                                 case 4:
                                     break;
                                 case 5:
-                                    NORRATROColumn.MdlFy[floorNo - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                    YJKColumn.MdlFy[floorNo - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
                                     break;
                                 case 6:
-                                    NORRATROColumn.MdlFyv[floorNo - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                    YJKColumn.MdlFyv[floorNo - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
                                     break;
                                 case 7:
                                     break;
                                 case 8:
-                                    NORRATROColumn.MdlIsStartHinge[floorNo - 1][index] = Convert.ToInt32(reader[2]);
+                                    YJKColumn.MdlIsStartHinge[floorNo - 1][index] = Convert.ToInt32(reader[2]);
                                     break;
                                 case 9:
-                                    NORRATROColumn.MdlIsEndHinge[floorNo - 1][index] = Convert.ToInt32(reader[2]);
+                                    YJKColumn.MdlIsEndHinge[floorNo - 1][index] = Convert.ToInt32(reader[2]);
                                     break;
                                 case 10:
                                     break;
@@ -100,20 +100,20 @@ namespace TORLAREL
                                     // at 3 whichever comes first, while keys 14 and 16 overwrite
                                     // the value with 3 and 5; the result therefore depends on the
                                     // order the rows are read in.
-                                    NORRATROColumn.MdlZuStrType[floorNo - 1][index]++;
+                                    YJKColumn.MdlZuStrType[floorNo - 1][index]++;
                                     break;
                                 case 12:
-                                    NORRATROColumn.MdlZuStrType[floorNo - 1][index] += 2;
+                                    YJKColumn.MdlZuStrType[floorNo - 1][index] += 2;
                                     break;
                                 case 13:
                                     break;
                                 case 14:
-                                    NORRATROColumn.MdlZuStrType[floorNo - 1][index] = 3;
+                                    YJKColumn.MdlZuStrType[floorNo - 1][index] = 3;
                                     break;
                                 case 15:
                                     break;
                                 case 16:
-                                    NORRATROColumn.MdlZuStrType[floorNo - 1][index] = 5;
+                                    YJKColumn.MdlZuStrType[floorNo - 1][index] = 5;
                                     break;
                                 case 17:
                                     break;
@@ -130,7 +130,7 @@ namespace TORLAREL
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadColumnDesignResults()
         {
-            System.Data.SQLite.SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(LookupText29);
+            System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText29);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());
@@ -139,30 +139,30 @@ namespace TORLAREL
                 int floorNo = columnId / 100000;
                 if (floorNo % 10 == 0)
                     floorNo = floorNo / 10;
-                if (floorNo > NORRATROColumn.ProMdlColumnID.Length)
+                if (floorNo > YJKColumn.ProMdlColumnID.Length)
                     continue;
                 // When the decoded floor has no columns, the row is tried on the floor below; a
                 // floor number of 1 has no floor below and is skipped.
-                if (NORRATROColumn.ProMdlColumnID[floorNo - 1] == null)
+                if (YJKColumn.ProMdlColumnID[floorNo - 1] == null)
                 {
                     if (floorNo - 2 < 0)
                         continue;
-                    if (NORRATROColumn.ProMdlColumnID[floorNo - 2] == null)
+                    if (YJKColumn.ProMdlColumnID[floorNo - 2] == null)
                         continue;
                     floorNo--;
                 }
-                for (int k = 0; k < NORRATROColumn.ProMdlColumnID[floorNo - 1].Length; k++)
+                for (int k = 0; k < YJKColumn.ProMdlColumnID[floorNo - 1].Length; k++)
                 {
-                    if (columnId == NORRATROColumn.ProMdlColumnID[floorNo - 1][k])
+                    if (columnId == YJKColumn.ProMdlColumnID[floorNo - 1][k])
                     {
-                        int index = NORRATROColumn.ProMdlColumnIndex[floorNo - 1][k];
+                        int index = YJKColumn.ProMdlColumnIndex[floorNo - 1][k];
                         int field = 1;
                         if (index == -1)
                             continue;
                         // Reinforcement results are read only for material type 1, which is code 6
                         // in ReadColumnMaterials; for any other column the search stops at the
                         // first matching id.
-                        if (NORRATROColumn.MdlMaterialType[floorNo - 1][index] != 1)
+                        if (YJKColumn.MdlMaterialType[floorNo - 1][index] != 1)
                             break;
                         // Each field is a list of numbers split on the punctuation characters
                         // shown; fields 3 and 4 and field 10 are skipped by bumping the index
@@ -189,20 +189,20 @@ namespace TORLAREL
                         // When design case 1 is set and both extra case fields hold values, each
                         // area is the largest of the design, check and case values. Stirrup area
                         // Asv takes the larger of items 3 and 4, e.g. 120 and 150 give 150.
-                        if (NORRATROProInfo.ColumnDesignCase == 1 && caseAsA != null && caseAsA.Length > 1 && caseAsB != null && caseAsB.Length > 1)
+                        if (YJKProInfo.ColumnDesignCase == 1 && caseAsA != null && caseAsA.Length > 1 && caseAsB != null && caseAsB.Length > 1)
                         {
                             int caseAsc = (int)Math.Max(Convert.ToDouble(caseAsA[0]), Convert.ToDouble(caseAsB[0]));
                             int caseAsx = (int)Math.Max(Convert.ToDouble(caseAsA[1]), Convert.ToDouble(caseAsB[1]));
                             int caseAsy = (int)Math.Max(Convert.ToDouble(caseAsA[2]), Convert.ToDouble(caseAsB[2]));
                             int caseAsv = (int)Math.Max(Math.Max(Convert.ToDouble(caseAsA[3]), Convert.ToDouble(caseAsB[3])), Math.Max(Convert.ToDouble(caseAsA[4]), Convert.ToDouble(caseAsB[4])));
-                            NORRATROColumn.MdlAsc[floorNo - 1][index] = (int)Math.Max(Convert.ToDouble(designAs[0]), Convert.ToDouble(checkAs[0]));
-                            NORRATROColumn.MdlAsx[floorNo - 1][index] = (int)Math.Max(Convert.ToDouble(designAs[1]), Convert.ToDouble(checkAs[1]));
-                            NORRATROColumn.MdlAsy[floorNo - 1][index] = (int)Math.Max(Convert.ToDouble(designAs[2]), Convert.ToDouble(checkAs[2]));
-                            NORRATROColumn.MdlAsv[floorNo - 1][index] = (int)Math.Max(Math.Max(Convert.ToDouble(designAs[3]), Convert.ToDouble(checkAs[3])), Math.Max(Convert.ToDouble(designAs[4]), Convert.ToDouble(checkAs[4])));
-                            NORRATROColumn.MdlAsc[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsc[floorNo - 1][index], caseAsc);
-                            NORRATROColumn.MdlAsx[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsx[floorNo - 1][index], caseAsx);
-                            NORRATROColumn.MdlAsy[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsy[floorNo - 1][index], caseAsy);
-                            NORRATROColumn.MdlAsv[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsv[floorNo - 1][index], caseAsv);
+                            YJKColumn.MdlAsc[floorNo - 1][index] = (int)Math.Max(Convert.ToDouble(designAs[0]), Convert.ToDouble(checkAs[0]));
+                            YJKColumn.MdlAsx[floorNo - 1][index] = (int)Math.Max(Convert.ToDouble(designAs[1]), Convert.ToDouble(checkAs[1]));
+                            YJKColumn.MdlAsy[floorNo - 1][index] = (int)Math.Max(Convert.ToDouble(designAs[2]), Convert.ToDouble(checkAs[2]));
+                            YJKColumn.MdlAsv[floorNo - 1][index] = (int)Math.Max(Math.Max(Convert.ToDouble(designAs[3]), Convert.ToDouble(checkAs[3])), Math.Max(Convert.ToDouble(designAs[4]), Convert.ToDouble(checkAs[4])));
+                            YJKColumn.MdlAsc[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsc[floorNo - 1][index], caseAsc);
+                            YJKColumn.MdlAsx[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsx[floorNo - 1][index], caseAsx);
+                            YJKColumn.MdlAsy[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsy[floorNo - 1][index], caseAsy);
+                            YJKColumn.MdlAsv[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsv[floorNo - 1][index], caseAsv);
                         }
                         else
                         {
@@ -211,46 +211,46 @@ namespace TORLAREL
                             // field sets all four areas to 9999.
                             try
                             {
-                                NORRATROColumn.MdlAsc[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsc[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(designAs[0]), Convert.ToDouble(checkAs[0])));
-                                NORRATROColumn.MdlAsx[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsx[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(designAs[1]), Convert.ToDouble(checkAs[1])));
-                                NORRATROColumn.MdlAsy[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsy[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(designAs[2]), Convert.ToDouble(checkAs[2])));
-                                NORRATROColumn.MdlAsv[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsv[floorNo - 1][index], (int)Math.Max(Math.Max(Convert.ToDouble(designAs[3]), Convert.ToDouble(checkAs[3])), Math.Max(Convert.ToDouble(designAs[4]), Convert.ToDouble(checkAs[4]))));
+                                YJKColumn.MdlAsc[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsc[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(designAs[0]), Convert.ToDouble(checkAs[0])));
+                                YJKColumn.MdlAsx[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsx[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(designAs[1]), Convert.ToDouble(checkAs[1])));
+                                YJKColumn.MdlAsy[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsy[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(designAs[2]), Convert.ToDouble(checkAs[2])));
+                                YJKColumn.MdlAsv[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsv[floorNo - 1][index], (int)Math.Max(Math.Max(Convert.ToDouble(designAs[3]), Convert.ToDouble(checkAs[3])), Math.Max(Convert.ToDouble(designAs[4]), Convert.ToDouble(checkAs[4]))));
                             }
                             catch
                             {
-                                NORRATROColumn.MdlAsc[floorNo - 1][index] = 9999;
-                                NORRATROColumn.MdlAsx[floorNo - 1][index] = 9999;
-                                NORRATROColumn.MdlAsy[floorNo - 1][index] = 9999;
-                                NORRATROColumn.MdlAsv[floorNo - 1][index] = 9999;
+                                YJKColumn.MdlAsc[floorNo - 1][index] = 9999;
+                                YJKColumn.MdlAsx[floorNo - 1][index] = 9999;
+                                YJKColumn.MdlAsy[floorNo - 1][index] = 9999;
+                                YJKColumn.MdlAsv[floorNo - 1][index] = 9999;
                             }
                         }
                         // Each guard checks only that the array is not empty, so item 1 of ucParts
                         // and item 2 of ratios must still be present, or an index exception
                         // escapes this method.
                         if (ucParts != null && ucParts.Length != 0 && ucParts[0] != "")
-                            NORRATROColumn.MdlUc[floorNo - 1][index] = Convert.ToDouble(ucParts[0]);
+                            YJKColumn.MdlUc[floorNo - 1][index] = Convert.ToDouble(ucParts[0]);
                         if (ucParts != null && ucParts.Length != 0 && ucParts[1] != "")
-                            NORRATROColumn.MdlUcMax[floorNo - 1][index] = Convert.ToDouble(ucParts[1]);
+                            YJKColumn.MdlUcMax[floorNo - 1][index] = Convert.ToDouble(ucParts[1]);
 
                         if (ratios != null && ratios.Length != 0 && ratios[0] != "")
-                            NORRATROColumn.MdlAsRatio[floorNo - 1][index] = Convert.ToDouble(ratios[0]);
+                            YJKColumn.MdlAsRatio[floorNo - 1][index] = Convert.ToDouble(ratios[0]);
                         if (ratios != null && ratios.Length != 0 && ratios[2] != "")
-                            NORRATROColumn.MdlAsvRatio[floorNo - 1][index] = Convert.ToDouble(ratios[2]);
+                            YJKColumn.MdlAsvRatio[floorNo - 1][index] = Convert.ToDouble(ratios[2]);
 
                         // The joint values only grow across rows for the same column, like the
                         // areas.
                         if (jointParts != null && jointParts.Length != 0 && jointParts[0] != "")
-                            NORRATROColumn.MdlAsvjRatio[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsvjRatio[floorNo - 1][index], Convert.ToDouble(jointParts[0]));
+                            YJKColumn.MdlAsvjRatio[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsvjRatio[floorNo - 1][index], Convert.ToDouble(jointParts[0]));
                         if (jointParts != null && jointParts.Length != 0 && jointParts[1] != "" && jointParts[2] != "")
-                            NORRATROColumn.MdlAsvj[floorNo - 1][index] = Math.Max(NORRATROColumn.MdlAsvj[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(jointParts[1]), Convert.ToDouble(jointParts[2])));
+                            YJKColumn.MdlAsvj[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsvj[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(jointParts[1]), Convert.ToDouble(jointParts[2])));
                         if (vParts != null && vParts.Length != 0 && vParts[0] != "")
                         {
                             // Values of 0.1 or less count as unset and are replaced; a set value
                             // keeps the smallest reading across rows.
-                            if (NORRATROColumn.Mdlv[floorNo - 1][index] > 0.1)
-                                NORRATROColumn.Mdlv[floorNo - 1][index] = Math.Min(NORRATROColumn.Mdlv[floorNo - 1][index], Convert.ToDouble(vParts[0]));
+                            if (YJKColumn.Mdlv[floorNo - 1][index] > 0.1)
+                                YJKColumn.Mdlv[floorNo - 1][index] = Math.Min(YJKColumn.Mdlv[floorNo - 1][index], Convert.ToDouble(vParts[0]));
                             else
-                                NORRATROColumn.Mdlv[floorNo - 1][index] = Convert.ToDouble(vParts[0]);
+                                YJKColumn.Mdlv[floorNo - 1][index] = Convert.ToDouble(vParts[0]);
                         }
 
                         break;
@@ -263,7 +263,7 @@ namespace TORLAREL
         private void ReadSeismicGradeFiles()
         {
             string filePath = null;
-            for (int floor = 0; floor < NORRATROMdlFloor.FloorNum; floor++)
+            for (int floor = 0; floor < YJKMdlFloor.FloorNum; floor++)
             {
                 // Each floor's file is named from the model path and the 1-based floor number; a
                 // missing file is reported and that floor is skipped.
@@ -334,16 +334,16 @@ namespace TORLAREL
                                     // shears and of its stored Asv0.
                                     denseShear = Convert.ToDouble(parts[parts.Length - 1]);
 
-                                    for (int k = 0; k < NORRATROColumn.ProMdlColumnNodeID[floor].Length; k++)
+                                    for (int k = 0; k < YJKColumn.ProMdlColumnNodeID[floor].Length; k++)
                                     {
-                                        if (NORRATROColumn.ProMdlColumnNodeID[floor][k] == nodeId)
+                                        if (YJKColumn.ProMdlColumnNodeID[floor][k] == nodeId)
                                         {
-                                            NORRATROColumn.MdlAsv0[floor][NORRATROColumn.ProMdlColumnIndex[floor][k]] = Math.Max(NORRATROColumn.MdlAsv0[floor][NORRATROColumn.ProMdlColumnIndex[floor][k]], (int)Math.Max(maxShear, denseShear));
+                                            YJKColumn.MdlAsv0[floor][YJKColumn.ProMdlColumnIndex[floor][k]] = Math.Max(YJKColumn.MdlAsv0[floor][YJKColumn.ProMdlColumnIndex[floor][k]], (int)Math.Max(maxShear, denseShear));
                                             // Without a grade line in the block, the column keeps
                                             // the grade it had before.
                                             if (seismicGrade == -1)
                                                 break;
-                                            NORRATROColumn.MdlSeismisGrade[floor][NORRATROColumn.ProMdlColumnIndex[floor][k]] = seismicGrade;
+                                            YJKColumn.MdlSeismisGrade[floor][YJKColumn.ProMdlColumnIndex[floor][k]] = seismicGrade;
                                             break;
                                         }
                                     }
@@ -375,69 +375,69 @@ namespace TORLAREL
             // All per-floor arrays are made afresh here; a floor with no whole walls keeps null
             // entries. ProMidNodeID and MdlStartID and MdlEndID get no per-floor array in this
             // method.
-            NORRATROWholeWall.WholeWallID = new long[NORRATROMdlFloor.FloorNum][];
-            NORRATROWholeWall.ProStartID = new long[NORRATROMdlFloor.FloorNum][];
-            NORRATROWholeWall.MdlStartID = new long[NORRATROMdlFloor.FloorNum][];
-            NORRATROWholeWall.ProEndID = new long[NORRATROMdlFloor.FloorNum][];
-            NORRATROWholeWall.MdlEndID = new long[NORRATROMdlFloor.FloorNum][];
-            NORRATROWholeWall.MdlWallEleIndex = new int[NORRATROMdlFloor.FloorNum][][];
-            NORRATROWholeWall.SIMMdlWallEleIndexIndex = new int[NORRATROMdlFloor.FloorNum][][];
-            NORRATROWholeWall.RelationWithWallEle = new int[NORRATROMdlFloor.FloorNum][][];
-            NORRATROWholeWall.ProMidNodeID = new long[NORRATROMdlFloor.FloorNum][][];
-            NORRATROWholeWall.MdlMidNodeIndex = new int[NORRATROMdlFloor.FloorNum][][];
-            NORRATROWholeWall.MdlMidLoc = new TORLAREL.Point[NORRATROMdlFloor.FloorNum][][];
-            NORRATROWholeWall.MdlStartLoc = new TORLAREL.Point[NORRATROMdlFloor.FloorNum][];
-            NORRATROWholeWall.MdlEndLoc = new TORLAREL.Point[NORRATROMdlFloor.FloorNum][];
-            for (int floor = 0; floor < NORRATROMdlFloor.FloorNum; floor++)
+            YJKWholeWall.WholeWallID = new long[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.ProStartID = new long[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.MdlStartID = new long[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.ProEndID = new long[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.MdlEndID = new long[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.MdlWallEleIndex = new int[YJKMdlFloor.FloorNum][][];
+            YJKWholeWall.SIMMdlWallEleIndexIndex = new int[YJKMdlFloor.FloorNum][][];
+            YJKWholeWall.RelationWithWallEle = new int[YJKMdlFloor.FloorNum][][];
+            YJKWholeWall.ProMidNodeID = new long[YJKMdlFloor.FloorNum][][];
+            YJKWholeWall.MdlMidNodeIndex = new int[YJKMdlFloor.FloorNum][][];
+            YJKWholeWall.MdlMidLoc = new TORLAREL.Point[YJKMdlFloor.FloorNum][][];
+            YJKWholeWall.MdlStartLoc = new TORLAREL.Point[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.MdlEndLoc = new TORLAREL.Point[YJKMdlFloor.FloorNum][];
+            for (int floor = 0; floor < YJKMdlFloor.FloorNum; floor++)
             {
                 String sql;
                 sql = TextResources.StringTable.DecodeLookup(10024) + (floor + 1).ToString();
-                System.Data.SQLite.SQLiteDataReader countReader = xIX4ZaslB9.RunQuery(sql);
+                System.Data.SQLite.SQLiteDataReader countReader = sqlHelper.RunQuery(sql);
                 countReader.Read();
                 // The first query returns the number of whole walls on the 1-based floor, and the
                 // second query returns that same number of rows, read one by one.
                 int count = Convert.ToInt32(countReader[0].ToString());
                 if (count == 0)
                     continue;
-                NORRATROWholeWall.WholeWallID[floor] = new long[count];
-                NORRATROWholeWall.ProStartID[floor] = new long[count];
-                NORRATROWholeWall.MdlStartID[floor] = new long[count];
-                NORRATROWholeWall.ProEndID[floor] = new long[count];
-                NORRATROWholeWall.MdlEndID[floor] = new long[count];
-                NORRATROWholeWall.MdlWallEleIndex[floor] = new int[count][];
-                NORRATROWholeWall.SIMMdlWallEleIndexIndex[floor] = new int[count][];
-                NORRATROWholeWall.RelationWithWallEle[floor] = new int[count][];
-                NORRATROWholeWall.MdlMidNodeIndex[floor] = new int[count][];
-                NORRATROWholeWall.MdlMidLoc[floor] = new TORLAREL.Point[count][];
-                NORRATROWholeWall.MdlStartLoc[floor] = new TORLAREL.Point[count];
-                NORRATROWholeWall.MdlEndLoc[floor] = new TORLAREL.Point[count];
+                YJKWholeWall.WholeWallID[floor] = new long[count];
+                YJKWholeWall.ProStartID[floor] = new long[count];
+                YJKWholeWall.MdlStartID[floor] = new long[count];
+                YJKWholeWall.ProEndID[floor] = new long[count];
+                YJKWholeWall.MdlEndID[floor] = new long[count];
+                YJKWholeWall.MdlWallEleIndex[floor] = new int[count][];
+                YJKWholeWall.SIMMdlWallEleIndexIndex[floor] = new int[count][];
+                YJKWholeWall.RelationWithWallEle[floor] = new int[count][];
+                YJKWholeWall.MdlMidNodeIndex[floor] = new int[count][];
+                YJKWholeWall.MdlMidLoc[floor] = new TORLAREL.Point[count][];
+                YJKWholeWall.MdlStartLoc[floor] = new TORLAREL.Point[count];
+                YJKWholeWall.MdlEndLoc[floor] = new TORLAREL.Point[count];
 
                 sql = TextResources.StringTable.DecodeLookup(10122) + (floor + 1).ToString();
-                System.Data.SQLite.SQLiteDataReader wallReader = xIX4ZaslB9.RunQuery(sql);
-                long stdFloorId = NORRATROMdlFloor.StdFloorID[floor];
+                System.Data.SQLite.SQLiteDataReader wallReader = sqlHelper.RunQuery(sql);
+                long stdFloorId = YJKMdlFloor.StdFloorID[floor];
                 for (int wall = 0; wall < count; wall++)
                 {
                     wallReader.Read();
                     // The ids are read as 32-bit ints and then stored in long arrays.
-                    NORRATROWholeWall.WholeWallID[floor][wall] = Convert.ToInt32(wallReader[0]);
+                    YJKWholeWall.WholeWallID[floor][wall] = Convert.ToInt32(wallReader[0]);
                     try
                     {
                         // The start and end node ids are tried in columns 8 and 9, then 7 and 8,
                         // then 6 and 7, using the first pair that converts.
-                        NORRATROWholeWall.ProStartID[floor][wall] = Convert.ToInt32(wallReader[8]);
-                        NORRATROWholeWall.ProEndID[floor][wall] = Convert.ToInt32(wallReader[9]);
+                        YJKWholeWall.ProStartID[floor][wall] = Convert.ToInt32(wallReader[8]);
+                        YJKWholeWall.ProEndID[floor][wall] = Convert.ToInt32(wallReader[9]);
                     }
                     catch
                     {
                         try
                         {
-                            NORRATROWholeWall.ProStartID[floor][wall] = Convert.ToInt32(wallReader[7]);
-                            NORRATROWholeWall.ProEndID[floor][wall] = Convert.ToInt32(wallReader[8]);
+                            YJKWholeWall.ProStartID[floor][wall] = Convert.ToInt32(wallReader[7]);
+                            YJKWholeWall.ProEndID[floor][wall] = Convert.ToInt32(wallReader[8]);
                         }
                         catch
                         {
-                            NORRATROWholeWall.ProStartID[floor][wall] = Convert.ToInt32(wallReader[6]);
-                            NORRATROWholeWall.ProEndID[floor][wall] = Convert.ToInt32(wallReader[7]);
+                            YJKWholeWall.ProStartID[floor][wall] = Convert.ToInt32(wallReader[6]);
+                            YJKWholeWall.ProEndID[floor][wall] = Convert.ToInt32(wallReader[7]);
                         }
 
                     }
@@ -446,45 +446,45 @@ namespace TORLAREL
                     int startFound = 0;
                     // End nodes are looked up first in node array floor + 1 and then in node array
                     // floor. If neither holds the id, the location stays null.
-                    for (int n = 0; n < NORRATRONode.ProMdlNodeID[floor + 1].Length; n++)
+                    for (int n = 0; n < YJKNode.ProMdlNodeID[floor + 1].Length; n++)
                     {
-                        if (NORRATRONode.ProMdlNodeID[floor + 1][n] == NORRATROWholeWall.ProStartID[floor][wall])
+                        if (YJKNode.ProMdlNodeID[floor + 1][n] == YJKWholeWall.ProStartID[floor][wall])
                         {
-                            NORRATROWholeWall.MdlStartLoc[floor][wall] = new TORLAREL.Point(NORRATRONode.ProMdlNodeLoc[floor + 1][n]);
+                            YJKWholeWall.MdlStartLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
                             startFound++;
                             break;
                         }
                     }
                     if (startFound == 0)
                     {
-                        for (int n = 0; n < NORRATRONode.ProMdlNodeID[floor].Length; n++)
+                        for (int n = 0; n < YJKNode.ProMdlNodeID[floor].Length; n++)
                         {
-                            if (NORRATRONode.ProMdlNodeID[floor][n] == NORRATROWholeWall.ProStartID[floor][wall])
+                            if (YJKNode.ProMdlNodeID[floor][n] == YJKWholeWall.ProStartID[floor][wall])
                             {
-                                NORRATROWholeWall.MdlStartLoc[floor][wall] = new TORLAREL.Point(NORRATRONode.ProMdlNodeLoc[floor][n]);
+                                YJKWholeWall.MdlStartLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor][n]);
                                 startFound++;
                                 break;
                             }
                         }
                     }
                     int endFound = 0;
-                    for (int n = 0; n < NORRATRONode.ProMdlNodeID[floor + 1].Length; n++)
+                    for (int n = 0; n < YJKNode.ProMdlNodeID[floor + 1].Length; n++)
                     {
-                        if (NORRATRONode.ProMdlNodeID[floor + 1][n] == NORRATROWholeWall.ProEndID[floor][wall])
+                        if (YJKNode.ProMdlNodeID[floor + 1][n] == YJKWholeWall.ProEndID[floor][wall])
                         {
                             endFound++;
-                            NORRATROWholeWall.MdlEndLoc[floor][wall] = new TORLAREL.Point(NORRATRONode.ProMdlNodeLoc[floor + 1][n]);
+                            YJKWholeWall.MdlEndLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
                             break;
                         }
                     }
                     if (endFound == 0)
                     {
-                        for (int n = 0; n < NORRATRONode.ProMdlNodeID[floor].Length; n++)
+                        for (int n = 0; n < YJKNode.ProMdlNodeID[floor].Length; n++)
                         {
-                            if (NORRATRONode.ProMdlNodeID[floor][n] == NORRATROWholeWall.ProEndID[floor][wall])
+                            if (YJKNode.ProMdlNodeID[floor][n] == YJKWholeWall.ProEndID[floor][wall])
                             {
                                 endFound++;
-                                NORRATROWholeWall.MdlEndLoc[floor][wall] = new TORLAREL.Point(NORRATRONode.ProMdlNodeLoc[floor][n]);
+                                YJKWholeWall.MdlEndLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor][n]);
                                 break;
                             }
                         }
@@ -492,22 +492,22 @@ namespace TORLAREL
                     // Column 4 lists the wall segment numbers and column 3 the middle node ids.
                     string[] wallNos = wallReader[4].ToString().Split(new char[] { '#', ',', '(', ')', ':' }, StringSplitOptions.RemoveEmptyEntries);
                     string[] midNodeIds = wallReader[3].ToString().Split(new char[] { '#', ',', '(', ')', ':' }, StringSplitOptions.RemoveEmptyEntries);
-                    NORRATROWholeWall.MdlWallEleIndex[floor][wall] = new int[wallNos.Length];
-                    NORRATROWholeWall.RelationWithWallEle[floor][wall] = new int[wallNos.Length];
-                    NORRATROWholeWall.MdlMidNodeIndex[floor][wall] = new int[midNodeIds.Length];
-                    NORRATROWholeWall.MdlMidLoc[floor][wall] = new TORLAREL.Point[midNodeIds.Length];
+                    YJKWholeWall.MdlWallEleIndex[floor][wall] = new int[wallNos.Length];
+                    YJKWholeWall.RelationWithWallEle[floor][wall] = new int[wallNos.Length];
+                    YJKWholeWall.MdlMidNodeIndex[floor][wall] = new int[midNodeIds.Length];
+                    YJKWholeWall.MdlMidLoc[floor][wall] = new TORLAREL.Point[midNodeIds.Length];
                     if (wallNos != null)
                     {
                         for (int w = 0; w < wallNos.Length; w++)
                         {
-                            for (int e = 0; e < NORRATROWall.MdlWallStdFlrID[floor].Length; e++)
+                            for (int e = 0; e < YJKWall.MdlWallStdFlrID[floor].Length; e++)
                             {
                                 // A segment counts only when its standard floor id matches this
                                 // floor's; if several match, the last match wins, and if none
                                 // match, the index stays 0.
-                                if (NORRATROWall.MdlWallStdFlrID[floor][e] == stdFloorId && NORRATROWall.MdlWallNo[floor][e] == Convert.ToInt32(wallNos[w]))
+                                if (YJKWall.MdlWallStdFlrID[floor][e] == stdFloorId && YJKWall.MdlWallNo[floor][e] == Convert.ToInt32(wallNos[w]))
                                 {
-                                    NORRATROWholeWall.MdlWallEleIndex[floor][wall][w] = NORRATROWall.SIMIndex[floor][e];
+                                    YJKWholeWall.MdlWallEleIndex[floor][wall][w] = YJKWall.SIMIndex[floor][e];
                                 }
                             }
                         }
@@ -518,11 +518,11 @@ namespace TORLAREL
                         int midNodeId = Convert.ToInt32(midNodeIds[m]);
                         // Middle nodes are looked up only in node array floor + 1; an id not found
                         // there leaves a null location.
-                        for (int n = 0; n < NORRATRONode.ProMdlNodeID[floor + 1].Length; n++)
+                        for (int n = 0; n < YJKNode.ProMdlNodeID[floor + 1].Length; n++)
                         {
-                            if (midNodeId == NORRATRONode.ProMdlNodeID[floor + 1][n])
+                            if (midNodeId == YJKNode.ProMdlNodeID[floor + 1][n])
                             {
-                                NORRATROWholeWall.MdlMidLoc[floor][wall][m] = new TORLAREL.Point(NORRATRONode.ProMdlNodeLoc[floor + 1][n]);
+                                YJKWholeWall.MdlMidLoc[floor][wall][m] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
                             }
                         }
                     }
@@ -531,7 +531,7 @@ namespace TORLAREL
                 }
             }
             // Runs once after every floor is loaded, so it sees the full set of whole-wall arrays.
-            NORRATROWholeWall.GetSIMIndex();
+            YJKWholeWall.GetSIMIndex();
         }//读取墙梁关系
     }
 }

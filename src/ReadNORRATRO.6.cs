@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 
 namespace TORLAREL
 {
-    public partial class ReadNORRATRO
+    public partial class ReadYJK
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriteSupportReport()
@@ -39,13 +39,13 @@ namespace TORLAREL
                 writer.Write(TextResources.StringTable.DecodeLookup(268));
                 // The floor header states how many supports follow. Keep it in step with the loop
                 // bound below so that a reader can count the rows.
-                writer.Write(TextResources.StringTable.DecodeLookup(11226) + NORRATROPlateSupport.MdlSupportID[floorNumbers[f] - 1].Length.ToString());
+                writer.Write(TextResources.StringTable.DecodeLookup(11226) + YJKPlateSupport.MdlSupportID[floorNumbers[f] - 1].Length.ToString());
                 writer.Write(TextResources.StringTable.DecodeLookup(268));
                 writer.Write(TextResources.StringTable.DecodeLookup(11248));
                 writer.Write(TextResources.StringTable.DecodeLookup(268));
-                for (int s = 0; s < NORRATROPlateSupport.MdlSupportID[floorNumbers[f] - 1].Length; s++)
+                for (int s = 0; s < YJKPlateSupport.MdlSupportID[floorNumbers[f] - 1].Length; s++)
                 {
-                    writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(11362) + floorNumbers[f].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.SIMIndex[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.StartLoc[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.EndLoc[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.LeftArea[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.RightArea[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(712));
+                    writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(11362) + floorNumbers[f].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.SIMIndex[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.StartLoc[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.EndLoc[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.LeftArea[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.RightArea[floorNumbers[f] - 1][s].ToString() + TextResources.StringTable.DecodeLookup(712));
                     writer.Write(TextResources.StringTable.DecodeLookup(268));
                 }
             }
@@ -62,12 +62,12 @@ namespace TORLAREL
             floorIndex = -1;
             // The loop never breaks, so when several floors fall within tolerance, the last match
             // is used.
-            for (int f = 0; f < FloorData.FloorNum; f++)
+            for (int f = 0; f < YJKMdlFloor.FloorNum; f++)
             {
                 // A floor's top is its base level plus its storey height. Matching allows a
                 // difference under 10 units, e.g. LevelB 3000 and Height 3000 match an elevation
                 // of 6005 (difference 5) but not 6010.
-                if (Math.Abs(FloorData.LevelB[f] + FloorData.Height[f] - elevation) < 10)
+                if (Math.Abs(YJKMdlFloor.LevelB[f] + YJKMdlFloor.Height[f] - elevation) < 10)
                 {
                     floorIndex = f;
                 }
@@ -79,41 +79,41 @@ namespace TORLAREL
             // e.g. 4 supports give the first slab row number 5.
             int counter;
             counter = 0;
-            writer.Write(TextResources.StringTable.DecodeLookup(11216) + FloorData.SIMIndex[floorIndex].ToString());
+            writer.Write(TextResources.StringTable.DecodeLookup(11216) + YJKMdlFloor.SIMIndex[floorIndex].ToString());
             writer.Write(TextResources.StringTable.DecodeLookup(268));
-            writer.Write(TextResources.StringTable.DecodeLookup(11226) + NORRATROPlateSupport.MdlSupportID[floorIndex].Length.ToString());
+            writer.Write(TextResources.StringTable.DecodeLookup(11226) + YJKPlateSupport.MdlSupportID[floorIndex].Length.ToString());
             writer.Write(TextResources.StringTable.DecodeLookup(268));
             writer.Write(TextResources.StringTable.DecodeLookup(11248));
             writer.Write(TextResources.StringTable.DecodeLookup(268));
-            for (int s = 0; s < NORRATROPlateSupport.MdlSupportID[floorIndex].Length; s++)
+            for (int s = 0; s < YJKPlateSupport.MdlSupportID[floorIndex].Length; s++)
             {
-                writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(11362) + FloorData.SIMIndex[floorIndex].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.SIMIndex[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.StartLoc[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.EndLoc[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.LeftArea[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlateSupport.RightArea[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(712));
+                writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(11362) + YJKMdlFloor.SIMIndex[floorIndex].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.SIMIndex[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.StartLoc[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.EndLoc[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.LeftArea[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlateSupport.RightArea[floorIndex][s].ToString() + TextResources.StringTable.DecodeLookup(712));
                 writer.Write(TextResources.StringTable.DecodeLookup(268));
             }
-            writer.Write(TextResources.StringTable.DecodeLookup(11396) + NORRATROPlate.MdlPlateID[floorIndex].Length.ToString());
+            writer.Write(TextResources.StringTable.DecodeLookup(11396) + YJKPlate.MdlPlateID[floorIndex].Length.ToString());
             writer.Write(TextResources.StringTable.DecodeLookup(268));
             writer.Write(TextResources.StringTable.DecodeLookup(11414));
             writer.Write(TextResources.StringTable.DecodeLookup(268));
-            for (int p = 0; p < NORRATROPlate.SIMIndex[floorIndex].Length; p++)
+            for (int p = 0; p < YJKPlate.SIMIndex[floorIndex].Length; p++)
             {
                 // Each slab row gives the floor's mapped index, the slab's mapped index, the
                 // number of location points, the room-hole flag and the thickness. Its
                 // mapped-index list and point list follow.
-                writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(6940) + FloorData.SIMIndex[floorIndex].ToString() + TextResources.StringTable.DecodeLookup(694) + NORRATROPlate.SIMIndex[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlLocArr[floorIndex][p].Length.ToString() + TextResources.StringTable.DecodeLookup(3292) + NORRATROPlate.MdlIsRoomHole[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlThick[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(694));
-                for (int k = 0; k < NORRATROPlate.SIMIndexArr[floorIndex][p].Length; k++)
+                writer.Write(TextResources.StringTable.DecodeLookup(330) + (counter += 1).ToString() + TextResources.StringTable.DecodeLookup(6940) + YJKMdlFloor.SIMIndex[floorIndex].ToString() + TextResources.StringTable.DecodeLookup(694) + YJKPlate.SIMIndex[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlate.MdlLocArr[floorIndex][p].Length.ToString() + TextResources.StringTable.DecodeLookup(3292) + YJKPlate.MdlIsRoomHole[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlate.MdlThick[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(694));
+                for (int k = 0; k < YJKPlate.SIMIndexArr[floorIndex][p].Length; k++)
                 {
-                    writer.Write(NORRATROPlate.SIMIndexArr[floorIndex][p][k].ToString() + TextResources.StringTable.DecodeLookup(688));
+                    writer.Write(YJKPlate.SIMIndexArr[floorIndex][p][k].ToString() + TextResources.StringTable.DecodeLookup(688));
                 }
                 writer.Write(TextResources.StringTable.DecodeLookup(384));
                 // Points are written after their count from the row header, so a reader can split
                 // the list.
-                for (int n = 0; n < NORRATROPlate.MdlLocArr[floorIndex][p].Length; n++)
+                for (int n = 0; n < YJKPlate.MdlLocArr[floorIndex][p].Length; n++)
                 {
-                    writer.Write(TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlLocArr[floorIndex][p][n].ToString());
+                    writer.Write(TextResources.StringTable.DecodeLookup(688) + YJKPlate.MdlLocArr[floorIndex][p][n].ToString());
                 }
                 // The X and Y reinforcement and the reinforcement angle close each slab row, after
                 // the point list.
-                writer.Write(TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlRebarX[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlRebarY[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + NORRATROPlate.MdlRebarAngle[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(384));
+                writer.Write(TextResources.StringTable.DecodeLookup(688) + YJKPlate.MdlRebarX[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlate.MdlRebarY[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(688) + YJKPlate.MdlRebarAngle[floorIndex][p].ToString() + TextResources.StringTable.DecodeLookup(384));
                 writer.Write(TextResources.StringTable.DecodeLookup(268));
             }
             writer.Close();
@@ -121,7 +121,7 @@ namespace TORLAREL
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static ReadNORRATRO()
+        static ReadYJK()
         {
             LookupText01 = TextResources.StringTable.DecodeLookup(11584);
             LookupText02 = TextResources.StringTable.DecodeLookup(11606);
@@ -133,6 +133,7 @@ namespace TORLAREL
             LookupText08 = TextResources.StringTable.DecodeLookup(11738);
             LookupText09 = TextResources.StringTable.DecodeLookup(11762);
             LookupText10 = TextResources.StringTable.DecodeLookup(11794);
+            LookupText11 = TextResources.StringTable.DecodeLookup(11820);
             LookupText12 = TextResources.StringTable.DecodeLookup(11846);
             LookupText13 = TextResources.StringTable.DecodeLookup(11870);
             LookupText14 = TextResources.StringTable.DecodeLookup(11894);

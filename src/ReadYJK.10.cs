@@ -32,10 +32,51 @@ namespace TORLAREL
             LoadColumnMapping();
             ReadColumnMaterials();
             ReadColumnDesignResults();
-            gDYY4HSOS();
+            ReadColumnMdl();
             LoadColumnProperties();
             LoadColumnRebar();
             ModifyColumnJoint();
+        }
+
+        // 柱: the column part of LoadAllModelData, with the column shear files
+        private void RunBaseImport()
+        {
+            OpenDatabase2();
+            GetModelBeamPoint();
+            LoadColumnMapping();
+            ReadColumnMaterials();
+            ReadColumnDesignResults();
+            ReadColumnMdl();
+            LoadColumnProperties();
+            LoadColumnRebar();
+            ReadSeismicGradeFiles();
+            ModifyColumnJoint();
+        }
+
+        // 墙: columns first, then the whole walls
+        private void RunFullImport()
+        {
+            RunBaseImport();
+            LoadWholeWalls();
+            LoadWallData();
+            LoadWallResults();
+            ReadWholeWallRsh();
+            SuppleWholeWallInfo();
+        }
+
+        // 梁: UpdateBeamGeometry replaces values read from the files, so it runs last
+        private void RunWallImport()
+        {
+            OpenDatabase2();
+            ReadCaseNumbers();
+            GetModelBeamPoint();
+            LoadBeamCalculations();
+            MatchBeamSegments();
+            LoadBeamProperties();
+            LoadBeamLoads();
+            LoadBeamReinforcement();
+            LoadBeamAsmFiles();
+            UpdateBeamGeometry();
         }
 
         private void OpenDatabase2()
@@ -46,7 +87,7 @@ namespace TORLAREL
             // The connection string is built only from the file name, and SqliteHelper receives it
             // as given.
             databasePath = "Data Source=" + new_FileName2;
-            xIX4ZaslB9 = new SqliteHelper(databasePath);
+            sqlHelper = new SqliteHelper(databasePath);
             //传入数据库路径
         }
 
@@ -55,7 +96,7 @@ namespace TORLAREL
         {
             // Case type 101 marks the live-load case and 100 the dead-load case. If several rows
             // share a type, the last row read sets the case number.
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(CaseCountQuery);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(CaseCountQuery);
             while (reader.Read())
             {
                 if (Convert.ToInt32(reader[1]) == 101)//    101代码活荷载 100代表恒荷载
@@ -69,8 +110,8 @@ namespace TORLAREL
         //b.  GetModelBeamPoint()获取梁杆件节点信息
         private void GetModelBeamPoint()
         {
-            int NumRcdNode = xIX4ZaslB9.QueryInt(LookupText33);
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(LookupText33);//传入节点表中数据
+            int NumRcdNode = sqlHelper.QueryInt(LookupText33);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText33);//传入节点表中数据
 
             // 从T1建模模型中得到定义MT层级数组 及 梁杆件节点数据；
             string sqlFloor;
@@ -80,7 +121,7 @@ namespace TORLAREL
             for (int i = 0; i < YJKMdlFloor.FloorNum; i++)
             {
                 sqlFloor = "select count(index)from tab_fl Where num=" + (i + 1).ToString();
-                reader = xIX4ZaslB9.RunQuery(sqlFloor);
+                reader = sqlHelper.RunQuery(sqlFloor);
                 reader.Read();
                 if (reader[0] == null)
                     break;
@@ -100,7 +141,7 @@ namespace TORLAREL
 
             int icount = 0;
             sqlFloor = "select *from model_Node";
-            reader = xIX4ZaslB9.RunQuery(sqlFloor);
+            reader = sqlHelper.RunQuery(sqlFloor);
             while (reader.Read() && icount < NumRcdNode)
             {
                 // An empty floor column means the node belongs to the base level. Such nodes are
@@ -227,7 +268,7 @@ namespace TORLAREL
                 }
             }
             // 把数据库的梁数据，输入模型梁对象里
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(BeamDataQuery);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BeamDataQuery);
             // 对杆件构件和杆件ID申请内存
             YJKBeam.ProMdlBeamID = new Int64[YJKMdlFloor.FloorNum][];
             YJKBeam.ToProMdlIDIndex = new int[YJKMdlFloor.FloorNum][];
@@ -240,7 +281,7 @@ namespace TORLAREL
                 // Each floor has its own member table, named tab_fl followed by the 1-based floor
                 // number. The row count sizes that floor's arrays.
                 sqlmember = "select count(Index)from " + "tab_fl" + (i + 1).ToString();
-                reader = xIX4ZaslB9.RunQuery(sqlmember);
+                reader = sqlHelper.RunQuery(sqlmember);
                 reader.Read();
                 // Convert.ToInt32(reader[0].ToString()) 以Int整型的方式读取数据库的第0列数据并转为字符串
                 int NbeamCount = Convert.ToInt32(reader[0].ToString());
@@ -266,7 +307,7 @@ namespace TORLAREL
             {
                 string sqlMember;
                 sqlMember = "select *from " + "tab_fl" + (i + 1).ToString();
-                reader = xIX4ZaslB9.RunQuery(sqlMember);
+                reader = sqlHelper.RunQuery(sqlMember);
                 // icount读取数据库行数
                 int iCount = 0;
                 while (YJKBeam.ProMdlBeamID[i] != null && reader.Read() && iCount < YJKBeam.ProMdlBeamID[i].Length)
@@ -355,7 +396,7 @@ namespace TORLAREL
         //获取模型梁荷载内力
         private void LoadBeamForces()
         {
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(BeamForceQuery);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BeamForceQuery);
             // The force arrays are allocated again here, so every load starts from zeros. A beam
             // that has no force row keeps zeros.
             YJKBeam.MdlBeamDLVForce = new double[YJKMdlFloor.FloorNum][][];
@@ -461,7 +502,7 @@ namespace TORLAREL
         //获取杆件给钢梁传入荷载值
         private void LoadBeamRebar()
         {
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(rkn4rfamSy);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText26);
             while (reader.Read())
             {
                 int Eleid = Convert.ToInt32(reader[0].ToString());

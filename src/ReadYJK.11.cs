@@ -69,7 +69,7 @@ namespace TORLAREL
                 // Each row is an id, a property kind in column 1 and its value in column 2. Ids
                 // whose floor digits end in 0 map to floor index (id / 1000000) - 1; every other
                 // id is skipped here.
-                SQLiteDataReader tReader = xIX4ZaslB9.RunPrefixedQuery(BeamPropertyQuery);
+                SQLiteDataReader tReader = sqlHelper.RunPrefixedQuery(BeamPropertyQuery);
                 while (tReader.Read())
                 {
                     int id = Convert.ToInt32(tReader[0].ToString());
@@ -157,12 +157,12 @@ namespace TORLAREL
             }
 
             // This reader is replaced in the loop below before it is read.
-            SQLiteDataReader tReader = xIX4ZaslB9.RunPrefixedQuery(BeamDataQuery);
+            SQLiteDataReader tReader = sqlHelper.RunPrefixedQuery(BeamDataQuery);
 
             for (int iStdNo = 0; iStdNo < YJKMdlFloor.FloorNum; iStdNo++)
             {
                 string tablename = "TABLE_BEAM_" + (iStdNo + 1).ToString();
-                tReader = xIX4ZaslB9.RunQuery(tablename);
+                tReader = sqlHelper.RunQuery(tablename);
 
                 while (tReader.Read())
                 {
@@ -210,14 +210,14 @@ namespace TORLAREL
             for (int iStdNo = 0; iStdNo < YJKMdlFloor.FloorNum; iStdNo++)
             {
                 string tablename = "TABLE_LTBEAM_" + (iStdNo + 1).ToString();
-                tReader = xIX4ZaslB9.RunQuery(tablename);
+                tReader = sqlHelper.RunQuery(tablename);
                 // Only the first row's first column is tested. A non-empty value means the floor
                 // has eccentric beams, which are then read from the MLTBEAM table.
                 tReader.Read();
                 if (tReader[0].ToString() != "")
                 {
                     tablename = "TABLE_MLTBEAM_" + (iStdNo + 1).ToString();
-                    tReader = xIX4ZaslB9.RunQuery(tablename);
+                    tReader = sqlHelper.RunQuery(tablename);
 
                     while (tReader.Read())
                     {
@@ -344,7 +344,7 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadBeamLoads()
         {
-            SQLiteDataReader tReader = xIX4ZaslB9.RunPrefixedQuery(BeamForceQuery);
+            SQLiteDataReader tReader = sqlHelper.RunPrefixedQuery(BeamForceQuery);
 
             while (tReader.Read())
             {
@@ -420,7 +420,7 @@ namespace TORLAREL
             }
             //修改活载
             string afx = "SELECT * FROM TABLE_LIVE_RESULT_BEAM";
-            tReader = xIX4ZaslB9.RunQuery(afx);
+            tReader = sqlHelper.RunQuery(afx);
             while (tReader.Read())
             {
                 if (Convert.ToInt32(tReader[1].ToString()) == YJKProInfo.LiveCaseNum)

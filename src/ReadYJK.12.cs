@@ -61,7 +61,7 @@ namespace TORLAREL
                 }
             }
 
-            SQLiteDataReader data = xIX4ZaslB9.RunPrefixedQuery(LookupText31);
+            SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText31);
 
             while (data.Read())
             {
@@ -147,7 +147,7 @@ namespace TORLAREL
         /// </summary>
         void LoadWallResults()
         {
-            SQLiteDataReader data = xIX4ZaslB9.RunPrefixedQuery(LookupText32);
+            SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText32);
 
             // When there are no walls, the result arrays are never allocated, and any result row
             // that reaches the loop below throws.
@@ -255,7 +255,7 @@ namespace TORLAREL
                 string locstr;
                 // The floor number in the query is i + 1 because stored floors are 1-based.
                 locstr = TextResources.StringTable.DecodeLookup(10206) + (i + 1).ToString();
-                SQLiteDataReader data = xIX4ZaslB9.RunQuery(locstr);
+                SQLiteDataReader data = sqlHelper.RunQuery(locstr);
                 int num;
                 // The count row is skipped when it holds a set text value, which stands for no
                 // count.
@@ -266,7 +266,7 @@ namespace TORLAREL
                     {
                         List<int> delNoCoordinateInex = new List<int>();
                         locstr = TextResources.StringTable.DecodeLookup(10306) + (i + 1).ToString();
-                        data = xIX4ZaslB9.RunQuery(locstr);
+                        data = sqlHelper.RunQuery(locstr);
                         int k = 0;
                         while (data.Read())
                         {
@@ -448,7 +448,7 @@ namespace TORLAREL
                             if (size >= 0)
                             {
                                 locstr = TextResources.StringTable.DecodeLookup(10306) + (i + 1).ToString();
-                                data = xIX4ZaslB9.RunQuery(locstr);
+                                data = sqlHelper.RunQuery(locstr);
                                 // The temp counter tracks both the row index to compare against
                                 // delNoCoordinateInex and the write slot, so the two must stay in
                                 // step.
@@ -683,7 +683,7 @@ namespace TORLAREL
         void LoadColumnProperties()
         {
             string locstr = TextResources.StringTable.DecodeLookup(10392);
-            SQLiteDataReader data = xIX4ZaslB9.RunQuery(locstr);
+            SQLiteDataReader data = sqlHelper.RunQuery(locstr);
 
             while (data.Read())
             {

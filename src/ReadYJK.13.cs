@@ -1,4 +1,3 @@
-using Command;
 using DataAccess;
 using System;
 using System.Data.SQLite;
@@ -13,7 +12,7 @@ namespace TORLAREL
         private void LoadColumnRebar()
         {
             string sql = " select JDXH,BCCZJ,BCCZMJ,ASCQ,ASCS,ASCM,ASCB,ASCZ,ASCH,ASCZQB,VJXQ,VJXS,VJXZQB,NUC,ASVJ from COL_DESTORY";
-            SQLiteDataReader reader = xIX4ZaslB9.RunQuery(sql);
+            SQLiteDataReader reader = sqlHelper.RunQuery(sql);
             while (reader.Read())
             {
                 int id = Convert.ToInt32(reader[0].ToString()); //结点编号
@@ -267,7 +266,7 @@ namespace TORLAREL
         {
             string[] rt = new string[2];
             string sql = "select * from BZJSCS";
-            SQLiteDataReader reader = xIX4ZaslB9.RunQuery(sql);
+            SQLiteDataReader reader = sqlHelper.RunQuery(sql);
             // The type stays at 3 when no row with flag 12 is found.
             int type = 3;
             while (reader.Read())
@@ -482,7 +481,7 @@ namespace TORLAREL
             // The slab data comes from the model database file in the model folder. The helper
             // replaces any earlier connection.
             this.databasePath = "Data Source=" + this.ModelPath + "\\YJK-jd-Model.yjkhide";
-            xIX4ZaslB9 = new SqliteHelper(this.databasePath);
+            sqlHelper = new SqliteHelper(this.databasePath);
         }
 
         /*功能：读取板支座钢筋配筋率
@@ -513,7 +512,7 @@ namespace TORLAREL
             // floorno stays -1 when no floor matches the level, so level must match a floor top.
             int BeamOrWallNum = floorno;       //收集板支座梁墙的实际层号
             string sql = "select count(*) from DiaoDurRatio where NLc=" + BeamOrWallNum;
-            SQLiteDataReader reader = xIX4ZaslB9.RunQuery(sql);
+            SQLiteDataReader reader = sqlHelper.RunQuery(sql);
             reader.Read();
             int nCount = 0; //读取所有DiaoDurRatio记录条数
             if (reader[0].ToString() != "")
@@ -530,7 +529,7 @@ namespace TORLAREL
             this.YJKPlateSupport.EndLoc[BeamOrWallNum - 1] = new Point[nCount];
 
             sql = "select * from DiaoDurRatio where NLc=" + BeamOrWallNum;
-            reader = xIX4ZaslB9.RunQuery(sql);
+            reader = sqlHelper.RunQuery(sql);
             for (int k = 0; k < nCount; k++)//下面执行反复循环读取操作，循环次数就等于改层DiaoDurRatio表的数据条数，即单个体系的所有梁墙的条数
             {
                 reader.Read();//读取数据记录
@@ -602,7 +601,7 @@ namespace TORLAREL
             }
             int LXDcalNum = floorno;
             string sql = "select count(*) from LXD where NLc=" + LXDcalNum;
-            SQLiteDataReader reader = xIX4ZaslB9.RunQuery(sql);
+            SQLiteDataReader reader = sqlHelper.RunQuery(sql);
             reader.Read();
             int partici = 0;
             if (reader[0].ToString() != "")
@@ -610,7 +609,7 @@ namespace TORLAREL
                 partici = Convert.ToInt32(reader[0]);
             }
             sql = "select * from LXD where NLc=" + LXDcalNum;//读取LXD表记录，包括板的跨中配筋结果
-            reader = xIX4ZaslB9.RunQuery(sql);
+            reader = sqlHelper.RunQuery(sql);
             for (int k = 0; k < partici; k++)//一个楼层的LXD记录为一条，因此执行partici次
             {
                 reader.Read();

@@ -7,10 +7,10 @@ using TORLAREL.Properties;
 namespace TORLAREL
 {
 	/// <summary>
-	/// Works on the static BeamData, ColumnData, YJKWall and YJKBrace arrays, indexed first by
+	/// Works on the static YJKBeam, YJKColumn, YJKWall and YJKBrace arrays, indexed first by
 	/// group i and then by member. Every call changes them in place.
 	/// </summary>
-	public class ReadYJK
+	public partial class ReadYJK
 	{
 		/// <summary>
 		/// Inlining is disabled for this method.
@@ -20,38 +20,38 @@ namespace TORLAREL
 		{
 			// MdlDeleteID is rebuilt from scratch on each call, with one row per group i. A row
 			// stays null when that group has no beam flagged -1.
-			BeamData.MdlDeleteID = new long[BeamData.MdlBeamID.Length][];
-			for (int i = 0; i < BeamData.MdlBeamID.Length; i++)
+			YJKBeam.MdlDeleteID = new long[YJKBeam.MdlBeamID.Length][];
+			for (int i = 0; i < YJKBeam.MdlBeamID.Length; i++)
 			{
 				// Groups where either the beam IDs or the index map are missing are skipped, and
 				// their MdlDeleteID row stays null.
-				if (BeamData.MdlBeamID[i] != null && BeamData.ToProMdlIDIndex[i] != null)
+				if (YJKBeam.MdlBeamID[i] != null && YJKBeam.ToProMdlIDIndex[i] != null)
 				{
-					BeamData.MdlDeleteID[i] = null;
-					for (int j = 0; j < BeamData.MdlBeamID[i].Length; j++)
+					YJKBeam.MdlDeleteID[i] = null;
+					for (int j = 0; j < YJKBeam.MdlBeamID[i].Length; j++)
 					{
 						// An index of -1 flags a beam for removal. Its position j is recorded in
 						// MdlDeleteID before its values are filled in from its neighbours.
-						if (BeamData.ToProMdlIDIndex[i][j] == -1)
+						if (YJKBeam.ToProMdlIDIndex[i][j] == -1)
 						{
-							if (BeamData.MdlDeleteID[i] == null)
+							if (YJKBeam.MdlDeleteID[i] == null)
 							{
-								BeamData.MdlDeleteID[i] = new long[1];
+								YJKBeam.MdlDeleteID[i] = new long[1];
 							}
 							else
 							{
 								// The row grows by one element for each flagged beam, so it keeps
 								// the flagged positions in ascending order of j.
-								Array.Resize<long>(ref BeamData.MdlDeleteID[i], BeamData.MdlDeleteID[i].Length + 1);
+								Array.Resize<long>(ref YJKBeam.MdlDeleteID[i], YJKBeam.MdlDeleteID[i].Length + 1);
 							}
-							BeamData.MdlDeleteID[i][BeamData.MdlDeleteID[i].Length - 1] = j;
+							YJKBeam.MdlDeleteID[i][YJKBeam.MdlDeleteID[i].Length - 1] = j;
 							// Only nodes whose IDs match exactly are treated as connected. The
 							// 30.0 location tolerance is applied later, only to check which end of
 							// a neighbour touches this beam.
-							Point startPoint = new Point(BeamData.MdlBeamStartLoc[i][j]);
-							long startNodeId = BeamData.MdlBeamStartID[i][j];
-							Point endPoint = new Point(BeamData.MdlBeamEndLoc[i][j]);
-							long endNodeId = BeamData.MdlBeamEndID[i][j];
+							Point startPoint = new Point(YJKBeam.MdlBeamStartLoc[i][j]);
+							long startNodeId = YJKBeam.MdlBeamStartID[i][j];
+							Point endPoint = new Point(YJKBeam.MdlBeamEndLoc[i][j]);
+							long endNodeId = YJKBeam.MdlBeamEndID[i][j];
 							int[] startBeams = new int[0];
 							int[] startColumns = new int[0];
 							int[] startWalls = new int[0];
@@ -60,9 +60,9 @@ namespace TORLAREL
 							int[] endColumns = new int[0];
 							int[] endWalls = new int[0];
 							int[] endBraces = new int[0];
-							if (BeamData.MdlBeamID[i] != null)
+							if (YJKBeam.MdlBeamID[i] != null)
 							{
-								for (int k = 0; k < BeamData.MdlBeamID[i].Length; k++)
+								for (int k = 0; k < YJKBeam.MdlBeamID[i].Length; k++)
 								{
 									// The beam does not count as its own neighbour. A beam whose
 									// two ends share one node ID lands in both lists.
@@ -70,12 +70,12 @@ namespace TORLAREL
 									{
 										// A beam touching both node IDs is listed in both
 										// startBeams and endBeams.
-										if (BeamData.MdlBeamStartID[i][k] == startNodeId || BeamData.MdlBeamEndID[i][k] == startNodeId)
+										if (YJKBeam.MdlBeamStartID[i][k] == startNodeId || YJKBeam.MdlBeamEndID[i][k] == startNodeId)
 										{
 											Array.Resize<int>(ref startBeams, startBeams.Length + 1);
 											startBeams[startBeams.Length - 1] = k;
 										}
-										if (BeamData.MdlBeamStartID[i][k] == endNodeId || BeamData.MdlBeamEndID[i][k] == endNodeId)
+										if (YJKBeam.MdlBeamStartID[i][k] == endNodeId || YJKBeam.MdlBeamEndID[i][k] == endNodeId)
 										{
 											Array.Resize<int>(ref endBeams, endBeams.Length + 1);
 											endBeams[endBeams.Length - 1] = k;
@@ -83,18 +83,18 @@ namespace TORLAREL
 									}
 								}
 							}
-							if (ColumnData.MdlColumnID[i] != null)
+							if (YJKColumn.MdlColumnID[i] != null)
 							{
-								for (int l = 0; l < ColumnData.MdlColumnID[i].Length; l++)
+								for (int l = 0; l < YJKColumn.MdlColumnID[i].Length; l++)
 								{
 									// Only a column's top node is compared, so a column that has
 									// only its bottom at this node does not count as support.
-									if (ColumnData.MdlTopNodeID[i][l] == startNodeId)
+									if (YJKColumn.MdlTopNodeID[i][l] == startNodeId)
 									{
 										Array.Resize<int>(ref startColumns, startColumns.Length + 1);
 										startColumns[startColumns.Length - 1] = l;
 									}
-									if (ColumnData.MdlTopNodeID[i][l] == endNodeId)
+									if (YJKColumn.MdlTopNodeID[i][l] == endNodeId)
 									{
 										Array.Resize<int>(ref endColumns, endColumns.Length + 1);
 										endColumns[endColumns.Length - 1] = l;
@@ -148,61 +148,61 @@ namespace TORLAREL
 								{
 									for (int endIndex = 0; endIndex < endBeams.Length; endIndex++)
 									{
-										if (Point.IsParallel(BeamData.MdlBeamVec[i][endBeams[endIndex]], BeamData.MdlBeamVec[i][j]))
+										if (Point.IsParallel(YJKBeam.MdlBeamVec[i][endBeams[endIndex]], YJKBeam.MdlBeamVec[i][j]))
 										{
 											// A parallel neighbour counts as continuing this beam
 											// when one of its ends lies within 30.0 of this beam's
 											// end location. The break below means only the first
 											// such neighbour is used.
-											if (BeamData.MdlBeamStartLoc[i][endBeams[endIndex]].IsSame(BeamData.MdlBeamEndLoc[i][j], 30.0))
+											if (YJKBeam.MdlBeamStartLoc[i][endBeams[endIndex]].IsSame(YJKBeam.MdlBeamEndLoc[i][j], 30.0))
 											{
 												// Material type is copied here only after the
 												// location test passes, unlike the start-supported
 												// branch below, which copies it before that test.
-												BeamData.MdlMaterailType[i][j] = BeamData.MdlMaterailType[i][endBeams[endIndex]];
+												YJKBeam.MdlMaterailType[i][j] = YJKBeam.MdlMaterailType[i][endBeams[endIndex]];
 												// Each result array holds 9 sample points along the
 												// beam. Index 0 is one end and index pointCount - 1,
 												// which is 8, is the other. The new arrays replace
 												// whatever this beam held before.
 												int pointCount = 9;
-												BeamData.MdlBeamAsBtm[i][j] = new double[pointCount];
-												BeamData.MdlBeamAst1[i][j] = new double[pointCount];
-												BeamData.MdlBeamAsTop[i][j] = new double[pointCount];
-												BeamData.MdlBeamAstt[i][j] = new double[pointCount];
-												BeamData.MdlBeamAsttc[i][j] = new double[pointCount];
-												BeamData.MdlBeamAsv[i][j] = new double[pointCount];
-												BeamData.MdlBeamDLMoment[i][j] = new double[pointCount];
-												BeamData.MdlBeamDLVForce[i][j] = new double[pointCount];
-												BeamData.MdlBeamLLMoment[i][j] = new double[pointCount];
-												BeamData.MdlBeamLLVForce[i][j] = new double[pointCount];
-												BeamData.MdlBeamFrcAsb[i][j] = new double[pointCount];
-												BeamData.MdlBeamFrcAst[i][j] = new double[pointCount];
-												BeamData.MdlBeamFrcAsv[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsBtm[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAst1[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsTop[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAstt[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsttc[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsv[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamDLMoment[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamDLVForce[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamLLMoment[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamLLVForce[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamFrcAsb[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamFrcAst[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamFrcAsv[i][j] = new double[pointCount];
 												// Failures while copying MaxAsm are swallowed, so
 												// MaxAsm for this beam may keep its earlier value
 												// while the other arrays are refilled.
 												try
 												{
-													BeamData.MdlBeamMaxAsm[i][j] = BeamData.MdlBeamMaxAsm[i][endBeams[endIndex]];
+													YJKBeam.MdlBeamMaxAsm[i][j] = YJKBeam.MdlBeamMaxAsm[i][endBeams[endIndex]];
 												}
 												catch
 												{
 												}
 												for (int pos = 0; pos < pointCount; pos++)
 												{
-													BeamData.MdlBeamAsBtm[i][j][pos] = BeamData.MdlBeamAsBtm[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamAst1[i][j][pos] = BeamData.MdlBeamAst1[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamAsTop[i][j][pos] = BeamData.MdlBeamAsTop[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamAstt[i][j][pos] = BeamData.MdlBeamAstt[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamAsttc[i][j][pos] = BeamData.MdlBeamAsttc[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamAsv[i][j][pos] = BeamData.MdlBeamAsv[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamDLMoment[i][j][pos] = BeamData.MdlBeamDLMoment[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamDLVForce[i][j][pos] = BeamData.MdlBeamDLVForce[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamLLMoment[i][j][pos] = BeamData.MdlBeamLLMoment[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamLLVForce[i][j][pos] = BeamData.MdlBeamLLVForce[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamFrcAsb[i][j][pos] = BeamData.MdlBeamFrcAsb[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamFrcAst[i][j][pos] = BeamData.MdlBeamFrcAst[i][endBeams[endIndex]][0] *= 1.1;
-													BeamData.MdlBeamFrcAsv[i][j][pos] = BeamData.MdlBeamFrcAsv[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][endBeams[endIndex]][0] *= 1.1;
 												}
 												break;
 											}
@@ -211,47 +211,47 @@ namespace TORLAREL
 												// The loop stops at the first parallel neighbour
 												// that does not meet at either end. Later neighbours
 												// in endBeams are never tried.
-												if (!BeamData.MdlBeamEndLoc[i][endBeams[endIndex]].IsSame(BeamData.MdlBeamEndLoc[i][j], 30.0))
+												if (!YJKBeam.MdlBeamEndLoc[i][endBeams[endIndex]].IsSame(YJKBeam.MdlBeamEndLoc[i][j], 30.0))
 												{
 													break;
 												}
-												BeamData.MdlMaterailType[i][j] = BeamData.MdlMaterailType[i][endBeams[endIndex]];
+												YJKBeam.MdlMaterailType[i][j] = YJKBeam.MdlMaterailType[i][endBeams[endIndex]];
 												int pointCount = 9;
-												BeamData.MdlBeamAsBtm[i][j] = new double[pointCount];
-												BeamData.MdlBeamAst1[i][j] = new double[pointCount];
-												BeamData.MdlBeamAsTop[i][j] = new double[pointCount];
-												BeamData.MdlBeamAstt[i][j] = new double[pointCount];
-												BeamData.MdlBeamAsttc[i][j] = new double[pointCount];
-												BeamData.MdlBeamAsv[i][j] = new double[pointCount];
-												BeamData.MdlBeamDLMoment[i][j] = new double[pointCount];
-												BeamData.MdlBeamDLVForce[i][j] = new double[pointCount];
-												BeamData.MdlBeamLLMoment[i][j] = new double[pointCount];
-												BeamData.MdlBeamLLVForce[i][j] = new double[pointCount];
-												BeamData.MdlBeamFrcAsb[i][j] = new double[pointCount];
-												BeamData.MdlBeamFrcAst[i][j] = new double[pointCount];
-												BeamData.MdlBeamFrcAsv[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsBtm[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAst1[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsTop[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAstt[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsttc[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamAsv[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamDLMoment[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamDLVForce[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamLLMoment[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamLLVForce[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamFrcAsb[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamFrcAst[i][j] = new double[pointCount];
+												YJKBeam.MdlBeamFrcAsv[i][j] = new double[pointCount];
 												try
 												{
-													BeamData.MdlBeamMaxAsm[i][j] = BeamData.MdlBeamMaxAsm[i][endBeams[endIndex]];
+													YJKBeam.MdlBeamMaxAsm[i][j] = YJKBeam.MdlBeamMaxAsm[i][endBeams[endIndex]];
 												}
 												catch
 												{
 												}
 												for (int pos = 0; pos < pointCount; pos++)
 												{
-													BeamData.MdlBeamAsBtm[i][j][pos] = BeamData.MdlBeamAsBtm[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamAst1[i][j][pos] = BeamData.MdlBeamAst1[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamAsTop[i][j][pos] = BeamData.MdlBeamAsTop[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamAstt[i][j][pos] = BeamData.MdlBeamAstt[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamAsttc[i][j][pos] = BeamData.MdlBeamAsttc[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamAsv[i][j][pos] = BeamData.MdlBeamAsv[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamDLMoment[i][j][pos] = BeamData.MdlBeamDLMoment[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamDLVForce[i][j][pos] = BeamData.MdlBeamDLVForce[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamLLMoment[i][j][pos] = BeamData.MdlBeamLLMoment[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamLLVForce[i][j][pos] = BeamData.MdlBeamLLVForce[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamFrcAsb[i][j][pos] = BeamData.MdlBeamFrcAsb[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamFrcAst[i][j][pos] = BeamData.MdlBeamFrcAst[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													BeamData.MdlBeamFrcAsv[i][j][pos] = BeamData.MdlBeamFrcAsv[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
 												}
 												break;
 											}
@@ -261,7 +261,7 @@ namespace TORLAREL
 								// -100 marks the beam as handled whether or not any values were
 								// copied. It also stops the beam being treated as -1 if this
 								// method runs again.
-								BeamData.ToProMdlIDIndex[i][j] = -100;
+								YJKBeam.ToProMdlIDIndex[i][j] = -100;
 							}
 							else
 							{
@@ -273,102 +273,102 @@ namespace TORLAREL
 									{
 										for (int startIndex = 0; startIndex < startBeams.Length; startIndex++)
 										{
-											if (Point.IsParallel(BeamData.MdlBeamVec[i][startBeams[startIndex]], BeamData.MdlBeamVec[i][j]))
+											if (Point.IsParallel(YJKBeam.MdlBeamVec[i][startBeams[startIndex]], YJKBeam.MdlBeamVec[i][j]))
 											{
-												BeamData.MdlMaterailType[i][j] = BeamData.MdlMaterailType[i][startBeams[startIndex]];
+												YJKBeam.MdlMaterailType[i][j] = YJKBeam.MdlMaterailType[i][startBeams[startIndex]];
 												// The test compares the neighbour's start location
 												// with this beam's end location, although the
 												// neighbour was found through the start node.
-												if (BeamData.MdlBeamStartLoc[i][startBeams[startIndex]].IsSame(BeamData.MdlBeamEndLoc[i][j], 30.0))
+												if (YJKBeam.MdlBeamStartLoc[i][startBeams[startIndex]].IsSame(YJKBeam.MdlBeamEndLoc[i][j], 30.0))
 												{
 													int pointCount = 9;
-													BeamData.MdlBeamAsBtm[i][j] = new double[pointCount];
-													BeamData.MdlBeamAst1[i][j] = new double[pointCount];
-													BeamData.MdlBeamAsTop[i][j] = new double[pointCount];
-													BeamData.MdlBeamAstt[i][j] = new double[pointCount];
-													BeamData.MdlBeamAsttc[i][j] = new double[pointCount];
-													BeamData.MdlBeamAsv[i][j] = new double[pointCount];
-													BeamData.MdlBeamDLMoment[i][j] = new double[pointCount];
-													BeamData.MdlBeamDLVForce[i][j] = new double[pointCount];
-													BeamData.MdlBeamLLMoment[i][j] = new double[pointCount];
-													BeamData.MdlBeamLLVForce[i][j] = new double[pointCount];
-													BeamData.MdlBeamFrcAsb[i][j] = new double[pointCount];
-													BeamData.MdlBeamFrcAst[i][j] = new double[pointCount];
-													BeamData.MdlBeamFrcAsv[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsBtm[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAst1[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsTop[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAstt[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsttc[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsv[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamDLMoment[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamDLVForce[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamLLMoment[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamLLVForce[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamFrcAsb[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamFrcAst[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamFrcAsv[i][j] = new double[pointCount];
 													try
 													{
-														BeamData.MdlBeamMaxAsm[i][j] = BeamData.MdlBeamMaxAsm[i][startBeams[startIndex]];
+														YJKBeam.MdlBeamMaxAsm[i][j] = YJKBeam.MdlBeamMaxAsm[i][startBeams[startIndex]];
 													}
 													catch
 													{
 													}
 													for (int pos = 0; pos < pointCount; pos++)
 													{
-														BeamData.MdlBeamAsBtm[i][j][pos] = BeamData.MdlBeamAsBtm[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamAst1[i][j][pos] = BeamData.MdlBeamAst1[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamAsTop[i][j][pos] = BeamData.MdlBeamAsTop[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamAstt[i][j][pos] = BeamData.MdlBeamAstt[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamAsttc[i][j][pos] = BeamData.MdlBeamAsttc[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamAsv[i][j][pos] = BeamData.MdlBeamAsv[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamDLMoment[i][j][pos] = BeamData.MdlBeamDLMoment[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamDLVForce[i][j][pos] = BeamData.MdlBeamDLVForce[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamLLMoment[i][j][pos] = BeamData.MdlBeamLLMoment[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamLLVForce[i][j][pos] = BeamData.MdlBeamLLVForce[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamFrcAsb[i][j][pos] = BeamData.MdlBeamFrcAsb[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamFrcAst[i][j][pos] = BeamData.MdlBeamFrcAst[i][startBeams[startIndex]][0] *= 1.1;
-														BeamData.MdlBeamFrcAsv[i][j][pos] = BeamData.MdlBeamFrcAsv[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][startBeams[startIndex]][0] *= 1.1;
 													}
 													break;
 												}
 												else
 												{
-													if (!BeamData.MdlBeamEndLoc[i][startBeams[startIndex]].IsSame(BeamData.MdlBeamEndLoc[i][j], 30.0))
+													if (!YJKBeam.MdlBeamEndLoc[i][startBeams[startIndex]].IsSame(YJKBeam.MdlBeamEndLoc[i][j], 30.0))
 													{
 														break;
 													}
 													int pointCount = 9;
-													BeamData.MdlBeamAsBtm[i][j] = new double[pointCount];
-													BeamData.MdlBeamAst1[i][j] = new double[pointCount];
-													BeamData.MdlBeamAsTop[i][j] = new double[pointCount];
-													BeamData.MdlBeamAstt[i][j] = new double[pointCount];
-													BeamData.MdlBeamAsttc[i][j] = new double[pointCount];
-													BeamData.MdlBeamAsv[i][j] = new double[pointCount];
-													BeamData.MdlBeamDLMoment[i][j] = new double[pointCount];
-													BeamData.MdlBeamDLVForce[i][j] = new double[pointCount];
-													BeamData.MdlBeamLLMoment[i][j] = new double[pointCount];
-													BeamData.MdlBeamLLVForce[i][j] = new double[pointCount];
-													BeamData.MdlBeamFrcAsb[i][j] = new double[pointCount];
-													BeamData.MdlBeamFrcAst[i][j] = new double[pointCount];
-													BeamData.MdlBeamFrcAsv[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsBtm[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAst1[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsTop[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAstt[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsttc[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamAsv[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamDLMoment[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamDLVForce[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamLLMoment[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamLLVForce[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamFrcAsb[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamFrcAst[i][j] = new double[pointCount];
+													YJKBeam.MdlBeamFrcAsv[i][j] = new double[pointCount];
 													try
 													{
-														BeamData.MdlBeamMaxAsm[i][j] = BeamData.MdlBeamMaxAsm[i][startBeams[startIndex]];
+														YJKBeam.MdlBeamMaxAsm[i][j] = YJKBeam.MdlBeamMaxAsm[i][startBeams[startIndex]];
 													}
 													catch
 													{
 													}
 													for (int pos = 0; pos < pointCount; pos++)
 													{
-														BeamData.MdlBeamAsBtm[i][j][pos] = BeamData.MdlBeamAsBtm[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamAst1[i][j][pos] = BeamData.MdlBeamAst1[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamAsTop[i][j][pos] = BeamData.MdlBeamAsTop[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamAstt[i][j][pos] = BeamData.MdlBeamAstt[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamAsttc[i][j][pos] = BeamData.MdlBeamAsttc[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamAsv[i][j][pos] = BeamData.MdlBeamAsv[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamDLMoment[i][j][pos] = BeamData.MdlBeamDLMoment[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamDLVForce[i][j][pos] = BeamData.MdlBeamDLVForce[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamLLMoment[i][j][pos] = BeamData.MdlBeamLLMoment[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamLLVForce[i][j][pos] = BeamData.MdlBeamLLVForce[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamFrcAsb[i][j][pos] = BeamData.MdlBeamFrcAsb[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamFrcAst[i][j][pos] = BeamData.MdlBeamFrcAst[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														BeamData.MdlBeamFrcAsv[i][j][pos] = BeamData.MdlBeamFrcAsv[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
 													}
 													break;
 												}
 											}
 										}
 									}
-									BeamData.ToProMdlIDIndex[i][j] = -100;
+									YJKBeam.ToProMdlIDIndex[i][j] = -100;
 								}
 								else
 								{
@@ -392,7 +392,7 @@ namespace TORLAREL
 										};
 										for (int startIndex = 0; startIndex < startBeams.Length; startIndex++)
 										{
-											if (Point.IsParallel(BeamData.MdlBeamVec[i][startBeams[startIndex]], BeamData.MdlBeamVec[i][j]))
+											if (Point.IsParallel(YJKBeam.MdlBeamVec[i][startBeams[startIndex]], YJKBeam.MdlBeamVec[i][j]))
 											{
 												// The material type is copied from every parallel
 												// beam the loop reaches, even one that then fails
@@ -400,11 +400,11 @@ namespace TORLAREL
 												// parallel beam checked before the break. The
 												// end-node loop below runs second, so it can
 												// overwrite this value.
-												BeamData.MdlMaterailType[i][j] = BeamData.MdlMaterailType[i][startBeams[startIndex]];
+												YJKBeam.MdlMaterailType[i][j] = YJKBeam.MdlMaterailType[i][startBeams[startIndex]];
 												// A neighbour's end location is tested before its
 												// start location. If both lie within 30.0 of
 												// startPoint, matchEnds[0] is set to 0.
-												if (BeamData.MdlBeamEndLoc[i][startBeams[startIndex]].IsSame(startPoint, 30.0))
+												if (YJKBeam.MdlBeamEndLoc[i][startBeams[startIndex]].IsSame(startPoint, 30.0))
 												{
 													// matchEnds[0] records which end of the start-node
 													// neighbour touches this beam, and matchIndices[0]
@@ -415,7 +415,7 @@ namespace TORLAREL
 													matchIndices[0] = startIndex;
 													break;
 												}
-												if (BeamData.MdlBeamStartLoc[i][startBeams[startIndex]].IsSame(startPoint, 30.0))
+												if (YJKBeam.MdlBeamStartLoc[i][startBeams[startIndex]].IsSame(startPoint, 30.0))
 												{
 													matchEnds[0] = 1;
 													matchIndices[0] = startIndex;
@@ -425,16 +425,16 @@ namespace TORLAREL
 										}
 										for (int endIndex = 0; endIndex < endBeams.Length; endIndex++)
 										{
-											if (Point.IsParallel(BeamData.MdlBeamVec[i][endBeams[endIndex]], BeamData.MdlBeamVec[i][j]))
+											if (Point.IsParallel(YJKBeam.MdlBeamVec[i][endBeams[endIndex]], YJKBeam.MdlBeamVec[i][j]))
 											{
-												BeamData.MdlMaterailType[i][j] = BeamData.MdlMaterailType[i][endBeams[endIndex]];
-												if (BeamData.MdlBeamEndLoc[i][endBeams[endIndex]].IsSame(endPoint, 30.0))
+												YJKBeam.MdlMaterailType[i][j] = YJKBeam.MdlMaterailType[i][endBeams[endIndex]];
+												if (YJKBeam.MdlBeamEndLoc[i][endBeams[endIndex]].IsSame(endPoint, 30.0))
 												{
 													matchEnds[1] = 0;
 													matchIndices[1] = endIndex;
 													break;
 												}
-												if (BeamData.MdlBeamStartLoc[i][endBeams[endIndex]].IsSame(endPoint, 30.0))
+												if (YJKBeam.MdlBeamStartLoc[i][endBeams[endIndex]].IsSame(endPoint, 30.0))
 												{
 													matchEnds[1] = 1;
 													matchIndices[1] = endIndex;
@@ -443,26 +443,26 @@ namespace TORLAREL
 											}
 										}
 										int pointCount = 9;
-										BeamData.MdlBeamAsBtm[i][j] = new double[pointCount];
-										BeamData.MdlBeamAst1[i][j] = new double[pointCount];
-										BeamData.MdlBeamAsTop[i][j] = new double[pointCount];
-										BeamData.MdlBeamAstt[i][j] = new double[pointCount];
-										BeamData.MdlBeamAsttc[i][j] = new double[pointCount];
-										BeamData.MdlBeamAsv[i][j] = new double[pointCount];
-										BeamData.MdlBeamDLMoment[i][j] = new double[pointCount];
-										BeamData.MdlBeamDLVForce[i][j] = new double[pointCount];
-										BeamData.MdlBeamLLMoment[i][j] = new double[pointCount];
-										BeamData.MdlBeamLLVForce[i][j] = new double[pointCount];
-										BeamData.MdlBeamFrcAsb[i][j] = new double[pointCount];
-										BeamData.MdlBeamFrcAst[i][j] = new double[pointCount];
-										BeamData.MdlBeamFrcAsv[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamAsBtm[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamAst1[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamAsTop[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamAstt[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamAsttc[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamAsv[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamDLMoment[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamDLVForce[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamLLMoment[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamLLVForce[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamFrcAsb[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamFrcAst[i][j] = new double[pointCount];
+										YJKBeam.MdlBeamFrcAsv[i][j] = new double[pointCount];
 										try
 										{
 											// MaxAsm is copied only from the end-node neighbour,
 											// and only when one was matched.
 											if (matchIndices[1] != -1)
 											{
-												BeamData.MdlBeamMaxAsm[i][j] = BeamData.MdlBeamMaxAsm[i][endBeams[matchIndices[1]]];
+												YJKBeam.MdlBeamMaxAsm[i][j] = YJKBeam.MdlBeamMaxAsm[i][endBeams[matchIndices[1]]];
 											}
 										}
 										catch
@@ -480,142 +480,142 @@ namespace TORLAREL
 											// Point 0 of this beam is filled from the beam found
 											// at its end node, and point 8 from the beam found at
 											// its start node.
-											BeamData.MdlBeamAsBtm[i][j][0] = BeamData.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAst1[i][j][0] = BeamData.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsTop[i][j][0] = BeamData.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAstt[i][j][0] = BeamData.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsttc[i][j][0] = BeamData.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsv[i][j][0] = BeamData.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamDLMoment[i][j][0] = BeamData.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamDLVForce[i][j][0] = BeamData.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamLLMoment[i][j][0] = BeamData.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamLLVForce[i][j][0] = BeamData.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamFrcAsb[i][j][0] = BeamData.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamFrcAst[i][j][0] = BeamData.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamFrcAsv[i][j][0] = BeamData.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsBtm[i][j][pointCount - 1] = BeamData.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAst1[i][j][pointCount - 1] = BeamData.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAsTop[i][j][pointCount - 1] = BeamData.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAstt[i][j][pointCount - 1] = BeamData.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAsttc[i][j][pointCount - 1] = BeamData.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAsv[i][j][pointCount - 1] = BeamData.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamDLMoment[i][j][pointCount - 1] = BeamData.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamDLVForce[i][j][pointCount - 1] = BeamData.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamLLMoment[i][j][pointCount - 1] = BeamData.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamLLVForce[i][j][pointCount - 1] = BeamData.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamFrcAsb[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamFrcAst[i][j][pointCount - 1] = BeamData.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamFrcAsv[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
 										}
 										if (matchEnds[0] == 1 && matchEnds[1] == 0)
 										{
-											BeamData.MdlBeamAsBtm[i][j][0] = BeamData.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAst1[i][j][0] = BeamData.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsTop[i][j][0] = BeamData.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAstt[i][j][0] = BeamData.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsttc[i][j][0] = BeamData.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsv[i][j][0] = BeamData.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamDLMoment[i][j][0] = BeamData.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamDLVForce[i][j][0] = BeamData.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamLLMoment[i][j][0] = BeamData.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamLLVForce[i][j][0] = BeamData.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamFrcAsb[i][j][0] = BeamData.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamFrcAst[i][j][0] = BeamData.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamFrcAsv[i][j][0] = BeamData.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
-											BeamData.MdlBeamAsBtm[i][j][pointCount - 1] = BeamData.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAst1[i][j][pointCount - 1] = BeamData.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAsTop[i][j][pointCount - 1] = BeamData.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAstt[i][j][pointCount - 1] = BeamData.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAsttc[i][j][pointCount - 1] = BeamData.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAsv[i][j][pointCount - 1] = BeamData.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamDLMoment[i][j][pointCount - 1] = BeamData.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamDLVForce[i][j][pointCount - 1] = BeamData.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamLLMoment[i][j][pointCount - 1] = BeamData.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamLLVForce[i][j][pointCount - 1] = BeamData.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsb[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamFrcAst[i][j][pointCount - 1] = BeamData.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsv[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
 										}
 										if (matchEnds[0] == 0 && matchEnds[1] == 1)
 										{
-											BeamData.MdlBeamAsBtm[i][j][0] = BeamData.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAst1[i][j][0] = BeamData.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsTop[i][j][0] = BeamData.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAstt[i][j][0] = BeamData.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsttc[i][j][0] = BeamData.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsv[i][j][0] = BeamData.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamDLMoment[i][j][0] = BeamData.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamDLVForce[i][j][0] = BeamData.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamLLMoment[i][j][0] = BeamData.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamLLVForce[i][j][0] = BeamData.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsb[i][j][0] = BeamData.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamFrcAst[i][j][0] = BeamData.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsv[i][j][0] = BeamData.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsBtm[i][j][pointCount - 1] = BeamData.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAst1[i][j][pointCount - 1] = BeamData.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAsTop[i][j][pointCount - 1] = BeamData.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAstt[i][j][pointCount - 1] = BeamData.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAsttc[i][j][pointCount - 1] = BeamData.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamAsv[i][j][pointCount - 1] = BeamData.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamDLMoment[i][j][pointCount - 1] = BeamData.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamDLVForce[i][j][pointCount - 1] = BeamData.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamLLMoment[i][j][pointCount - 1] = BeamData.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamLLVForce[i][j][pointCount - 1] = BeamData.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamFrcAsb[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamFrcAst[i][j][pointCount - 1] = BeamData.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
-											BeamData.MdlBeamFrcAsv[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
 										}
 										if (matchEnds[0] == 1 && matchEnds[1] == 1)
 										{
-											BeamData.MdlBeamAsBtm[i][j][0] = BeamData.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAst1[i][j][0] = BeamData.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsTop[i][j][0] = BeamData.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAstt[i][j][0] = BeamData.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsttc[i][j][0] = BeamData.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsv[i][j][0] = BeamData.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamDLMoment[i][j][0] = BeamData.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamDLVForce[i][j][0] = BeamData.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamLLMoment[i][j][0] = BeamData.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamLLVForce[i][j][0] = BeamData.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsb[i][j][0] = BeamData.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamFrcAst[i][j][0] = BeamData.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsv[i][j][0] = BeamData.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											BeamData.MdlBeamAsBtm[i][j][pointCount - 1] = BeamData.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAst1[i][j][pointCount - 1] = BeamData.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAsTop[i][j][pointCount - 1] = BeamData.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAstt[i][j][pointCount - 1] = BeamData.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAsttc[i][j][pointCount - 1] = BeamData.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamAsv[i][j][pointCount - 1] = BeamData.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamDLMoment[i][j][pointCount - 1] = BeamData.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamDLVForce[i][j][pointCount - 1] = BeamData.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamLLMoment[i][j][pointCount - 1] = BeamData.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamLLVForce[i][j][pointCount - 1] = BeamData.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsb[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamFrcAst[i][j][pointCount - 1] = BeamData.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
-											BeamData.MdlBeamFrcAsv[i][j][pointCount - 1] = BeamData.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
 										}
 										for (int pos = 1; pos < pointCount - 1; pos++)
 										{
-											BeamData.MdlBeamAsBtm[i][j][pos] = (BeamData.MdlBeamAsBtm[i][j][0] + BeamData.MdlBeamAsBtm[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamAst1[i][j][pos] = (BeamData.MdlBeamAst1[i][j][0] + BeamData.MdlBeamAst1[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamAsBtm[i][j][pos] = (YJKBeam.MdlBeamAsBtm[i][j][0] + YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamAst1[i][j][pos] = (YJKBeam.MdlBeamAst1[i][j][0] + YJKBeam.MdlBeamAst1[i][j][pointCount - 1]) / 2.0;
 											// Points 1 to 7 all take the plain mean of the two end
 											// values, not a linear ramp. For example, ends of 10
 											// and 20 give 15 at every inner point. Point 0 and
 											// point 8 keep the values copied from the neighbours.
-											BeamData.MdlBeamAsTop[i][j][pos] = (BeamData.MdlBeamAsTop[i][j][0] + BeamData.MdlBeamAsTop[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamAstt[i][j][pos] = (BeamData.MdlBeamAstt[i][j][0] + BeamData.MdlBeamAstt[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamAsttc[i][j][pos] = (BeamData.MdlBeamAsttc[i][j][0] + BeamData.MdlBeamAsttc[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamAsv[i][j][pos] = (BeamData.MdlBeamAsv[i][j][0] + BeamData.MdlBeamAsv[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamDLMoment[i][j][pos] = (BeamData.MdlBeamDLMoment[i][j][0] + BeamData.MdlBeamDLMoment[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamDLVForce[i][j][pos] = (BeamData.MdlBeamDLVForce[i][j][0] + BeamData.MdlBeamDLVForce[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamLLMoment[i][j][pos] = (BeamData.MdlBeamLLMoment[i][j][0] + BeamData.MdlBeamLLMoment[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamLLVForce[i][j][pos] = (BeamData.MdlBeamLLVForce[i][j][0] + BeamData.MdlBeamLLVForce[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamFrcAsb[i][j][pos] = (BeamData.MdlBeamFrcAsb[i][j][0] + BeamData.MdlBeamFrcAsb[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamFrcAst[i][j][pos] = (BeamData.MdlBeamFrcAst[i][j][0] + BeamData.MdlBeamFrcAst[i][j][pointCount - 1]) / 2.0;
-											BeamData.MdlBeamFrcAsv[i][j][pos] = (BeamData.MdlBeamFrcAsv[i][j][0] + BeamData.MdlBeamFrcAsv[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamAsTop[i][j][pos] = (YJKBeam.MdlBeamAsTop[i][j][0] + YJKBeam.MdlBeamAsTop[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamAstt[i][j][pos] = (YJKBeam.MdlBeamAstt[i][j][0] + YJKBeam.MdlBeamAstt[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamAsttc[i][j][pos] = (YJKBeam.MdlBeamAsttc[i][j][0] + YJKBeam.MdlBeamAsttc[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamAsv[i][j][pos] = (YJKBeam.MdlBeamAsv[i][j][0] + YJKBeam.MdlBeamAsv[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamDLMoment[i][j][pos] = (YJKBeam.MdlBeamDLMoment[i][j][0] + YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamDLVForce[i][j][pos] = (YJKBeam.MdlBeamDLVForce[i][j][0] + YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamLLMoment[i][j][pos] = (YJKBeam.MdlBeamLLMoment[i][j][0] + YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamLLVForce[i][j][pos] = (YJKBeam.MdlBeamLLVForce[i][j][0] + YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamFrcAsb[i][j][pos] = (YJKBeam.MdlBeamFrcAsb[i][j][0] + YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamFrcAst[i][j][pos] = (YJKBeam.MdlBeamFrcAst[i][j][0] + YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1]) / 2.0;
+											YJKBeam.MdlBeamFrcAsv[i][j][pos] = (YJKBeam.MdlBeamFrcAsv[i][j][0] + YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1]) / 2.0;
 										}
 									}
-									BeamData.ToProMdlIDIndex[i][j] = -100;
+									YJKBeam.ToProMdlIDIndex[i][j] = -100;
 								}
 							}
 						}

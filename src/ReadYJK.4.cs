@@ -30,7 +30,7 @@ namespace TORLAREL
             // Both index tables must be rebuilt before anything is written, because ShowIndex and
             // the SIMIndex arrays read below come from these calls.
             YJKNode.GetShowIndex();
-            BeamData.updateSIMIndex();
+            YJKBeam.updateSIMIndex();
 
             sw.Write(TextResources.StringTable.DecodeLookup(276));
             sw.Write(TextResources.StringTable.DecodeLookup(268));
@@ -110,14 +110,14 @@ namespace TORLAREL
             sw.Write(TextResources.StringTable.DecodeLookup(268));
             sw.Write(TextResources.StringTable.DecodeLookup(986));
             sw.Write(TextResources.StringTable.DecodeLookup(268));
-            sw.Write(TextResources.StringTable.DecodeLookup(1224) + FloorData.FloorNum);
+            sw.Write(TextResources.StringTable.DecodeLookup(1224) + YJKMdlFloor.FloorNum);
             sw.Write(TextResources.StringTable.DecodeLookup(268));
             // One summary record per floor. The counts below come from parallel per-floor arrays
             // that are all indexed by the same iFlr.
-            for (int iFlr = 0; iFlr < FloorData.FloorNum; iFlr++)
+            for (int iFlr = 0; iFlr < YJKMdlFloor.FloorNum; iFlr++)
             {
                 string sFile = TextResources.StringTable.DecodeLookup(330) + (++nSim3D)
-                               + TextResources.StringTable.DecodeLookup(1238) + FloorData.SIMIndex[iFlr]
+                               + TextResources.StringTable.DecodeLookup(1238) + YJKMdlFloor.SIMIndex[iFlr]
                                + TextResources.StringTable.DecodeLookup(694);
                 // A missing list for the whole model, a missing floor entry or an empty floor all
                 // write a beam count of 0.
@@ -143,13 +143,13 @@ namespace TORLAREL
                     sFile = sFile + YJKBrace.SIMIndex[iFlr].Length + TextResources.StringTable.DecodeLookup(688);
                 }
 
-                if (ColumnData.SIMIndex == null || ColumnData.SIMIndex[iFlr] == null)
+                if (YJKColumn.SIMIndex == null || YJKColumn.SIMIndex[iFlr] == null)
                 {
                     sFile = sFile + 0 + TextResources.StringTable.DecodeLookup(688);
                 }
                 else
                 {
-                    sFile = sFile + ColumnData.SIMIndex[iFlr].Length + TextResources.StringTable.DecodeLookup(688);
+                    sFile = sFile + YJKColumn.SIMIndex[iFlr].Length + TextResources.StringTable.DecodeLookup(688);
                 }
 
                 if (YJKWall.SIMIndex == null || YJKWall.SIMIndex[iFlr] == null)
@@ -172,8 +172,8 @@ namespace TORLAREL
 
                 // The second value adds LevelB to Height. For example, Height 3.0 and LevelB 12.0
                 // give 15.0.
-                sFile = sFile + FloorData.Height[iFlr] + TextResources.StringTable.DecodeLookup(688)
-                        + (FloorData.Height[iFlr] + FloorData.LevelB[iFlr]) + TextResources.StringTable.DecodeLookup(1266);
+                sFile = sFile + YJKMdlFloor.Height[iFlr] + TextResources.StringTable.DecodeLookup(688)
+                        + (YJKMdlFloor.Height[iFlr] + YJKMdlFloor.LevelB[iFlr]) + TextResources.StringTable.DecodeLookup(1266);
                 sw.Write(sFile);
                 sw.Write(TextResources.StringTable.DecodeLookup(268));
             }
@@ -218,7 +218,7 @@ namespace TORLAREL
                 // per floor. A beam's number therefore depends on how many beams come before it on
                 // lower floors.
                 int nRCC = 0;
-                for (int iFlr = 0; iFlr < FloorData.FloorNum; iFlr++)
+                for (int iFlr = 0; iFlr < YJKMdlFloor.FloorNum; iFlr++)
                 {
                     if (BeamCalArr[iFlr] != null && BeamCalArr[iFlr].Count != 0)
                     {
@@ -227,7 +227,7 @@ namespace TORLAREL
                         {
                             if (BeamCalArr[iFlr][kFlr].MdlMaterailType == -1)
                             {
-                                BeamData.MdlMaterailType[iFlr][kFlr] = 2;
+                                YJKBeam.MdlMaterailType[iFlr][kFlr] = 2;
                             }
 
                             // Every type other than 2 is rewritten to 1 in BeamCalArr, so only 1
@@ -239,7 +239,7 @@ namespace TORLAREL
 
                             // The two literal 1 fields are written unchanged for every beam.
                             string sFile = TextResources.StringTable.DecodeLookup(330) + (++nSim3D)
-                                           + TextResources.StringTable.DecodeLookup(3266) + FloorData.SIMIndex[iFlr]
+                                           + TextResources.StringTable.DecodeLookup(3266) + YJKMdlFloor.SIMIndex[iFlr]
                                            + TextResources.StringTable.DecodeLookup(694) + (++nRCC)
                                            + TextResources.StringTable.DecodeLookup(694) + 1
                                            + TextResources.StringTable.DecodeLookup(688) + 1

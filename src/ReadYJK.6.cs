@@ -41,7 +41,7 @@ namespace TORLAREL
                 YJKNode.GetShowIndex();
                 // Both index builds must run before any record is written, because node, floor and
                 // member lines below read ShowIndex and the SIMIndex arrays these calls fill.
-                BeamData.updateSIMIndex();
+                YJKBeam.updateSIMIndex();
 
                 sr.Write(Strings.DecodeLookup(276));
                 sr.Write(Strings.DecodeLookup(268));
@@ -232,17 +232,17 @@ namespace TORLAREL
                 sr.Write(Strings.DecodeLookup(268));
 
                 //写入标准层信息
-                sr.Write(Strings.DecodeLookup(1224) + FloorData.FloorNum);
+                sr.Write(Strings.DecodeLookup(1224) + YJKMdlFloor.FloorNum);
                 sr.Write(Strings.DecodeLookup(268));
                 // One summary line per floor. Each member array may be null as a whole or per
                 // floor; either case writes a count of 0 instead of failing.
-                for (int i2 = 0; i2 < FloorData.FloorNum; i2++)
+                for (int i2 = 0; i2 < YJKMdlFloor.FloorNum; i2++)
                 {
                     string floorStr = "";
-                    floorStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(1238) + FloorData.SIMIndex[i2] + Strings.DecodeLookup(694);
+                    floorStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(1238) + YJKMdlFloor.SIMIndex[i2] + Strings.DecodeLookup(694);
 
-                    if (BeamData.SIMIndex == null || BeamData.SIMIndex[i2] == null) floorStr += 0 + Strings.DecodeLookup(688);
-                    else floorStr = floorStr + BeamData.SIMIndex[i2].Length + Strings.DecodeLookup(688);
+                    if (YJKBeam.SIMIndex == null || YJKBeam.SIMIndex[i2] == null) floorStr += 0 + Strings.DecodeLookup(688);
+                    else floorStr = floorStr + YJKBeam.SIMIndex[i2].Length + Strings.DecodeLookup(688);
 
                     // This count is always 0; nothing of that member kind is exported.
                     floorStr += 0 + Strings.DecodeLookup(688);
@@ -250,8 +250,8 @@ namespace TORLAREL
                     if (YJKBrace.SIMIndex == null || YJKBrace.SIMIndex[i2] == null) floorStr += 0 + Strings.DecodeLookup(688);
                     else floorStr = floorStr + YJKBrace.SIMIndex[i2].Length + Strings.DecodeLookup(688);
 
-                    if (ColumnData.SIMIndex == null || ColumnData.SIMIndex[i2] == null) floorStr += 0 + Strings.DecodeLookup(688);
-                    else floorStr = $"{floorStr}{ColumnData.SIMIndex[i2].Length}{Strings.DecodeLookup(688)}";
+                    if (YJKColumn.SIMIndex == null || YJKColumn.SIMIndex[i2] == null) floorStr += 0 + Strings.DecodeLookup(688);
+                    else floorStr = $"{floorStr}{YJKColumn.SIMIndex[i2].Length}{Strings.DecodeLookup(688)}";
 
                     if (YJKWall.SIMIndex == null || YJKWall.SIMIndex[i2] == null) floorStr += 0 + Strings.DecodeLookup(688);
                     else floorStr += YJKWall.SIMIndex[i2].Length + Strings.DecodeLookup(688);
@@ -261,7 +261,7 @@ namespace TORLAREL
 
                     // The last two fields are the floor height and the height plus LevelB. For
                     // example, Height 3600 with LevelB 7200 writes 3600 then 10800.
-                    floorStr = floorStr + FloorData.Height[i2] + Strings.DecodeLookup(688) + (FloorData.Height[i2] + FloorData.LevelB[i2]) + Strings.DecodeLookup(1266);
+                    floorStr = floorStr + YJKMdlFloor.Height[i2] + Strings.DecodeLookup(688) + (YJKMdlFloor.Height[i2] + YJKMdlFloor.LevelB[i2]) + Strings.DecodeLookup(1266);
 
                     sr.Write(floorStr);
                     sr.Write(Strings.DecodeLookup(268));
@@ -280,34 +280,34 @@ namespace TORLAREL
                 sr.Write(Strings.DecodeLookup(268));
 
                 // Column records: one line per column per floor, skipping floors whose column
-                // array is null. ColumnData.SIMIndex is assumed to have at least FloorNum entries.
-                if (ColumnData.SIMIndex != null) //按标准层数量
+                // array is null. YJKColumn.SIMIndex is assumed to have at least FloorNum entries.
+                if (YJKColumn.SIMIndex != null) //按标准层数量
                 {
-                    for (int i2 = 0; i2 < FloorData.FloorNum; i2++)
+                    for (int i2 = 0; i2 < YJKMdlFloor.FloorNum; i2++)
                     {
-                        if (ColumnData.SIMIndex[i2] != null)
+                        if (YJKColumn.SIMIndex[i2] != null)
                         {
-                            for (int i3 = 0; i3 < ColumnData.SIMIndex[i2].Length; i3++)
+                            for (int i3 = 0; i3 < YJKColumn.SIMIndex[i2].Length; i3++)
                             {
                                 // Base column fields: floor index, column index, top and bottom
                                 // node indices, type, rotation, brace flag, top and bottom
                                 // locations, seismic grade and material type.
-                                string ColumnStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(4240) + FloorData.SIMIndex[i2] +
-                                                   Strings.DecodeLookup(694) + ColumnData.SIMIndex[i2][i3] + Strings.DecodeLookup(694) + ColumnData.SIMTopIndex[i2][i3] + Strings.DecodeLookup(688) + ColumnData.SIMBottomIndex[i2][i3] + Strings.DecodeLookup(3292) +
-                                                   ColumnData.SIMTypeIndex[i2][i3] + Strings.DecodeLookup(688) + ColumnData.MdlRot[i2][i3] + Strings.DecodeLookup(688) + ColumnData.MdlIsBrace[i2][i3] + Strings.DecodeLookup(688) + ColumnData.MdlTopLoc[i2][i3] + Strings.DecodeLookup(688) +
-                                                   ColumnData.MdlBottomLoc[i2][i3] + Strings.DecodeLookup(688) + ColumnData.MdlSeismisGrade[i2][i3] + Strings.DecodeLookup(688) + ColumnData.MdlMaterialType[i2][i3] + Strings.DecodeLookup(712);
+                                string ColumnStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(4240) + YJKMdlFloor.SIMIndex[i2] +
+                                                   Strings.DecodeLookup(694) + YJKColumn.SIMIndex[i2][i3] + Strings.DecodeLookup(694) + YJKColumn.SIMTopIndex[i2][i3] + Strings.DecodeLookup(688) + YJKColumn.SIMBottomIndex[i2][i3] + Strings.DecodeLookup(3292) +
+                                                   YJKColumn.SIMTypeIndex[i2][i3] + Strings.DecodeLookup(688) + YJKColumn.MdlRot[i2][i3] + Strings.DecodeLookup(688) + YJKColumn.MdlIsBrace[i2][i3] + Strings.DecodeLookup(688) + YJKColumn.MdlTopLoc[i2][i3] + Strings.DecodeLookup(688) +
+                                                   YJKColumn.MdlBottomLoc[i2][i3] + Strings.DecodeLookup(688) + YJKColumn.MdlSeismisGrade[i2][i3] + Strings.DecodeLookup(688) + YJKColumn.MdlMaterialType[i2][i3] + Strings.DecodeLookup(712);
                                 //此处检测有没有截面，是否为广义截面，如果为广义截面可以在写入索引后匹配地图。
 
-                                if (ColumnData.MdlCapTypeID[i2] != null && ColumnData.MdlCapTypeID[i2].Length > i3)
+                                if (YJKColumn.MdlCapTypeID[i2] != null && YJKColumn.MdlCapTypeID[i2].Length > i3)
                                 {
                                     // A column with a cap type writes its cap type id followed by
                                     // every entry of MdlIfregionSee for that column. A missing or
                                     // too short MdlCapTypeID array writes -1 instead, so the
                                     // reader can tell the two apart.
-                                    ColumnStr = ColumnStr + ColumnData.MdlCapTypeID[i2][i3] + Strings.DecodeLookup(688);
-                                    for (int i4 = 0; i4 < ColumnData.MdlIfregionSee[i2][i3].Length; i4++)
+                                    ColumnStr = ColumnStr + YJKColumn.MdlCapTypeID[i2][i3] + Strings.DecodeLookup(688);
+                                    for (int i4 = 0; i4 < YJKColumn.MdlIfregionSee[i2][i3].Length; i4++)
                                     {
-                                        ColumnStr = ColumnStr + ColumnData.MdlIfregionSee[i2][i3][i4] + Strings.DecodeLookup(688);
+                                        ColumnStr = ColumnStr + YJKColumn.MdlIfregionSee[i2][i3][i4] + Strings.DecodeLookup(688);
                                     }
                                 }
                                 else
@@ -318,25 +318,25 @@ namespace TORLAREL
                                 // Only material type 1 gets a second line of reinforcement and
                                 // design data. The break is placed inside ColumnStr, so one record
                                 // spans two lines, and other materials get a single line.
-                                if (ColumnData.MdlMaterialType[i2][i3] == 1)
+                                if (YJKColumn.MdlMaterialType[i2][i3] == 1)
                                 {
                                     ColumnStr = ColumnStr + Strings.DecodeLookup(268) + Strings.DecodeLookup(4270);
-                                    ColumnStr = ColumnStr + ColumnData.MdlZuStrType[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlFy[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlFyv[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlMdlRcc[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlUc[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlUcMax[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlZuStrType[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlFy[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlFyv[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlMdlRcc[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlUc[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlUcMax[i2][i3] + Strings.DecodeLookup(688);
 
-                                    ColumnStr = ColumnStr + ColumnData.MdlAsc[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlAsx[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlAsy[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlAsRatio[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlAsv[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlAsv0[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlAsvj[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.Mdlv[i2][i3] + Strings.DecodeLookup(688);
-                                    ColumnStr = ColumnStr + ColumnData.MdlColumnLocInfo[i2][i3] + Strings.DecodeLookup(384);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlAsc[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlAsx[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlAsy[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlAsRatio[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlAsv[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlAsv0[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlAsvj[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.Mdlv[i2][i3] + Strings.DecodeLookup(688);
+                                    ColumnStr = ColumnStr + YJKColumn.MdlColumnLocInfo[i2][i3] + Strings.DecodeLookup(384);
                                 }
 
                                 sr.Write(ColumnStr);
@@ -355,13 +355,13 @@ namespace TORLAREL
                 // relative distances.
                 if (YJKWall.SIMIndex != null)
                 {
-                    for (int i2 = 0; i2 < FloorData.FloorNum; i2++)
+                    for (int i2 = 0; i2 < YJKMdlFloor.FloorNum; i2++)
                     {
                         if (YJKWall.SIMIndex[i2] != null)
                         {
                             for (int i3 = 0; i3 < YJKWall.SIMIndex[i2].Length; i3++)
                             {
-                                string WallStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(4632) + FloorData.SIMIndex[i2] +
+                                string WallStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(4632) + YJKMdlFloor.SIMIndex[i2] +
                                                  Strings.DecodeLookup(694) + YJKWall.SIMIndex[i2][i3] + Strings.DecodeLookup(694) + YJKWall.SIMStartIndex[i2][i3] + Strings.DecodeLookup(688) + YJKWall.SIMEndIndex[i2][i3] +
                                                  Strings.DecodeLookup(688) + YJKWall.SIMBottomStartIndex[i2][i3] + Strings.DecodeLookup(688) + YJKWall.SIMBottomEndIndex[i2][i3] + Strings.DecodeLookup(3292) +
                                                  YJKWall.SIMTypeIndex[i2][i3] + Strings.DecodeLookup(688) + YJKWall.MdlRise[i2][i3] + Strings.DecodeLookup(688) + YJKWall.MdlWallHeight[i2][i3] + Strings.DecodeLookup(688) + YJKWall.MdlWallLength[i2][i3] + Strings.DecodeLookup(688) + YJKWall.MdlWallStartLoc[i2][i3] + Strings.DecodeLookup(688) +
@@ -419,63 +419,63 @@ namespace TORLAREL
 
                 //增加判断任务对应构件索引功能
                 bool NullFlag = false; // 是否出现模型构件索引数据缺失
-                if (BeamData.SIMIndex != null)
+                if (YJKBeam.SIMIndex != null)
                 {
-                    for (int i2 = 0; i2 < FloorData.FloorNum; i2++)
+                    for (int i2 = 0; i2 < YJKMdlFloor.FloorNum; i2++)
                     {
-                        if (BeamData.SIMIndex[i2] != null)
+                        if (YJKBeam.SIMIndex[i2] != null)
                         {
                             // A floor whose ID map is null is skipped entirely. Its beams are
                             // neither written nor listed, and only the first such floor raises the
                             // message.
-                            if (BeamData.ToProMdlIDIndex[i2] == null)
+                            if (YJKBeam.ToProMdlIDIndex[i2] == null)
                             {
                                 if (NullFlag == false)
                                 {
-                                    System.Windows.MessageBox.Show(Strings.DecodeLookup(6648));
+                                    System.Windows.Forms.MessageBox.Show(Strings.DecodeLookup(6648));
                                     NullFlag = true;
                                 }
                             }
                             else
                             {
-                                for (int i3 = 0; i3 < BeamData.SIMIndex[i2].Length; i3++)
+                                for (int i3 = 0; i3 < YJKBeam.SIMIndex[i2].Length; i3++)
                                 {
                                     // Beams with no mapped model ID get no record and do not
                                     // advance the counter i, so record numbers stay contiguous.
-                                    if (BeamData.ToProMdlIDIndex[i2][i3] == -1)
+                                    if (YJKBeam.ToProMdlIDIndex[i2][i3] == -1)
                                     {
                                         SlabReinforceHead = SlabReinforceHead +
-                                                            FloorData.SIMIndex[i2] + Strings.DecodeLookup(6702) +
-                                                            BeamData.SIMIndex[i2][i3] + Strings.DecodeLookup(6710) +
-                                                            BeamData.MdlBeamStartLoc[i2][i3] + BeamData.MdlBeamEndLoc[i2][i3] +
-                                                            Strings.DecodeLookup(6720) + BeamData.MdlBeamLength[i2][i3] + Strings.DecodeLookup(268);
+                                                            YJKMdlFloor.SIMIndex[i2] + Strings.DecodeLookup(6702) +
+                                                            YJKBeam.SIMIndex[i2][i3] + Strings.DecodeLookup(6710) +
+                                                            YJKBeam.MdlBeamStartLoc[i2][i3] + YJKBeam.MdlBeamEndLoc[i2][i3] +
+                                                            Strings.DecodeLookup(6720) + YJKBeam.MdlBeamLength[i2][i3] + Strings.DecodeLookup(268);
                                     }
                                     else
                                     {
                                         // Material type is normalized in place: anything other
-                                        // than 2 becomes 1. This changes BeamData for any later
+                                        // than 2 becomes 1. This changes YJKBeam for any later
                                         // code that reads it, not just this file.
-                                        if (BeamData.MdlMaterailType[i2][i3] != 2)
+                                        if (YJKBeam.MdlMaterailType[i2][i3] != 2)
                                         {
-                                            BeamData.MdlMaterailType[i2][i3] = 1;
+                                            YJKBeam.MdlMaterailType[i2][i3] = 1;
                                         }
 
-                                        string SlabReinforce = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(3266) + FloorData.SIMIndex[i2] +
-                                                               Strings.DecodeLookup(694) + BeamData.SIMIndex[i2][i3] + Strings.DecodeLookup(694) + BeamData.SIMStartIndex[i2][i3] + Strings.DecodeLookup(688) +
-                                                               BeamData.SIMEndIndex[i2][i3] + Strings.DecodeLookup(3292) + BeamData.SIMTypeIndex[i2][i3] + Strings.DecodeLookup(688) +
-                                                               (int)BeamData.MdlRise[i2][i3] + Strings.DecodeLookup(688) + BeamData.MdlBeamStartLoc[i2][i3] + Strings.DecodeLookup(688) + BeamData.MdlBeamEndLoc[i2][i3] + Strings.DecodeLookup(688) + BeamData.MdlIsStartHinge[i2][i3] + Strings.DecodeLookup(688) +
-                                                               BeamData.MdlIsEndHinge[i2][i3] + Strings.DecodeLookup(688) + BeamData.MdlSeismisGrade[i2][i3] + Strings.DecodeLookup(688) +
-                                                               BeamData.MdlMaterailType[i2][i3] + Strings.DecodeLookup(3300);
+                                        string SlabReinforce = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(3266) + YJKMdlFloor.SIMIndex[i2] +
+                                                               Strings.DecodeLookup(694) + YJKBeam.SIMIndex[i2][i3] + Strings.DecodeLookup(694) + YJKBeam.SIMStartIndex[i2][i3] + Strings.DecodeLookup(688) +
+                                                               YJKBeam.SIMEndIndex[i2][i3] + Strings.DecodeLookup(3292) + YJKBeam.SIMTypeIndex[i2][i3] + Strings.DecodeLookup(688) +
+                                                               (int)YJKBeam.MdlRise[i2][i3] + Strings.DecodeLookup(688) + YJKBeam.MdlBeamStartLoc[i2][i3] + Strings.DecodeLookup(688) + YJKBeam.MdlBeamEndLoc[i2][i3] + Strings.DecodeLookup(688) + YJKBeam.MdlIsStartHinge[i2][i3] + Strings.DecodeLookup(688) +
+                                                               YJKBeam.MdlIsEndHinge[i2][i3] + Strings.DecodeLookup(688) + YJKBeam.MdlSeismisGrade[i2][i3] + Strings.DecodeLookup(688) +
+                                                               YJKBeam.MdlMaterailType[i2][i3] + Strings.DecodeLookup(3300);
 
                                         // After the base fields, material 1 beams get eleven data
                                         // groups separated by the 3324 separator. Other materials
                                         // get a single group.
                                         SlabReinforce += Strings.DecodeLookup(3310);
 
-                                        if (BeamData.MdlMaterailType[i2][i3] == 1)
+                                        if (YJKBeam.MdlMaterailType[i2][i3] == 1)
                                         {
                                             //梁配筋信息
-                                            if (BeamData.MdlBeamFrcAst[i2][i3] == null) // when materialType = 1 && beam frcAst = null, all are 0. 
+                                            if (YJKBeam.MdlBeamFrcAst[i2][i3] == null) // when materialType = 1 && beam frcAst = null, all are 0. 
                                             {
                                                 for (int i4 = 0; i4 < 9; i4++)
                                                 {
@@ -557,71 +557,71 @@ namespace TORLAREL
                                                 // dead and live moment and shear groups. The
                                                 // reinforcement area and ratio groups are written as
                                                 // stored.
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamFrcAst[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamFrcAst[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamFrcAst[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamFrcAst[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamAsTop[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamAsTop[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamAsTop[i2][i3][i4] + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamAsTop[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamFrcAsb[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamFrcAsb[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamFrcAsb[i2][i3][i4] + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamFrcAsb[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamAsBtm[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamAsBtm[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamAsBtm[i2][i3][i4] + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamAsBtm[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamFrcAsv[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamFrcAsv[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamFrcAsv[i2][i3][i4] + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamFrcAsv[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamAsv[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamAsv[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamAsv[i2][i3][i4] + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamAsv[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamTopRatio[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamTopRatio[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamTopRatio[i2][i3][i4] + Strings.DecodeLookup(688);
-                                                }
-
-                                                SlabReinforce += Strings.DecodeLookup(3324);
-
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamBottomRatio[i2][i3].Length; i4++)
-                                                {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamBottomRatio[i2][i3][i4] + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamTopRatio[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamDLMoment[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamBottomRatio[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamDLMoment[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamBottomRatio[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamDLVForce[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamDLMoment[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamDLVForce[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamDLMoment[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
+                                                }
+
+                                                SlabReinforce += Strings.DecodeLookup(3324);
+
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamDLVForce[i2][i3].Length; i4++)
+                                                {
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamDLVForce[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
@@ -630,35 +630,35 @@ namespace TORLAREL
                                                 // Missing live-load arrays are padded with zeros to
                                                 // the length of the dead-load moment array, so the
                                                 // group length matches the populated case.
-                                                if (BeamData.MdlBeamLLMoment[i2][i3] == null)
+                                                if (YJKBeam.MdlBeamLLMoment[i2][i3] == null)
                                                 {
-                                                    for (int i4 = 0; i4 < BeamData.MdlBeamDLMoment[i2][i3].Length; i4++)
+                                                    for (int i4 = 0; i4 < YJKBeam.MdlBeamDLMoment[i2][i3].Length; i4++)
                                                     {
                                                         SlabReinforce = SlabReinforce + 0 + Strings.DecodeLookup(688);
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    for (int i4 = 0; i4 < BeamData.MdlBeamLLMoment[i2][i3].Length; i4++)
+                                                    for (int i4 = 0; i4 < YJKBeam.MdlBeamLLMoment[i2][i3].Length; i4++)
                                                     {
-                                                        SlabReinforce = SlabReinforce + BeamData.MdlBeamLLMoment[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
+                                                        SlabReinforce = SlabReinforce + YJKBeam.MdlBeamLLMoment[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
                                                     }
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
 
-                                                if (BeamData.MdlBeamLLVForce[i2][i3] == null)
+                                                if (YJKBeam.MdlBeamLLVForce[i2][i3] == null)
                                                 {
-                                                    for (int i4 = 0; i4 < BeamData.MdlBeamDLMoment[i2][i3].Length; i4++)
+                                                    for (int i4 = 0; i4 < YJKBeam.MdlBeamDLMoment[i2][i3].Length; i4++)
                                                     {
                                                         SlabReinforce = SlabReinforce + 0 + Strings.DecodeLookup(688);
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    for (int i4 = 0; i4 < BeamData.MdlBeamLLVForce[i2][i3].Length; i4++)
+                                                    for (int i4 = 0; i4 < YJKBeam.MdlBeamLLVForce[i2][i3].Length; i4++)
                                                     {
-                                                        SlabReinforce = SlabReinforce + BeamData.MdlBeamLLVForce[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
+                                                        SlabReinforce = SlabReinforce + YJKBeam.MdlBeamLLVForce[i2][i3][i4] * -1d + Strings.DecodeLookup(688);
                                                     }
                                                 }
                                             }
@@ -668,7 +668,7 @@ namespace TORLAREL
                                             // Non-material-1 beams write only the dead-load shear,
                                             // without the sign flip applied to material 1 beams,
                                             // or 9 zeros when it is null.
-                                            if (BeamData.MdlBeamDLVForce[i2][i3] == null)
+                                            if (YJKBeam.MdlBeamDLVForce[i2][i3] == null)
                                             {
                                                 for (int i4 = 0; i4 < 9; i4++)
                                                 {
@@ -677,9 +677,9 @@ namespace TORLAREL
                                             }
                                             else
                                             {
-                                                for (int i4 = 0; i4 < BeamData.MdlBeamDLVForce[i2][i3].Length; i4++)
+                                                for (int i4 = 0; i4 < YJKBeam.MdlBeamDLVForce[i2][i3].Length; i4++)
                                                 {
-                                                    SlabReinforce = SlabReinforce + BeamData.MdlBeamDLVForce[i2][i3][i4] + Strings.DecodeLookup(688);
+                                                    SlabReinforce = SlabReinforce + YJKBeam.MdlBeamDLVForce[i2][i3][i4] + Strings.DecodeLookup(688);
                                                 }
                                             }
                                         }
@@ -704,7 +704,7 @@ namespace TORLAREL
                 // written as two lists of equal length.
                 if (YJKPlate.SIMIndex != null)
                 {
-                    for (int i2 = 0; i2 < FloorData.FloorNum; i2++)
+                    for (int i2 = 0; i2 < YJKMdlFloor.FloorNum; i2++)
                     {
                         if (YJKPlate.SIMIndex[i2] != null)
                         {
@@ -714,7 +714,7 @@ namespace TORLAREL
                                 // mismatch truncates to the shorter list rather than throwing. The
                                 // thickness index gets +1 to match the 1-based slab type
                                 // numbering.
-                                string PlateStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(6940) + FloorData.SIMIndex[i2] +
+                                string PlateStr = Strings.DecodeLookup(330) + (++i) + Strings.DecodeLookup(6940) + YJKMdlFloor.SIMIndex[i2] +
                                                   Strings.DecodeLookup(694) + YJKPlate.SIMIndex[i2][i3] + Strings.DecodeLookup(688) + Math.Min(YJKPlate.SIMIndexArr[i2][i3].Length, YJKPlate.MdlLocArr[i2][i3].Length) + Strings.DecodeLookup(3292) + YJKPlate.MdlMdlRcc[i2][i3] +
                                                   Strings.DecodeLookup(688) + YJKPlate.MdlIsRoomHole[i2][i3] + Strings.DecodeLookup(688) + (YJKPlate.SIMThickIndex[i2][i3] + 1) + Strings.DecodeLookup(694);
                                 for (int i4 = 0; i4 < Math.Min(YJKPlate.SIMIndexArr[i2][i3].Length, YJKPlate.MdlLocArr[i2][i3].Length); i4++)

@@ -60,7 +60,7 @@ public partial class ReadYJK
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void ReadFloorSettings()
+    private void ReadYJKFloor()
     {
         OpenYJKPreFile();
         ReadProjectInfo();
@@ -74,7 +74,7 @@ public partial class ReadYJK
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
-    private void ReadModel()
+    private void ReadFileCommonPart()
     {
         // The order matters: each GetSIMIndex call follows the read that fills its arrays, and the
         // floor tables come before ReadPretblJoint because node levels are built per model floor.
@@ -161,9 +161,50 @@ public partial class ReadYJK
     public void OpenYJKPreFile()
     {
         // The connection string is a fixed prefix plus new_FileName1. Every Read* method uses
-        // xIX4ZaslB9, so this must run first.
+        // sqlHelper, so this must run first.
         databasePath = StringTable.DecodeLookup(6998) + new_FileName1;
-        xIX4ZaslB9 = new SqliteHelper(databasePath);
+        sqlHelper = new SqliteHelper(databasePath);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public void ReadProjectInfo()
+    {
+        // Each parameter of the model is its own row, with the value in column 1, in the order
+        // ProjectInfo declares them. The load case numbers come from ReadCaseNumbers instead.
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText22);
+        int num = 1;
+        sQLiteDataReader.Read();
+        YJKProInfo.BasementNum = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.FixedFloor = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.BeamLongRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.ColumnLongRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.WallRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.WallHoriRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.WallVertRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.BounDaryEleStirrupRebarTye = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.BeamStirrupRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.ColumnStirrupRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.FrameSeismisGrade = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.WallSeismisGrade = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.ColumnDesignCase = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.Seismic_Intensity = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.BeamProtectiveLayerThick = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        sQLiteDataReader.Read();
+        YJKProInfo.WallHoriSpace = Convert.ToInt32(sQLiteDataReader[num].ToString());
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -171,8 +212,8 @@ public partial class ReadYJK
     {
         // This count is replaced below by the count of rows whose first column is not -1; arrays
         // are sized from that filtered count.
-        int num = xIX4ZaslB9.QueryInt(LookupText01);
-        SQLiteDataReader sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText01);
+        int num = sqlHelper.QueryInt(LookupText01);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
         int num2 = 0;
         while (sQLiteDataReader.Read())
         {
@@ -188,9 +229,9 @@ public partial class ReadYJK
         YJKStdFloor.FLoorNo = new int[num];
         YJKStdFloor.Height = new double[num];
         YJKStdFloor.SingleStdFloor = new SingleStandFloor[num];
-        sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText01);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
         int num4 = 0;
-        sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText01);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
         // The second pass keeps the same -1 filter, so num4 stays in step with the count from the
         // first pass. The num4 < num test stops writes past the arrays.
         while (sQLiteDataReader.Read() && num4 < num)
@@ -216,7 +257,7 @@ public partial class ReadYJK
             // Fields are assigned by row order, so inserting or reordering a Read shifts every
             // later field.
             string sql = StringTable.DecodeLookup(7026) + YJKStdFloor.FloorID[i];
-            SQLiteDataReader sQLiteDataReader2 = xIX4ZaslB9.RunQuery(sql);
+            SQLiteDataReader sQLiteDataReader2 = sqlHelper.RunQuery(sql);
             int num6 = 2;
             sQLiteDataReader2.Read();
             int num3 = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
@@ -285,8 +326,8 @@ public partial class ReadYJK
     {
         // Rows are kept only when column 3 is not -1. Column 3 is also the one read into
         // StdFloorID.
-        int num = xIX4ZaslB9.QueryInt(LookupText03);
-        SQLiteDataReader sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText03);
+        int num = sqlHelper.QueryInt(LookupText03);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText03);
         int num2 = 0;
         while (sQLiteDataReader.Read())
         {
@@ -304,7 +345,7 @@ public partial class ReadYJK
         YJKMdlFloor.LevelB = new int[num];
         YJKMdlFloor.Height = new int[num];
         int num4 = 0;
-        sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText03);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText03);
         while (sQLiteDataReader.Read() && num4 < num)
         {
             int num3 = Convert.ToInt32(sQLiteDataReader[3].ToString());
@@ -330,8 +371,8 @@ public partial class ReadYJK
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblJoint()
     {
-        int num = xIX4ZaslB9.QueryInt(LookupText06);
-        SQLiteDataReader sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText06);
+        int num = sqlHelper.QueryInt(LookupText06);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         // NodeNum and the per-node arrays are sized from QueryInt, before the -1 filter on column
         // 2 is counted.
         YJKNode.NodeNum = num;
@@ -356,9 +397,9 @@ public partial class ReadYJK
                 num3++;
             }
         }
-        sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText06);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         num = num3;
-        sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText06);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         while (sQLiteDataReader.Read() && num2 < num)
         {
             int num4 = Convert.ToInt32(sQLiteDataReader[2].ToString());
@@ -390,7 +431,7 @@ public partial class ReadYJK
         for (int i = 0; i < YJKMdlFloor.FloorNum; i++)
         {
             string sql = StringTable.DecodeLookup(7120) + YJKMdlFloor.StdFloorID[i];
-            sQLiteDataReader = xIX4ZaslB9.RunQuery(sql);
+            sQLiteDataReader = sqlHelper.RunQuery(sql);
             sQLiteDataReader.Read();
             int num4 = Convert.ToInt32(sQLiteDataReader[0].ToString());
             // A floor whose standard floor has no nodes leaves its level arrays null. Consumers of
@@ -428,7 +469,7 @@ public partial class ReadYJK
                 }
             }
             sql = StringTable.DecodeLookup(7218) + YJKMdlFloor.StdFloorID[i];
-            sQLiteDataReader = xIX4ZaslB9.RunQuery(sql);
+            sQLiteDataReader = sqlHelper.RunQuery(sql);
             if (i == 0)
             {
                 for (int k = 0; k < num4; k++)
@@ -499,8 +540,8 @@ public partial class ReadYJK
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblAxis()
     {
-        int num = xIX4ZaslB9.QueryInt(LookupText04);
-        SQLiteDataReader sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText04);
+        int num = sqlHelper.QueryInt(LookupText04);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText04);
         int num2 = 0;
         while (sQLiteDataReader.Read())
         {
@@ -519,7 +560,7 @@ public partial class ReadYJK
         YJKAxis.EndPointID = new long[num];
         YJKAxis.IsArc = new int[num];
         int num4 = 0;
-        sQLiteDataReader = xIX4ZaslB9.RunPrefixedQuery(LookupText04);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText04);
         while (sQLiteDataReader.Read() && num4 < num)
         {
             int num3 = Convert.ToInt32(sQLiteDataReader[2].ToString());

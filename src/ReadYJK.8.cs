@@ -75,8 +75,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallHoleDef()
         {
-            int WallHoleTypeNum = xIX4ZaslB9.QueryInt(LookupText09);
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(LookupText09);
+            int WallHoleTypeNum = sqlHelper.QueryInt(LookupText09);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText09);
 
             YJKWallHoleType.WallHoleTypeNum = WallHoleTypeNum;
             YJKWallHoleType.WallHoleTypeID = new long[WallHoleTypeNum];
@@ -97,8 +97,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallHole()
         {
-            int WallHoleNum = xIX4ZaslB9.QueryInt(LookupText10);
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(LookupText10);
+            int WallHoleNum = sqlHelper.QueryInt(LookupText10);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText10);
 
             WallHole wh = this.YJKWallHole;
 
@@ -141,7 +141,7 @@ namespace TORLAREL
             {
                 string connectSetStr = "Select COUNT(*) From WallHoleCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
 
-                reader = xIX4ZaslB9.RunQuery(connectSetStr);
+                reader = sqlHelper.RunQuery(connectSetStr);
                 // Each floor issues a COUNT query and then a second query for the rows. The loop
                 // below reads exactly COUNT rows, so both queries must use the same filter.
                 reader.Read();
@@ -164,7 +164,7 @@ namespace TORLAREL
 
                 connectSetStr = "Select * From WallHoleCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
 
-                reader = xIX4ZaslB9.RunQuery(connectSetStr);
+                reader = sqlHelper.RunQuery(connectSetStr);
                 for (int j = 0; j < MdlWallHoleNum; j++)
                 {
                     reader.Read();
@@ -366,8 +366,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblBeamSect()
         {
-            int BeamTypeNum = xIX4ZaslB9.QueryInt(fPcEribu4);
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(fPcEribu4);
+            int BeamTypeNum = sqlHelper.QueryInt(LookupText11);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText11);
 
             YJKBeamType.BeamTypeNum = BeamTypeNum;
             YJKBeamType.BeamTypeID = new long[BeamTypeNum];
@@ -396,8 +396,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblBeamSeg()
         {
-            int BeamNum = xIX4ZaslB9.QueryInt(LookupText12);
-            SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(LookupText12);
+            int BeamNum = sqlHelper.QueryInt(LookupText12);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText12);
             #region
             YJKBeam.BeamNum = BeamNum;
             YJKBeam.BeamID = new long[BeamNum];
@@ -468,7 +468,7 @@ namespace TORLAREL
                 {
                     string connectSetStr = "Select COUNT(*) From BeamSegCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
 
-                    reader = xIX4ZaslB9.RunQuery(connectSetStr);
+                    reader = sqlHelper.RunQuery(connectSetStr);
                     reader.Read();
                     int MdlBeamNum = Convert.ToInt32(reader[0].ToString());
                     if (MdlBeamNum == 0)
@@ -520,7 +520,7 @@ namespace TORLAREL
                     //读取相应标准层的梁表得到计算模型层的梁表
                     #region
                     connectSetStr = "Select * From BeamSegCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
-                    reader = xIX4ZaslB9.RunQuery(connectSetStr);
+                    reader = sqlHelper.RunQuery(connectSetStr);
 
                     for (int j = 0; j < MdlBeamNum; j++)
                     {

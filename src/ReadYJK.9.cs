@@ -1,9 +1,8 @@
 using System;
+using System.Linq;
 using System.Data.SQLite;
-using YJKFactory;
 using TORLAREL;
 using System.Windows.Forms;
-using CAD;
 using DataAccess;
 using Materials;
 using TextResources;
@@ -25,8 +24,8 @@ namespace TORLAREL
 
 		// The count query sizes the arrays. The row query must return the same columns in the
 		// order assigned below.
-		int iCantiPlateNum = xIX4ZaslB9.QueryInt(CantiPlateSql);
-		SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(CantiPlateSql);
+		int iCantiPlateNum = sqlHelper.QueryInt(CantiPlateSql);
+		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(CantiPlateSql);
 		YJKCantiPlate.CantiPlateNum = iCantiPlateNum;
 		YJKCantiPlate.CantiPlateID = new long[iCantiPlateNum];
 		YJKCantiPlate.CantiPlateNo = new int[iCantiPlateNum];
@@ -69,8 +68,8 @@ namespace TORLAREL
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblColumnSect()
     {
-		int iColumnTypeNum = xIX4ZaslB9.QueryInt(ColumnTypeSql);
-		SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(ColumnTypeSql);
+		int iColumnTypeNum = sqlHelper.QueryInt(ColumnTypeSql);
+		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnTypeSql);
 		YJKColumnType.ColumnTypeNum = iColumnTypeNum;
 		YJKColumnType.ColumnTypeID = new long[iColumnTypeNum];
 		YJKColumnType.ColumnTypeNo = new int[iColumnTypeNum];
@@ -103,8 +102,8 @@ namespace TORLAREL
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblColCapSect()
     {
-		int iColCapTypeNum = xIX4ZaslB9.QueryInt(ColCapSql);
-		SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(ColCapSql);
+		int iColCapTypeNum = sqlHelper.QueryInt(ColCapSql);
+		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColCapSql);
 
 		// capTypeList is appended to and never cleared here, so calling this twice adds the caps
 		// again.
@@ -138,8 +137,8 @@ namespace TORLAREL
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblColSeg()
 	{
-		int iColumnNum = xIX4ZaslB9.QueryInt(ColumnSegSql);
-		SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(ColumnSegSql);
+		int iColumnNum = sqlHelper.QueryInt(ColumnSegSql);
+		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnSegSql);
 		YJKColumn.ColumnNum = iColumnNum;
 		YJKColumn.ColumnID = new long[iColumnNum];
 		YJKColumn.ColumnNo = new long[iColumnNum];
@@ -246,7 +245,7 @@ namespace TORLAREL
 			if ( k < YJKMdlFloor.FloorNum)
 			{
 				string sql = StringTable.DecodeLookup(8232) + YJKMdlFloor.StdFloorID[k].ToString();
-				reader = xIX4ZaslB9.RunQuery(sql);
+				reader = sqlHelper.RunQuery(sql);
 				// The first query returns one row whose first column is the segment count for this
 				// standard floor.
 				reader.Read();
@@ -277,8 +276,8 @@ namespace TORLAREL
 					{
 						if (YJKStdFloor.FloorID[i] == YJKMdlFloor.StdFloorID[k])
 						{
-							iMaxZujinGrade = SectionConverter.ParseGrade(YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade);
-							iMaxGyvGrade = SectionConverter.ParseGrade(YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade);
+							iMaxZujinGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade);
+							iMaxGyvGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade);
 						}
 					}
 					// Every segment on the floor gets the same floor-level longitudinal and
@@ -326,7 +325,7 @@ namespace TORLAREL
 					// The second query is expected to return at least iColiumnSegNum rows. Each
 					// row is read by fixed position: 0 ID, 3 type, 4 top node, 5–6 eccentricity, 7
 					// rotation, 8 bottom offset, 9 cap, 10–12 cut data, 13 region.
-					reader = xIX4ZaslB9.RunQuery(sql);
+					reader = sqlHelper.RunQuery(sql);
 					for(int i = 0; i<iColiumnSegNum; i++)
 					{
 						reader.Read();
@@ -550,14 +549,14 @@ namespace TORLAREL
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblBraceSect()
 	{
-		int iBraceTypeNum = xIX4ZaslB9.QueryInt(BraceTypeSql);
+		int iBraceTypeNum = sqlHelper.QueryInt(BraceTypeSql);
 
 		// With no brace types, the column type arrays are left exactly as read.
 		if (iBraceTypeNum == 0)
 		{
 			return;
 		}
-		SQLiteDataReader reader = xIX4ZaslB9.RunPrefixedQuery(BraceTypeSql);
+		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BraceTypeSql);
 		YJKBraceType.BraceTypeNum = iBraceTypeNum;
 		YJKBraceType.BraceTypeID = new long[iBraceTypeNum];
 		YJKBraceType.BraceTypeNo = new int[iBraceTypeNum];
@@ -609,6 +608,214 @@ namespace TORLAREL
 			// derived again.
 			YJKColumnType.GetSIMIndex();
 			YJKColumnType.GetSectPara();
+		}
+	}
+	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+	public void ReadPretblBraceSeg()
+	{
+		int iBraceNum = sqlHelper.QueryInt(LookupText21);
+		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText21);
+		YJKBrace.BraceNum = iBraceNum;
+		YJKBrace.BraceID = new long[iBraceNum];
+		YJKBrace.BraceNo = new int[iBraceNum];
+		YJKBrace.StdFlrID = new long[iBraceNum];
+		YJKBrace.BraceTypeID = new long[iBraceNum];
+		YJKBrace.BraceStartNodeID = new long[iBraceNum];
+		YJKBrace.BraceEndNodeID = new long[iBraceNum];
+		YJKBrace.EccStartX = new int[iBraceNum];
+		YJKBrace.EccStartY = new int[iBraceNum];
+		YJKBrace.EccStartZ = new int[iBraceNum];
+		YJKBrace.EccEndX = new int[iBraceNum];
+		YJKBrace.EccEndY = new int[iBraceNum];
+		YJKBrace.EccEndZ = new int[iBraceNum];
+		YJKBrace.Rotation = new double[iBraceNum];
+		for (int i = 0; reader.Read() && i < iBraceNum; i++)
+		{
+			YJKBrace.BraceID[i] = Convert.ToInt32(reader[0].ToString());
+			YJKBrace.BraceNo[i] = Convert.ToInt32(reader[1].ToString());
+			YJKBrace.StdFlrID[i] = Convert.ToInt32(reader[2].ToString());
+			YJKBrace.BraceTypeID[i] = Convert.ToInt32(reader[3].ToString());
+			YJKBrace.BraceStartNodeID[i] = Convert.ToInt32(reader[4].ToString());
+			YJKBrace.BraceEndNodeID[i] = Convert.ToInt32(reader[5].ToString());
+			YJKBrace.EccStartX[i] = Convert.ToInt32(reader[6].ToString());
+			YJKBrace.EccStartY[i] = Convert.ToInt32(reader[7].ToString());
+			YJKBrace.EccStartZ[i] = Convert.ToInt32(reader[8].ToString());
+			YJKBrace.EccEndX[i] = Convert.ToInt32(reader[9].ToString());
+			YJKBrace.EccEndY[i] = Convert.ToInt32(reader[10].ToString());
+			YJKBrace.EccEndZ[i] = Convert.ToInt32(reader[11].ToString());
+			YJKBrace.Rotation[i] = Convert.ToDouble(reader[12].ToString());
+		}
+		// Every model floor gets a row, null when its standard floor has no braces, because
+		// GetPair and ReadColumnMdl index MdlBraceID[i] without a check.
+		int floorNum = YJKMdlFloor.FloorNum;
+		YJKBrace.MdlBraceID = new long[floorNum][];
+		YJKBrace.MdlBraceTypeID = new long[floorNum][];
+		YJKBrace.SIMTypeIndex = new int[floorNum][];
+		YJKBrace.MdlStartID = new long[floorNum][];
+		YJKBrace.MdlEndID = new long[floorNum][];
+		YJKBrace.SIMStartIndex = new int[floorNum][];
+		YJKBrace.SIMEndIndex = new int[floorNum][];
+		YJKBrace.MdlStartLoc = new Point[floorNum][];
+		YJKBrace.MdlEndLoc = new Point[floorNum][];
+		YJKBrace.MdlRot = new double[floorNum][];
+		YJKBrace.MdlFy = new int[floorNum][];
+		YJKBrace.MdlFyv = new int[floorNum][];
+		for (int k = 0; k < floorNum; k++)
+		{
+			var braces = Enumerable.Range(0, iBraceNum).Where(b => YJKBrace.StdFlrID[b] == YJKMdlFloor.StdFloorID[k]).ToArray();
+			if (braces.Length == 0)
+			{
+				continue;
+			}
+			int n = braces.Length;
+			YJKBrace.MdlBraceID[k] = new long[n];
+			YJKBrace.MdlBraceTypeID[k] = new long[n];
+			YJKBrace.SIMTypeIndex[k] = new int[n];
+			YJKBrace.MdlStartID[k] = new long[n];
+			YJKBrace.MdlEndID[k] = new long[n];
+			YJKBrace.SIMStartIndex[k] = new int[n];
+			YJKBrace.SIMEndIndex[k] = new int[n];
+			YJKBrace.MdlStartLoc[k] = new Point[n];
+			YJKBrace.MdlEndLoc[k] = new Point[n];
+			YJKBrace.MdlRot[k] = new double[n];
+			YJKBrace.MdlFy[k] = new int[n];
+			YJKBrace.MdlFyv[k] = new int[n];
+			int iMaxZujinGrade = 0;
+			int iMaxGyvGrade = 0;
+			for (int i = 0; i < YJKStdFloor.FloorID.Length; i++)
+			{
+				if (YJKStdFloor.FloorID[i] == YJKMdlFloor.StdFloorID[k])
+				{
+					iMaxZujinGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade);
+					iMaxGyvGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade);
+				}
+			}
+			for (int i = 0; i < n; i++)
+			{
+				int b = braces[i];
+				YJKBrace.MdlBraceID[k][i] = YJKBrace.BraceID[b] * 1000 + k;
+				YJKBrace.MdlBraceTypeID[k][i] = YJKBrace.BraceTypeID[b];
+				for (int j = 0; j < YJKBraceType.BraceTypeNum; j++)
+				{
+					if (YJKBrace.BraceTypeID[b] == YJKBraceType.BraceTypeID[j])
+					{
+						YJKBrace.SIMTypeIndex[k][i] = YJKBraceType.SIMIndex[j];
+					}
+				}
+				// The start node sits on level k and the end node on level k + 1.
+				YJKBrace.MdlStartID[k][i] = YJKBrace.BraceStartNodeID[b] * 1000 + k;
+				YJKBrace.MdlEndID[k][i] = YJKBrace.BraceEndNodeID[b] * 1000 + k + 1;
+				int s = Array.IndexOf(YJKNode.MdlNodeID[k], YJKBrace.MdlStartID[k][i]);
+				int t = Array.IndexOf(YJKNode.MdlNodeID[k + 1], YJKBrace.MdlStartID[k][i] + 1);
+				if (s < 0 && t >= 0)
+				{
+					// A start node missing on level k is appended there under the same node on
+					// level k + 1, as ReadPretblColSeg appends a missing bottom node.
+					s = YJKNode.MdlNodeID[k].Length;
+					Array.Resize(ref YJKNode.MdlNodeID[k], s + 1);
+					Array.Resize(ref YJKNode.SIMIndex[k], s + 1);
+					Array.Resize(ref YJKNode.MdlNodeLoc[k], s + 1);
+					Array.Resize(ref YJKNode.IsAdd[k], s + 1);
+					YJKNode.MdlNodeID[k][s] = YJKBrace.MdlStartID[k][i];
+					YJKNode.SIMIndex[k][s] = YJKNode.MdlTotalNum + 1;
+					YJKNode.MdlTotalNum++;
+					YJKNode.MdlNodeLoc[k][s] = new Point(YJKNode.MdlNodeLoc[k + 1][t]);
+					YJKNode.MdlNodeLoc[k][s].z = YJKMdlFloor.LevelB[k];
+					YJKNode.IsAdd[k][s] = 1;
+				}
+				int e = Array.IndexOf(YJKNode.MdlNodeID[k + 1], YJKBrace.MdlEndID[k][i]);
+				if (s >= 0)
+				{
+					YJKBrace.SIMStartIndex[k][i] = YJKNode.SIMIndex[k][s];
+					YJKBrace.MdlStartLoc[k][i] = YJKNode.MdlNodeLoc[k][s] + new Point(YJKBrace.EccStartX[b], YJKBrace.EccStartY[b], YJKBrace.EccStartZ[b]);
+				}
+				if (e >= 0)
+				{
+					YJKBrace.SIMEndIndex[k][i] = YJKNode.SIMIndex[k + 1][e];
+					YJKBrace.MdlEndLoc[k][i] = YJKNode.MdlNodeLoc[k + 1][e] + new Point(YJKBrace.EccEndX[b], YJKBrace.EccEndY[b], YJKBrace.EccEndZ[b]);
+				}
+				YJKBrace.MdlRot[k][i] = YJKBrace.Rotation[b];
+				YJKBrace.MdlFy[k][i] = iMaxZujinGrade;
+				YJKBrace.MdlFyv[k][i] = iMaxGyvGrade;
+			}
+			AppendBracesToColumns(k);
+		}
+		YJKColumn.GetSIMIndex();
+	}
+
+	/// <summary>
+	/// Appends floor k's braces to the end of every per-column row of YJKColumn; ReadColumnMdl and
+	/// the writers take the last MdlBraceID[k].Length slots of a row as the braces.
+	/// </summary>
+	private void AppendBracesToColumns(int k)
+	{
+		Column c = YJKColumn;
+		int start = c.MdlColumnID[k] == null ? 0 : c.MdlColumnID[k].Length;
+		int size = start + YJKBrace.MdlBraceID[k].Length;
+		Array.Resize(ref c.MdlColumnID[k], size);
+		Array.Resize(ref c.MdlColumnTypeID[k], size);
+		Array.Resize(ref c.SIMTypeIndex[k], size);
+		Array.Resize(ref c.MdlBottomNodeID[k], size);
+		Array.Resize(ref c.MdlTopNodeID[k], size);
+		Array.Resize(ref c.SIMBottomIndex[k], size);
+		Array.Resize(ref c.SIMTopIndex[k], size);
+		Array.Resize(ref c.MdlBottomLoc[k], size);
+		Array.Resize(ref c.MdlTopLoc[k], size);
+		Array.Resize(ref c.MdlRot[k], size);
+		Array.Resize(ref c.MdlEccX[k], size);
+		Array.Resize(ref c.MdlEccY[k], size);
+		Array.Resize(ref c.MdllBottomZoff[k], size);
+		Array.Resize(ref c.MdlFy[k], size);
+		Array.Resize(ref c.MdlFyv[k], size);
+		Array.Resize(ref c.MdlMdlRcc[k], size);
+		Array.Resize(ref c.MdlZuStrType[k], size);
+		Array.Resize(ref c.MdlSeismisGrade[k], size);
+		Array.Resize(ref c.MdlUc[k], size);
+		Array.Resize(ref c.MdlUcMax[k], size);
+		Array.Resize(ref c.MdlAsRatio[k], size);
+		Array.Resize(ref c.MdlAsvRatio[k], size);
+		Array.Resize(ref c.MdlAsvjRatio[k], size);
+		Array.Resize(ref c.MdlAsc[k], size);
+		Array.Resize(ref c.MdlAsx[k], size);
+		Array.Resize(ref c.MdlAsy[k], size);
+		Array.Resize(ref c.MdlAsv[k], size);
+		Array.Resize(ref c.MdlAsvj[k], size);
+		Array.Resize(ref c.MdlAsv0[k], size);
+		Array.Resize(ref c.Mdlv[k], size);
+		Array.Resize(ref c.MdlIsStartHinge[k], size);
+		Array.Resize(ref c.MdlIsEndHinge[k], size);
+		Array.Resize(ref c.MdlColumnLocInfo[k], size);
+		Array.Resize(ref c.MdlProtectiveLayerThick[k], size);
+		Array.Resize(ref c.MdlIsSupBeam[k], size);
+		Array.Resize(ref c.MdlMaterialType[k], size);
+		Array.Resize(ref c.MdlIsBrace[k], size);
+		Array.Resize(ref c.MdlCapTypeID[k], size);
+		Array.Resize(ref c.MdlIfregionSee[k], size);
+		for (int i = start; i < size; i++)
+		{
+			int j = i - start;
+			c.MdlColumnID[k][i] = YJKBrace.MdlBraceID[k][j];
+			c.MdlColumnTypeID[k][i] = YJKBrace.MdlBraceTypeID[k][j];
+			// The brace sections stand after the column sections that ReadPretblBraceSect kept.
+			for (int t = 0; t < YJKBraceType.BraceTypeNum && YJKColumnType.originTypeNum + t < YJKColumnType.SIMIndex.Length; t++)
+			{
+				if (YJKBraceType.BraceTypeID[t] == YJKBrace.MdlBraceTypeID[k][j])
+				{
+					c.SIMTypeIndex[k][i] = YJKColumnType.SIMIndex[YJKColumnType.originTypeNum + t];
+				}
+			}
+			c.MdlBottomNodeID[k][i] = YJKBrace.MdlStartID[k][j];
+			c.MdlTopNodeID[k][i] = YJKBrace.MdlEndID[k][j];
+			c.SIMBottomIndex[k][i] = YJKBrace.SIMStartIndex[k][j];
+			c.SIMTopIndex[k][i] = YJKBrace.SIMEndIndex[k][j];
+			c.MdlBottomLoc[k][i] = YJKBrace.MdlStartLoc[k][j];
+			c.MdlTopLoc[k][i] = YJKBrace.MdlEndLoc[k][j];
+			c.MdlRot[k][i] = YJKBrace.MdlRot[k][j];
+			c.MdlFy[k][i] = YJKBrace.MdlFy[k][j];
+			c.MdlFyv[k][i] = YJKBrace.MdlFyv[k][j];
+			c.MdlIsBrace[k][i] = 1;
+			c.MdlCapTypeID[k][i] = -1;
+			c.MdlIfregionSee[k][i] = new int[4];
 		}
 	}
 	#endregion
