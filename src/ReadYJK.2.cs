@@ -190,19 +190,19 @@ namespace TORLAREL
 												}
 												for (int pos = 0; pos < pointCount; pos++)
 												{
-													YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][endBeams[endIndex]][0] *= 1.1;
-													YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][endBeams[endIndex]][0] *= 1.1;
+													YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][endBeams[endIndex]][0] * 1.1;
+													YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][endBeams[endIndex]][0] * 1.1;
 												}
 												break;
 											}
@@ -239,19 +239,19 @@ namespace TORLAREL
 												}
 												for (int pos = 0; pos < pointCount; pos++)
 												{
-													YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
-													YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][endBeams[endIndex]][pointCount - 1] *= 1.1;
+													YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][endBeams[endIndex]][pointCount - 1] * 1.1;
+													YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][endBeams[endIndex]][pointCount - 1] * 1.1;
 												}
 												break;
 											}
@@ -304,19 +304,19 @@ namespace TORLAREL
 													}
 													for (int pos = 0; pos < pointCount; pos++)
 													{
-														YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][startBeams[startIndex]][0] *= 1.1;
-														YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][startBeams[startIndex]][0] *= 1.1;
+														YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][startBeams[startIndex]][0] * 1.1;
+														YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][startBeams[startIndex]][0] * 1.1;
 													}
 													break;
 												}
@@ -349,19 +349,19 @@ namespace TORLAREL
 													}
 													for (int pos = 0; pos < pointCount; pos++)
 													{
-														YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
-														YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][startBeams[startIndex]][pointCount - 1] *= 1.1;
+														YJKBeam.MdlBeamAsBtm[i][j][pos] = YJKBeam.MdlBeamAsBtm[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamAst1[i][j][pos] = YJKBeam.MdlBeamAst1[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamAsTop[i][j][pos] = YJKBeam.MdlBeamAsTop[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamAstt[i][j][pos] = YJKBeam.MdlBeamAstt[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamAsttc[i][j][pos] = YJKBeam.MdlBeamAsttc[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamAsv[i][j][pos] = YJKBeam.MdlBeamAsv[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamDLMoment[i][j][pos] = YJKBeam.MdlBeamDLMoment[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamDLVForce[i][j][pos] = YJKBeam.MdlBeamDLVForce[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamLLMoment[i][j][pos] = YJKBeam.MdlBeamLLMoment[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamLLVForce[i][j][pos] = YJKBeam.MdlBeamLLVForce[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamFrcAsb[i][j][pos] = YJKBeam.MdlBeamFrcAsb[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamFrcAst[i][j][pos] = YJKBeam.MdlBeamFrcAst[i][startBeams[startIndex]][pointCount - 1] * 1.1;
+														YJKBeam.MdlBeamFrcAsv[i][j][pos] = YJKBeam.MdlBeamFrcAsv[i][startBeams[startIndex]][pointCount - 1] * 1.1;
 													}
 													break;
 												}
