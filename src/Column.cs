@@ -257,6 +257,14 @@ namespace TORLAREL
             mdlProtectiveLayerThick.RemoveAt(j);
             MdlProtectiveLayerThick[i] = mdlProtectiveLayerThick.ToArray();
 
+            var mdlCapTypeID = MdlCapTypeID[i].ToList();
+            mdlCapTypeID.RemoveAt(j);
+            MdlCapTypeID[i] = mdlCapTypeID.ToArray();
+
+            var mdlIfregionSee = MdlIfregionSee[i].ToList();
+            mdlIfregionSee.RemoveAt(j);
+            MdlIfregionSee[i] = mdlIfregionSee.ToArray();
+
             // The Pro arrays may not be built yet, so they are only trimmed when both the array
             // and its floor row exist.
             if (ProMdlColumnID != null && ProMdlColumnID[i] != null)
