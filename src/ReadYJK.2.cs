@@ -7,7 +7,7 @@ using TORLAREL.Properties;
 namespace TORLAREL
 {
 	/// <summary>
-	/// Works on the static YJKBeam, YJKColumn, YJKWall and YJKBrace arrays, indexed first by
+	/// Works on the YJKBeam, YJKColumn, YJKWall and YJKBrace arrays, indexed first by
 	/// group i and then by member. Every call changes them in place.
 	/// </summary>
 	public partial class ReadYJK
