@@ -72,7 +72,7 @@ namespace TORLAREL
 			return Math.Abs(this.x - p2.x) < ErrorMerge && Math.Abs(this.y - p2.y) < ErrorMerge;
 		}
 
-		public string ToString()
+		public override string ToString()
 		{
 			return "(" + this.x.ToString() + "," + this.y.ToString() + "," + this.z.ToString() + ")";
 		}

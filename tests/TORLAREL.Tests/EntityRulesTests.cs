@@ -86,6 +86,7 @@ namespace TORLAREL.Tests
             Assert.Equal(300, PlateLine.GetDisToLine(line, new Point(500, 300, 0)), 6);
             Assert.Equal(0, PlateLine.LocRelation(line, new Point(500, 0, 0)));
             Assert.Equal(-1, PlateLine.LocRelation(line, new Point(1500, 0, 0)));
+            Assert.Equal("N(1,2,3)", "N" + new Point(1, 2, 3));
         }
     }
 }
