@@ -148,6 +148,7 @@ namespace TORLAREL
             BeamDataQuery = TextResources.StringTable.DecodeLookup(11846);
             BeamPropertyQuery = TextResources.StringTable.DecodeLookup(12136);
             BeamForceQuery = TextResources.StringTable.DecodeLookup(12168);
+            LookupText26 = TextResources.StringTable.DecodeLookup(12196);
             LookupText27 = TextResources.StringTable.DecodeLookup(11998);
             LookupText28 = TextResources.StringTable.DecodeLookup(12224);
             LookupText29 = TextResources.StringTable.DecodeLookup(12254);
