@@ -281,6 +281,13 @@ namespace TORLAREL
                 ProMdlColumnIndex[i] = proMdlColumnIndex.ToArray();
             }
 
+            if (ProMdlColumnNodeID != null && ProMdlColumnNodeID[i] != null)
+            {
+                var proMdlColumnNodeID = ProMdlColumnNodeID[i].ToList();
+                proMdlColumnNodeID.RemoveAt(j);
+                ProMdlColumnNodeID[i] = proMdlColumnNodeID.ToArray();
+            }
+
             // The remaining SIMIndex numbers are left as they are, so this floor now has a gap at
             // the removed number; call GetSIMIndex again to close it.
             if (SIMIndex != null && SIMIndex[i] != null)
