@@ -183,7 +183,10 @@ namespace TORLAREL
             int temp_Num = 0;
             for(int i = 0; i < MdlNodeID.Length; i++)
             {
-                temp_Num += MdlNodeID[i].Length;
+                if (MdlNodeID[i] != null)
+                {
+                    temp_Num += MdlNodeID[i].Length;
+                }
             }
             MdlTotalNum = temp_Num;
         }
@@ -221,6 +224,11 @@ namespace TORLAREL
             }
             for(int i = 0; i < SIMIndex.Length; i++)
             {
+                // GetSIMIndex leaves the row of a level without nodes null.
+                if (SIMIndex[i] == null)
+                {
+                    continue;
+                }
                 for(int j = 0; j < SIMIndex[i].Length; j++)
                 {
                     int[] temp_Index = new int[3] { i, j, SIMIndex[i][j] };
