@@ -48,9 +48,14 @@ namespace TORLAREL
 
 		public static double operator *(Point p1, Point p2)
 		{
-			// Returns the cosine of the angle, not the raw dot product; lengths are truncated
-			// integers, so vectors shorter than 1 give a zero divisor.
-			return (p1.x * p2.x + p1.y * p2.y + p1.z * p2.z) / (double)(p1.Length * p2.Length);
+			// Returns the cosine of the angle, not the raw dot product. The exact lengths are
+			// used, since the truncated Length is 0 for a vector shorter than 1.
+			return (p1.x * p2.x + p1.y * p2.y + p1.z * p2.z) / (Norm(p1) * Norm(p2));
+		}
+
+		private static double Norm(Point p)
+		{
+			return Math.Sqrt(p.x * p.x + p.y * p.y + p.z * p.z);
 		}
 
 		/// <summary>
@@ -80,7 +85,7 @@ namespace TORLAREL
 		public static bool IsParallel(Point p1, Point p2)
 		{
 			double dot = p1.x * p2.x + p1.y * p2.y + p1.z * p2.z;
-			double lengths = p1.Length * p2.Length;
+			double lengths = Norm(p1) * Norm(p2);
 			// A zero-length vector counts as parallel to anything; 0.99 accepts angles up to about
 			// 8 degrees either way.
 			return lengths == 0.0 || Math.Abs(dot / lengths) > 0.99;
