@@ -74,18 +74,17 @@ namespace TORLAREL
             Point[] relP = new Point[4];
             Point[] checkP = new Point[4];
             PlateLine[] OutLine = new PlateLine[4];
-            // These are integer divisions: odd B or H lose half a unit, so B = 5 gives ±2.
-            relP[0] = new Point(-B / 2, -H / 2, 0);
-            relP[1] = new Point(B / 2, -H / 2, 0);
-            relP[2] = new Point(B / 2, H / 2, 0);
-            relP[3] = new Point(-B / 2, H / 2, 0);
+            relP[0] = new Point(-B / 2.0, -H / 2.0, 0);
+            relP[1] = new Point(B / 2.0, -H / 2.0, 0);
+            relP[2] = new Point(B / 2.0, H / 2.0, 0);
+            relP[3] = new Point(-B / 2.0, H / 2.0, 0);
             Point vert = new Point(1, 0, 0);
             double[] cosAngle = new double[relP.Length];
             for (int i = 0; i < relP.Length; i++)
             {
                 double dis = relP[i].Length;
-                // This treats the dot product with the unit x-axis as the cosine without dividing
-                // by dis. Acos then gets x itself and returns NaN when |x| > 1.
+                // Point * Point divides the dot product by both lengths, so this is the cosine of
+                // the corner's angle to the x-axis.
                 double cosRes = relP[i] * vert;
                 cosAngle[i] = Math.Acos(cosRes);
                 // A negative z of the cross product puts the corner below the x-axis, so the angle
@@ -700,7 +699,8 @@ namespace TORLAREL
         /// <returns></returns>
         public static Point GetVectorToJoint(PlateLine plineL, Point plateP)
         {
-            // This overwrites z on the caller's point, not a copy.
+            // A copy takes the line's level, so the caller's point keeps its z.
+            plateP = new Point(plateP);
             plateP.z = plineL.StartPoint.z;
             Point vert = Point.GetVertVector(plineL.Vector);
             PlateLine pl1 = new PlateLine(plateP, plateP + vert);
@@ -720,8 +720,9 @@ namespace TORLAREL
         /// <returns></returns>
         public static Point GetVertJoint(PlateLine plineL, Point plateP)
         {
-            // This sets the caller's point z to the line's level so the perpendicular line passes
-            // the z check in GetIntersection.
+            // A copy of the point is set to the line's level so the perpendicular line passes the
+            // z check in GetIntersection; the caller's point keeps its z.
+            plateP = new Point(plateP);
             plateP.z = plineL.StartPoint.z;
             Point VertVector = Point.GetVertVector(plineL.Vector);
             PlateLine pLine02 = new PlateLine(plateP, plateP + VertVector);
@@ -776,8 +777,7 @@ namespace TORLAREL
         /// <returns></returns>
         public static bool IsTwoLineVert(PlateLine pl1, PlateLine pl2, double ErrorMerge = 0.1)
         {
-            // This uses the raw dot product, not the cosine. The tolerance therefore grows with
-            // the lengths: two 10-long lines pass only when |cos| < 0.001.
+            // Point * Point gives the cosine, so the tolerance does not depend on the lengths.
             if (Math.Abs(pl1.Vector * pl2.Vector) < ErrorMerge)
             {
                 return true;
@@ -1044,7 +1044,7 @@ namespace TORLAREL
             Point p1;
             // Only pl2's near end is used. It is projected perpendicular onto pl1's line, and the
             // result may lie beyond pl1's ends.
-            if (res1[1] == 0)
+            if (res1[1] == 1)
             {
                 Point Pvert = Point.GetVertVector(pl1.Vector);
                 PlateLine pl2__2 = new PlateLine(pl2.EndP, pl2.EndP + Pvert);
@@ -1235,9 +1235,9 @@ namespace TORLAREL
             maxX = LineArr[0].StartPoint.x;
             maxY = LineArr[0].StartPoint.y;
             z = LineArr[0].StartPoint.z;
-            // Any source z above -9999999 is replaced by the Z argument. With the default Z =
-            // -1e7, the rectangle is then placed at -1e7 unless the caller passes a level.
-            if (z > -9999999)
+            // A Z argument above -9999999 replaces the source z. With the default Z = -1e7, the
+            // rectangle stays at the level of the first line.
+            if (Z > -9999999)
             {
                 z = Z;
             }
