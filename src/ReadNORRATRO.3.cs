@@ -332,7 +332,7 @@ namespace TORLAREL {
                         {
                             if (ii == YJKPlate.MdlPointIDArr[floorIndex][i].Length) { break; }
                             // Placeholder coordinates: the grid is matched by ID alone and its
-                            // start point is written to the current slot without any geometric
+                            // start point is written to the next slot without any geometric
                             // check.
                             if (XArr[0] == (1111.1).ToString() && YArr[0] == (1111.1).ToString() && ZArr[0] == (1111.1).ToString())
                             {
@@ -342,6 +342,7 @@ namespace TORLAREL {
                                     {
                                         YJKPlate.MdlPointIDArr[floorIndex][i][ii] = YJKGrid.MdlStartPointID[floorIndex][m];
                                         YJKPlate.SIMIndexArr[floorIndex][i][ii] = YJKGrid.SIMStartIndex[floorIndex][m];
+                                        ++ii;
                                         break;
                                     }
                                 }
@@ -695,13 +696,14 @@ namespace TORLAREL {
         public void GetDefaultThick()
         {
             // Replaces a thickness of 999 or more with the standard floor's FloorThick. If no
-            // standard floor matches, the value is left unchanged.
+            // standard floor matches, the value is left unchanged. preFloor is the last slab that
+            // took its floor's default, and a later default slab on that floor copies it.
+            int preFloor = -1;
             for (int i = 0; i < YJKPlate.PlateNum; ++i)
             {
-                int preFloor = 0;
                 if (YJKPlate.Thickness[i] >= 999)
                 {
-                    if (i != 0 && YJKPlate.StdFlrID[i] == YJKPlate.StdFlrID[preFloor])
+                    if (preFloor != -1 && YJKPlate.StdFlrID[i] == YJKPlate.StdFlrID[preFloor])
                     {
                         YJKPlate.Thickness[i] = YJKPlate.Thickness[preFloor];
                     }
