@@ -159,8 +159,12 @@ namespace TORLAREL
                             j2++;
 
                             Max_Loc_Num = 9;
-                            // This query copies all 9 locations without checking for empty fields.
-                            // An empty or short field makes the index or the conversion throw.
+                            // An empty top-steel field means the beam has no design results here,
+                            // so nothing is copied for it.
+                            if (t_asTop.Length == 0)
+                            {
+                                break;
+                            }
                             for (int j3 = 0; j3 < Max_Loc_Num; j3++)
                             {
                                 BeamCalArr[floor_id - 1][i].MdlBeamAsTop[j3] = Convert.ToDouble(t_asTop[j3]);
@@ -271,6 +275,7 @@ namespace TORLAREL
                 if (!File.Exists(filePath))
                 {
                     MessageBox.Show(filePath + StringTable.DecodeLookup(9468));
+                    continue;
                 }
                 try
                 {
@@ -294,10 +299,9 @@ namespace TORLAREL
                             string[] array5 = text11.Split(new[] { '#', ',', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
                             int num13 = Convert.ToInt32(array5[3]);
                             int num14 = Convert.ToInt32(array5[5]);
-                            // The block for one beam runs until the next empty line. Reading past
-                            // the end returns null, and Contains on null then throws into the
-                            // outer catch.
-                            while ((text11 = streamReader.ReadLine()) != "")
+                            // The block for one beam runs until the next empty line or the end
+                            // of the file.
+                            while (!string.IsNullOrEmpty(text11 = streamReader.ReadLine()))
                             {
                                 if (text11.Contains(StringTable.DecodeLookup(9522)))
                                 {
@@ -738,6 +742,7 @@ namespace TORLAREL
                         if (num15 == 0)
                         {
                             this.YJKColumn.ProMdlColumnIndex[j2][k] = -1;
+                            k++;
                         }
                         else
                         {

@@ -186,10 +186,11 @@ namespace TORLAREL
                         field++;
                         string[] vParts = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, System.StringSplitOptions.RemoveEmptyEntries);
                         field++;
-                        // When design case 1 is set and both extra case fields hold values, each
-                        // area is the largest of the design, check and case values. Stirrup area
-                        // Asv takes the larger of items 3 and 4, e.g. 120 and 150 give 150.
-                        if (YJKProInfo.ColumnDesignCase == 1 && caseAsA != null && caseAsA.Length > 1 && caseAsB != null && caseAsB.Length > 1)
+                        // When design case 1 is set and both extra case fields hold all five
+                        // values, each area is the largest of the design, check and case values.
+                        // Stirrup area Asv takes the larger of items 3 and 4, e.g. 120 and 150
+                        // give 150.
+                        if (YJKProInfo.ColumnDesignCase == 1 && caseAsA != null && caseAsA.Length > 4 && caseAsB != null && caseAsB.Length > 4)
                         {
                             int caseAsc = (int)Math.Max(Convert.ToDouble(caseAsA[0]), Convert.ToDouble(caseAsB[0]));
                             int caseAsx = (int)Math.Max(Convert.ToDouble(caseAsA[1]), Convert.ToDouble(caseAsB[1]));
@@ -224,24 +225,22 @@ namespace TORLAREL
                                 YJKColumn.MdlAsv[floorNo - 1][index] = 9999;
                             }
                         }
-                        // Each guard checks only that the array is not empty, so item 1 of ucParts
-                        // and item 2 of ratios must still be present, or an index exception
-                        // escapes this method.
+                        // Each guard checks that the item it reads is present.
                         if (ucParts != null && ucParts.Length != 0 && ucParts[0] != "")
                             YJKColumn.MdlUc[floorNo - 1][index] = Convert.ToDouble(ucParts[0]);
-                        if (ucParts != null && ucParts.Length != 0 && ucParts[1] != "")
+                        if (ucParts != null && ucParts.Length > 1 && ucParts[1] != "")
                             YJKColumn.MdlUcMax[floorNo - 1][index] = Convert.ToDouble(ucParts[1]);
 
                         if (ratios != null && ratios.Length != 0 && ratios[0] != "")
                             YJKColumn.MdlAsRatio[floorNo - 1][index] = Convert.ToDouble(ratios[0]);
-                        if (ratios != null && ratios.Length != 0 && ratios[2] != "")
+                        if (ratios != null && ratios.Length > 2 && ratios[2] != "")
                             YJKColumn.MdlAsvRatio[floorNo - 1][index] = Convert.ToDouble(ratios[2]);
 
                         // The joint values only grow across rows for the same column, like the
                         // areas.
                         if (jointParts != null && jointParts.Length != 0 && jointParts[0] != "")
                             YJKColumn.MdlAsvjRatio[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsvjRatio[floorNo - 1][index], Convert.ToDouble(jointParts[0]));
-                        if (jointParts != null && jointParts.Length != 0 && jointParts[1] != "" && jointParts[2] != "")
+                        if (jointParts != null && jointParts.Length > 2 && jointParts[1] != "" && jointParts[2] != "")
                             YJKColumn.MdlAsvj[floorNo - 1][index] = Math.Max(YJKColumn.MdlAsvj[floorNo - 1][index], (int)Math.Max(Convert.ToDouble(jointParts[1]), Convert.ToDouble(jointParts[2])));
                         if (vParts != null && vParts.Length != 0 && vParts[0] != "")
                         {
@@ -294,11 +293,8 @@ namespace TORLAREL
                             parts = line.Split(new char[] { '#', ',', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
                             // The node id is the fourth item after splitting the header line.
                             nodeId = Convert.ToInt32(parts[3]);
-                            // A block runs until a blank line. ReadLine returns null at end of
-                            // file, which does not equal "", so a block with no blank line after
-                            // it makes line.Contains throw; the outer catch then sets Status to -1
-                            // and stops reading all later floors.
-                            while ((line = reader.ReadLine()) != "")
+                            // A block runs until a blank line or the end of the file.
+                            while (!string.IsNullOrEmpty(line = reader.ReadLine()))
                             {
                                 if (line.Contains(TextResources.StringTable.DecodeLookup(9976)))
                                 {
@@ -336,7 +332,7 @@ namespace TORLAREL
 
                                     for (int k = 0; k < YJKColumn.ProMdlColumnNodeID[floor].Length; k++)
                                     {
-                                        if (YJKColumn.ProMdlColumnNodeID[floor][k] == nodeId)
+                                        if (YJKColumn.ProMdlColumnNodeID[floor][k] == nodeId && YJKColumn.ProMdlColumnIndex[floor][k] != -1)
                                         {
                                             YJKColumn.MdlAsv0[floor][YJKColumn.ProMdlColumnIndex[floor][k]] = Math.Max(YJKColumn.MdlAsv0[floor][YJKColumn.ProMdlColumnIndex[floor][k]], (int)Math.Max(maxShear, denseShear));
                                             // Without a grade line in the block, the column keeps

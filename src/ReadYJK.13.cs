@@ -27,7 +27,7 @@ namespace TORLAREL
                     continue;
                 int nMax = YJKColumn.ProMdlColumnID[nLc - 1].Length;   //数组大小 以柱位置为准0---YJKColumn.ProMdlColumnID[nLc - 1].Length-1
                 int nMin = nMax - YJKColumn.MdlBraceNum[nLc - 1];
-                for (int j = nMin; j < nMax - nMin; j++)
+                for (int j = 0; j < nMax - nMin; j++)
                 {
                     int a2 = nMin + j;
                     if (id != YJKColumn.ProMdlColumnID[nLc - 1][a2]) continue;                      //YJKProColumnID未包含该柱
@@ -109,8 +109,9 @@ namespace TORLAREL
                             ID = Convert.ToInt32(words[3]);
                             double v0 = -1;
                             int nGrade = -1;        //柱抗震等级
-                            // The data block of one column ends at the first empty line.
-                            while ((line = srs.ReadLine()) != "")
+                            // The data block of one column ends at the first empty line or at
+                            // the end of the file.
+                            while (!string.IsNullOrEmpty(line = srs.ReadLine()))
                             {
                                 if (line.Contains("Checking"))
                                 {
@@ -139,10 +140,10 @@ namespace TORLAREL
                                     v0 = Convert.ToDouble(words[words.Length - 1]);
 
                                     int nStart = YJKColumn.MdlColumnID[nLc].Length - YJKColumn.MdlBraceNum[nLc] - 1;
-                                    for (int k = nStart; k < YJKColumn.MdlColumnID[nLc].Length - nStart; k++)//柱端加密区之内的单元全部配箍筋
+                                    for (int k = 0; k < YJKColumn.MdlColumnID[nLc].Length - nStart; k++)//柱端加密区之内的单元全部配箍筋
                                     {
                                         int idx = k + nStart;
-                                        if (YJKColumn.ProMdlColumnNodeID[nLc][idx] == ID)
+                                        if (YJKColumn.ProMdlColumnNodeID[nLc][idx] == ID && YJKColumn.ProMdlColumnIndex[nLc][idx] != -1)
                                         {
                                             // The value is kept as the maximum over all Vw lines
                                             // that reach the same section. It is truncated to an
@@ -207,7 +208,7 @@ namespace TORLAREL
                         words = line.Split(new char[7] { '#', ',', '(', ')', '=', ':','J' }, StringSplitOptions.RemoveEmptyEntries);
                         int nbx = Convert.ToInt32(words[3]);
                         int nby = Convert.ToInt32(words[4]);
-                        while ((line = srs.ReadLine()) != "")
+                        while (!string.IsNullOrEmpty(line = srs.ReadLine()))
                         {
                             if (line.Contains("Fy_"))
                             {
@@ -218,8 +219,10 @@ namespace TORLAREL
                                         fy_h = Convert.ToInt32(words[k + 1]);
                                     if (words[k] == "Fy_")
                                         fy_be = Convert.ToInt32(words[k + 1]);
-                                    if (words[k] == "Fy_v, 暗")
-                                        fy_v = Convert.ToInt32(words[k + 1]);
+                                    // The label "Fy_v, 暗" is split into two tokens, and its
+                                    // value follows the second.
+                                    if (words[k] == "Fy_v" && k + 2 < words.Length && words[k + 1] == "暗")
+                                        fy_v = Convert.ToInt32(words[k + 2]);
                                 }                                                        
                             }
                             // Ratio_Vc must come before Ratio_w in the block. The write happens on
@@ -243,10 +246,8 @@ namespace TORLAREL
                                     {
                                         YJKWholeWall.MdlVertRebarRatio[nLc][k] = ratioVert;
                                         YJKWholeWall.MdlHoriRebarRatio[nLc][k] = ratioHori;
-                                        // fy_be is stored as the horizontal strength, and fy_h as
-                                        // the boundary-element strength.
-                                        YJKWholeWall.MdlHoriRebarStrength[nLc][k] = fy_be;
-                                        YJKWholeWall.MdlBoundaryEleRebarStrength[nLc][k] = fy_h;
+                                        YJKWholeWall.MdlHoriRebarStrength[nLc][k] = fy_h;
+                                        YJKWholeWall.MdlBoundaryEleRebarStrength[nLc][k] = fy_be;
                                         YJKWholeWall.MdlVertRebarStrength[nLc][k] = fy_v;
                                         break;
                                     }
@@ -289,7 +290,8 @@ namespace TORLAREL
                         rt[0] = "H换到大集中";
                     else if (type == -3 || type == 3)
                         rt[0] = "x"; //单层
-                    rt[0] = "x"; //支座
+                    else
+                        rt[0] = "x"; //支座
                     // Reading stops at the first row with flag 12, so a flag-2 row that comes
                     // after it is not read.
                     break;
