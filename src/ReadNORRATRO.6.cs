@@ -72,6 +72,12 @@ namespace TORLAREL
                     floorIndex = f;
                 }
             }
+            // With no floor at the elevation there is nothing to report, and an existing file at
+            // path is left as it was.
+            if (floorIndex == -1)
+            {
+                throw new ArgumentOutOfRangeException(nameof(elevation));
+            }
             System.IO.FileStream stream; stream = System.IO.File.Open(path, System.IO.FileMode.Create);
             System.IO.StreamWriter writer;
             writer = new System.IO.StreamWriter(stream, Encoding.Default);
