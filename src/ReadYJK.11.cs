@@ -240,9 +240,9 @@ namespace TORLAREL
                         }
                         if (typeid == 0)
                         {
-                            // ID is always 0 here, so every new type gets TypeID 1 and TypeNo 1
-                            // rather than the previous value plus 1.
-                            int ID = 0;
+                            // The first type ever gets TypeID 1 and TypeNo 1; each later one
+                            // takes the previous type's values plus 1.
+                            int ID = YJKBeamType.BeamTypeNum;
                             // The first type allocates every parallel array at length 1. Later
                             // types grow each one by a single slot, so all seven arrays must stay
                             // the same length as BeamTypeNum.
@@ -541,8 +541,6 @@ namespace TORLAREL
                                         {
                                             BeamCalArr[iStdNo][iBeam].Beam_H = YJKBeamType.BeamSectPara[itype].H;
                                             BeamCalArr[iStdNo][iBeam].Beam_B = YJKBeamType.BeamSectPara[itype].B;
-                                            // Only the first pass sets BeamSectType. Beams matched
-                                            // in the second pass keep their default section type.
                                             BeamCalArr[iStdNo][iBeam].BeamSectType = YJKBeamType.SIMIndex[itype];
                                         }
                                     }
@@ -623,6 +621,7 @@ namespace TORLAREL
                                             {
                                                 BeamCalArr[iStdNo][CalBeamIndex].Beam_H = YJKBeamType.BeamSectPara[itype].H;
                                                 BeamCalArr[iStdNo][CalBeamIndex].Beam_B = YJKBeamType.BeamSectPara[itype].B;
+                                                BeamCalArr[iStdNo][CalBeamIndex].BeamSectType = YJKBeamType.SIMIndex[itype];
                                             }
                                         }
                                         if (BeamCalArr[iStdNo][CalBeamIndex].StP.IsMerge(YJKBeam.MdlBeamStartLoc[iStdNo][j], 200 + 100 * t, 200 + 100 * t) && BeamCalArr[iStdNo][CalBeamIndex].EndP.IsMerge(YJKBeam.MdlBeamEndLoc[iStdNo][j], 200 + 100 * t, 200 + 100 * t))
@@ -635,8 +634,7 @@ namespace TORLAREL
                                             BeamCalArr[iStdNo][CalBeamIndex].EndP = new Point(YJKBeam.MdlBeamStartLoc[iStdNo][j]);
                                             BeamCalArr[iStdNo][CalBeamIndex].StP = new Point(YJKBeam.MdlBeamEndLoc[iStdNo][j]);
                                         }
-                                        // The second pass does not copy MdlRise, so beams matched
-                                        // here keep their previous MdlRise value.
+                                        BeamCalArr[iStdNo][CalBeamIndex].MdlRise = YJKBeam.MdlRise[iStdNo][j];
                                         numAddBeams++;
                                         ISMerageCalArr[CalBeamIndex] = true;
                                         ISMerageMdlArr[j] = true;
