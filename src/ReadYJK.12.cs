@@ -197,15 +197,14 @@ namespace TORLAREL
                 delims = new string[] { "#", ",", "(", ")", ":" };
                 rebarstring = rebarstr.Split(delims, StringSplitOptions.RemoveEmptyEntries);
 
-                // Unlike LoadWallData, a nonzero digit after the floor does not skip the row. It
-                // keeps the undivided quotient as the floor number.
+                // As in LoadWallData, a nonzero digit after the floor skips the row.
                 num = wallID / 100000;
                 int temp = num % 10;
                 if (temp == 0)
                 {
                     num = num / 10;
                 }
-                if (num <= YJKWholeWall.WholeWallID.Length)
+                if (temp == 0 && num <= YJKWholeWall.WholeWallID.Length)
                 {
                     for (int j = 0; j < YJKWholeWall.WholeWallID[num - 1].Length; j++)
                     {
@@ -301,12 +300,10 @@ namespace TORLAREL
                                 }
                                 if (temp1 == 0)
                                 {
-                                    // The fallback loop is bounded by the node count of floor i,
-                                    // not by the number of floors. It can therefore miss floors or
-                                    // go past the outer array.
-                                    for (int m = 0; m < YJKNode.ProMdlNodeID[i].Length; m++)
+                                    // The fallback searches every other floor's nodes.
+                                    for (int m = 0; m < YJKNode.ProMdlNodeID.Length; m++)
                                     {
-                                        if (m != i && m != i + 1)
+                                        if (m != i && m != i + 1 && YJKNode.ProMdlNodeID[m] != null)
                                         {
                                             for (int j = 0; j < YJKNode.ProMdlNodeID[m].Length; j++)
                                             {
@@ -345,9 +342,9 @@ namespace TORLAREL
                                 }
                                 if (temp2 == 0)
                                 {
-                                    for (int m = 0; m < YJKNode.ProMdlNodeID[i].Length; m++)
+                                    for (int m = 0; m < YJKNode.ProMdlNodeID.Length; m++)
                                     {
-                                        if (m != i && m != i + 1)
+                                        if (m != i && m != i + 1 && YJKNode.ProMdlNodeID[m] != null)
                                         {
                                             for (int j = 0; j < YJKNode.ProMdlNodeID[m].Length; j++)
                                             {
@@ -449,32 +446,34 @@ namespace TORLAREL
                             {
                                 locstr = TextResources.StringTable.DecodeLookup(10306) + (i + 1).ToString();
                                 data = sqlHelper.RunQuery(locstr);
-                                // The temp counter tracks both the row index to compare against
-                                // delNoCoordinateInex and the write slot, so the two must stay in
-                                // step.
+                                // temp is the write slot and row the row index to compare
+                                // against delNoCoordinateInex.
                                 int temp = 0;   //用于对应data中的k
+                                int row = 0;
 
                                 while (data.Read() && temp < num)
                                 {
                                     YJKColumn.ProMdlColumnID[i][start + temp] = Convert.ToInt32(data[0]);                 //支撑构件ID
+                                    // -1 until a brace slot is linked below.
+                                    YJKColumn.ProMdlColumnIndex[i][start + temp] = -1;
 
                                     int startnode = Convert.ToInt32(data[5]);
                                     int endnode = Convert.ToInt32(data[6]);
 
                                     int temp1 = 0;
 
-                                    // A recorded row is skipped by advancing temp without
-                                    // resolving coordinates. Its ID has already been written at
-                                    // start + temp, and the next row overwrites that slot.
+                                    // A recorded row is skipped without resolving coordinates.
+                                    // Its ID has already been written at start + temp, and the
+                                    // next row overwrites that slot.
                                     for (int n = 0; n < delNoCoordinateInex.Count; n++)
                                     {
-                                        if (delNoCoordinateInex[n] == temp)
+                                        if (delNoCoordinateInex[n] == row)
                                         {
-                                            temp++;
                                             temp1++;
                                             break;
                                         }
                                     }
+                                    row++;
 
                                     if (temp1 == 0)
                                     {
@@ -505,9 +504,9 @@ namespace TORLAREL
                                             }
                                             if (temp3 == 0)
                                             {
-                                                for (int m = 0; m < YJKNode.ProMdlNodeID[i].Length; m++)
+                                                for (int m = 0; m < YJKNode.ProMdlNodeID.Length; m++)
                                                 {
-                                                    if (m != i && m != i + 1)
+                                                    if (m != i && m != i + 1 && YJKNode.ProMdlNodeID[m] != null)
                                                     {
                                                         for (int j = 0; j < YJKNode.ProMdlNodeID[m].Length; j++)
                                                         {
@@ -546,9 +545,9 @@ namespace TORLAREL
                                             }
                                             if (temp4 == 0)
                                             {
-                                                for (int m = 0; m < YJKNode.ProMdlNodeID[i].Length; m++)
+                                                for (int m = 0; m < YJKNode.ProMdlNodeID.Length; m++)
                                                 {
-                                                    if (m != i && m != i + 1)
+                                                    if (m != i && m != i + 1 && YJKNode.ProMdlNodeID[m] != null)
                                                     {
                                                         for (int j = 0; j < YJKNode.ProMdlNodeID[m].Length; j++)
                                                         {
@@ -581,9 +580,7 @@ namespace TORLAREL
                                                 //找跟柱子重合的柱子
                                                 if (YJKBrace.MdlBraceID != null && YJKBrace.MdlBraceID[i] != null)
                                                 {
-                                                    // Only the first min(num, brace count) braces are
-                                                    // candidates.
-                                                    for (int j = 0; j < Math.Min(num, YJKBrace.MdlStartLoc[i].Length); j++)
+                                                    for (int j = 0; j < YJKBrace.MdlStartLoc[i].Length; j++)
                                                     {
                                                         if ((pt1.IsMerge(YJKBrace.MdlStartLoc[i][j], 100 * m, 200) && (pt2.IsMerge(YJKBrace.MdlEndLoc[i][j], 100 * m, 200)))
                                                             || (pt2.IsMerge(YJKBrace.MdlStartLoc[i][j], 100 * m, 200) && (pt1.IsMerge(YJKBrace.MdlEndLoc[i][j], 100 * m, 200))))
@@ -709,9 +706,7 @@ namespace TORLAREL
                             if (wallID == YJKColumn.ProMdlColumnID[num - 1][index])
                             {
                                 int yjkaIndex = YJKColumn.ProMdlColumnIndex[num - 1][index];
-                                // An index of -1 marks an entry with no linked slot. Note that new
-                                // arrays start at 0, not -1, so an unmatched entry points at slot
-                                // 0.
+                                // An index of -1 marks an entry with no linked slot.
                                 if (yjkaIndex != -1)
                                 {
                                     int type;
