@@ -276,10 +276,9 @@ namespace TORLAREL
 											if (Point.IsParallel(YJKBeam.MdlBeamVec[i][startBeams[startIndex]], YJKBeam.MdlBeamVec[i][j]))
 											{
 												YJKBeam.MdlMaterailType[i][j] = YJKBeam.MdlMaterailType[i][startBeams[startIndex]];
-												// The test compares the neighbour's start location
-												// with this beam's end location, although the
-												// neighbour was found through the start node.
-												if (YJKBeam.MdlBeamStartLoc[i][startBeams[startIndex]].IsSame(YJKBeam.MdlBeamEndLoc[i][j], 30.0))
+												// The neighbour was found through the start node, so
+												// its ends are compared with this beam's start.
+												if (YJKBeam.MdlBeamStartLoc[i][startBeams[startIndex]].IsSame(YJKBeam.MdlBeamStartLoc[i][j], 30.0))
 												{
 													int pointCount = 9;
 													YJKBeam.MdlBeamAsBtm[i][j] = new double[pointCount];
@@ -322,7 +321,7 @@ namespace TORLAREL
 												}
 												else
 												{
-													if (!YJKBeam.MdlBeamEndLoc[i][startBeams[startIndex]].IsSame(YJKBeam.MdlBeamEndLoc[i][j], 30.0))
+													if (!YJKBeam.MdlBeamEndLoc[i][startBeams[startIndex]].IsSame(YJKBeam.MdlBeamStartLoc[i][j], 30.0))
 													{
 														break;
 													}
@@ -442,6 +441,13 @@ namespace TORLAREL
 												}
 											}
 										}
+										// Without a collinear neighbour at both nodes nothing is
+										// copied, and the beam keeps its values.
+										if (matchIndices[0] == -1 || matchIndices[1] == -1)
+										{
+											YJKBeam.ToProMdlIDIndex[i][j] = -100;
+											continue;
+										}
 										int pointCount = 9;
 										YJKBeam.MdlBeamAsBtm[i][j] = new double[pointCount];
 										YJKBeam.MdlBeamAst1[i][j] = new double[pointCount];
@@ -470,129 +476,129 @@ namespace TORLAREL
 										}
 										// The four blocks below cover each pair of matched ends. A
 										// value of 0 in matchEnds means the neighbour's end
-										// location met this beam's node, and 1 means its start
-										// location did. That choice decides whether the
-										// neighbour's point 0 or point 8 is read, so the value
-										// taken is the one at the shared node. Only one block can
-										// run, because each matchEnds slot holds a single value.
+										// location met this beam's node, so its point 8 is read,
+										// and 1 means its start location did, so its point 0 is
+										// read: the value taken is the one at the shared node.
+										// Only one block can run, because each matchEnds slot
+										// holds a single value.
 										if (matchEnds[0] == 0 && matchEnds[1] == 0)
 										{
-											// Point 0 of this beam is filled from the beam found
-											// at its end node, and point 8 from the beam found at
+											// Point 8 of this beam is filled from the beam found
+											// at its end node, and point 0 from the beam found at
 											// its start node.
-											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
 										}
 										if (matchEnds[0] == 1 && matchEnds[1] == 0)
 										{
-											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
-											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
 										}
 										if (matchEnds[0] == 0 && matchEnds[1] == 1)
 										{
-											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
-											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
 										}
 										if (matchEnds[0] == 1 && matchEnds[1] == 1)
 										{
-											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][pointCount - 1];
-											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][pointCount - 1];
-											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][pointCount - 1];
+											YJKBeam.MdlBeamAsBtm[i][j][pointCount - 1] = YJKBeam.MdlBeamAsBtm[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAst1[i][j][pointCount - 1] = YJKBeam.MdlBeamAst1[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][pointCount - 1] = YJKBeam.MdlBeamAsTop[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAstt[i][j][pointCount - 1] = YJKBeam.MdlBeamAstt[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][pointCount - 1] = YJKBeam.MdlBeamAsttc[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamDLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamDLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][pointCount - 1] = YJKBeam.MdlBeamLLMoment[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][pointCount - 1] = YJKBeam.MdlBeamLLVForce[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsb[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAst[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][pointCount - 1] = YJKBeam.MdlBeamFrcAsv[i][endBeams[matchIndices[1]]][0];
+											YJKBeam.MdlBeamAsBtm[i][j][0] = YJKBeam.MdlBeamAsBtm[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAst1[i][j][0] = YJKBeam.MdlBeamAst1[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsTop[i][j][0] = YJKBeam.MdlBeamAsTop[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAstt[i][j][0] = YJKBeam.MdlBeamAstt[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsttc[i][j][0] = YJKBeam.MdlBeamAsttc[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamAsv[i][j][0] = YJKBeam.MdlBeamAsv[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLMoment[i][j][0] = YJKBeam.MdlBeamDLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamDLVForce[i][j][0] = YJKBeam.MdlBeamDLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLMoment[i][j][0] = YJKBeam.MdlBeamLLMoment[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamLLVForce[i][j][0] = YJKBeam.MdlBeamLLVForce[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsb[i][j][0] = YJKBeam.MdlBeamFrcAsb[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAst[i][j][0] = YJKBeam.MdlBeamFrcAst[i][startBeams[matchIndices[0]]][0];
+											YJKBeam.MdlBeamFrcAsv[i][j][0] = YJKBeam.MdlBeamFrcAsv[i][startBeams[matchIndices[0]]][0];
 										}
 										for (int pos = 1; pos < pointCount - 1; pos++)
 										{
