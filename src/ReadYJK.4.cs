@@ -227,7 +227,7 @@ namespace TORLAREL
                         {
                             if (BeamCalArr[iFlr][kFlr].MdlMaterailType == -1)
                             {
-                                YJKBeam.MdlMaterailType[iFlr][kFlr] = 2;
+                                BeamCalArr[iFlr][kFlr].MdlMaterailType = 2;
                             }
 
                             // Every type other than 2 is rewritten to 1 in BeamCalArr, so only 1
@@ -256,10 +256,12 @@ namespace TORLAREL
                                            + TextResources.StringTable.DecodeLookup(688) + BeamCalArr[iFlr][kFlr].fyv
                                            + TextResources.StringTable.DecodeLookup(3300);
                             // Beams of type 2 are written here without the reinforcement and load
-                            // block. Only type 1 beams continue past this point.
+                            // block, but closed like every record. Only type 1 beams continue past
+                            // this point.
                             if (BeamCalArr[iFlr][kFlr].MdlMaterailType != 1)
                             {
-                                sw.Write(sFile);
+                                sw.Write(sFile + TextResources.StringTable.DecodeLookup(384));
+                                sw.Write(TextResources.StringTable.DecodeLookup(268));
                                 continue;
                             }
 

@@ -467,7 +467,7 @@ namespace TORLAREL
                                                                YJKBeam.MdlIsEndHinge[i2][i3] + Strings.DecodeLookup(688) + YJKBeam.MdlSeismisGrade[i2][i3] + Strings.DecodeLookup(688) +
                                                                YJKBeam.MdlMaterailType[i2][i3] + Strings.DecodeLookup(3300);
 
-                                        // After the base fields, material 1 beams get eleven data
+                                        // After the base fields, material 1 beams get twelve data
                                         // groups separated by the 3324 separator. Other materials
                                         // get a single group.
                                         SlabReinforce += Strings.DecodeLookup(3310);
@@ -518,6 +518,13 @@ namespace TORLAREL
                                                 }
 
                                                 SlabReinforce += Strings.DecodeLookup(3324);
+                                                for (int i4 = 0; i4 < 9; i4++)
+                                                {
+                                                    SlabReinforce = SlabReinforce + 0 + Strings.DecodeLookup(688);
+                                                }
+
+                                                SlabReinforce += Strings.DecodeLookup(3324);
+
                                                 for (int i4 = 0; i4 < 9; i4++)
                                                 {
                                                     SlabReinforce = SlabReinforce + 0 + Strings.DecodeLookup(688);
