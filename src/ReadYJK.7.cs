@@ -31,9 +31,8 @@ public partial class ReadYJK
         {
             YJKMdlFloor.GetSIMIndex();
         }
-        // OpenOrCreate does not truncate an existing file; bytes past the new content stay in
-        // place.
-        FileStream fileStream = File.Open(fullPathName, FileMode.OpenOrCreate);
+        // Create truncates an existing file, so nothing of an earlier, longer file is left.
+        FileStream fileStream = File.Open(fullPathName, FileMode.Create);
         // Encoding.Default is the machine's ANSI code page, so the text depends on the system
         // locale.
         StreamWriter streamWriter = new StreamWriter(fileStream, Encoding.Default);
@@ -374,7 +373,7 @@ public partial class ReadYJK
         int num = sqlHelper.QueryInt(LookupText06);
         SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         // NodeNum and the per-node arrays are sized from QueryInt, before the -1 filter on column
-        // 2 is counted.
+        // 2 is counted; they are cut to the nodes actually read below.
         YJKNode.NodeNum = num;
         YJKNode.NodeID = new long[num];
         YJKNode.NodeNo = new int[num];
@@ -428,6 +427,13 @@ public partial class ReadYJK
                 }
             }
         }
+        YJKNode.NodeNum = num2;
+        Array.Resize(ref YJKNode.NodeID, num2);
+        Array.Resize(ref YJKNode.NodeNo, num2);
+        Array.Resize(ref YJKNode.StdFlrID, num2);
+        Array.Resize(ref YJKNode.x, num2);
+        Array.Resize(ref YJKNode.y, num2);
+        Array.Resize(ref YJKNode.z_offset, num2);
         for (int i = 0; i < YJKMdlFloor.FloorNum; i++)
         {
             string sql = StringTable.DecodeLookup(7120) + YJKMdlFloor.StdFloorID[i];

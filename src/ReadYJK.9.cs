@@ -454,6 +454,10 @@ namespace TORLAREL
 										// in capTypeList, so later code indexes capTypeList
 										// directly. It becomes -1 when no entry matches.
 										YJKColumn.MdlCapTypeID[k][i] = Convert.ToInt32(reader[9].ToString());
+										if (capTypeList.Count == 0)
+										{
+											YJKColumn.MdlCapTypeID[k][i] = -1;
+										}
 										for (int ik = 0; ik < capTypeList.Count; ik++)
 										{
 											if (YJKColumn.MdlCapTypeID[k][i] == capTypeList[ik].CapID)
