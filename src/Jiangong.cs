@@ -82,10 +82,7 @@ namespace TORLAREL
                     this.NotSupportIDArr[i] = new long[idList.Length] ;
                     for (int j = 0; j < idList.Length; j++)
                     {
-                        // Each id token is parsed as a 32-bit int before widening to long, so a
-                        // token above Int32.MaxValue throws OverflowException even though the
-                        // target array holds longs.
-                        this.NotSupportIDArr[i][j] = Convert.ToInt32(idList[j]);
+                        this.NotSupportIDArr[i][j] = Convert.ToInt64(idList[j]);
                     }
                 }
                 else {this.NotSupportIDArr[i] = null ;}
@@ -100,7 +97,7 @@ namespace TORLAREL
                     this.GridIDArr[i] = new long[gridlist.Length] ;
                     for (int j = 0; j < gridlist.Length; j++)
                     {
-                        this.GridIDArr[i][j] = Convert.ToInt32(gridlist[j]);
+                        this.GridIDArr[i][j] = Convert.ToInt64(gridlist[j]);
                     }
                 }
                 

@@ -619,7 +619,7 @@ namespace TORLAREL
                                 {
                                     // The rotation is converted to an integer here, so fractional
                                     // angles are truncated. A failed read keeps 0.
-                                    YJKBeam.MdlBeamRot[i][j] = Convert.ToInt32(reader[idx].ToString()); idx++;//插入角度
+                                    YJKBeam.MdlBeamRot[i][j] = (int)Convert.ToDouble(reader[idx].ToString()); idx++;//插入角度
                                 }
                                 catch
                                 {

@@ -118,6 +118,7 @@ namespace DataAccess
             {
                 value = Convert.ToInt32(scalar[0].ToString());
             }
+            scalar.Close();
             return value;
         }
     }
