@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
@@ -58,6 +59,16 @@ namespace TORLAREL.Tests
         }
 
         [Fact]
+        public void LevelsWithoutNodesAreLeftOutOfTheNumbering()
+        {
+            var n = new Node { MdlNodeID = new[] { new long[] { 1000 }, null, new long[] { 1002 } } };
+            n.GetMdlTotalNum();
+            n.GetSIMIndex();
+            n.GetShowIndex();
+            Assert.Equal(new[] { "0,0,1", "2,0,2" }, n.ShowIndex.Select(s => string.Join(",", s)));
+        }
+
+        [Fact]
         public void BeamLengthsRunFromStartToEndAndSkipEmptyFloors()
         {
             var b = new Beam
@@ -87,6 +98,34 @@ namespace TORLAREL.Tests
             Assert.Equal(0, PlateLine.LocRelation(line, new Point(500, 0, 0)));
             Assert.Equal(-1, PlateLine.LocRelation(line, new Point(1500, 0, 0)));
             Assert.Equal("N(1,2,3)", "N" + new Point(1, 2, 3));
+
+            // Vectors shorter than 1 keep their angle.
+            Assert.Equal(1.0, new Point(0.3, 0.4, 0) * new Point(0.3, 0.4, 0), 9);
+            Assert.False(Point.IsParallel(new Point(0.3, 0.4, 0), new Point(-0.4, 0.3, 0)));
+        }
+
+        [Fact]
+        public void LinesMeetAndBoundWithoutMovingTheirPoints()
+        {
+            var beam = new PlateLine(new Point(0, 0, 0), new Point(1000, 0, 0));
+            // A 401 x 401 column at the beam's start, turned 30 degrees: the beam leaves it 200.5 /
+            // cos 30 = 231.5 from the start, a length written as 231.
+            Assert.Equal(231, PlateLine.GetCurLength(beam, new Point(0, 0, 0), 401, 401, Math.PI / 6));
+
+            // pl2 starts nearest pl1, so its start is projected onto pl1.
+            var pl2 = new PlateLine(new Point(300, 50, 3000), new Point(900, 500, 3000));
+            var joint = PlateLine.GetVertJoint(beam, pl2);
+            Assert.Equal((300.0, 0.0), (joint.x, joint.y));
+            Assert.Equal(3000, pl2.StartPoint.z);
+
+            var upper = new PlateLine(new Point(1000, -500, 3000), new Point(1000, 500, 3000));
+            PlateLine.JointLine(ref beam, ref upper);
+            PlateLine.GetTwoLineDis(beam, upper);
+            Assert.Equal(new[] { 3000.0, 3000.0 }, new[] { upper.StartPoint.z, upper.EndP.z });
+
+            // Without a level the rectangle lies at the lines' own level.
+            var rect = PlateLine.GetRectOutLine(new[] { new PlateLine(new Point(0, 0, 3000), new Point(10, 10, 3000)) });
+            Assert.All(rect, l => Assert.Equal(3000, l.StartPoint.z));
         }
     }
 }

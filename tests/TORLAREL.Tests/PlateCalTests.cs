@@ -77,6 +77,7 @@ namespace TORLAREL.Tests
             Assert.Equal(new[] { 0, 335 }, r.YJKPlate.MdlRebarX[0]);
             Assert.Equal(new[] { 0, 251 }, r.YJKPlate.MdlRebarY[0]);
             Assert.Equal("120", mark[1]);
+            Assert.Equal("双层", mark[0]);
         }
     }
 }

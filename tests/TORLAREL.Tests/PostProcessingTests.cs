@@ -12,28 +12,49 @@ namespace TORLAREL.Tests
             return f.FieldType == typeof(double[][][]) && !f.Name.Contains("Ratio");
         }
 
-        [Fact]
-        public void GetPairFillsAFlaggedBeamFromItsCollinearNeighbourOnce()
+        // One floor of beams, each given by its end nodes and points, its index (-1 flags it to be
+        // filled from its neighbours) and its value at each of the nine stations; every station
+        // result array gets the same values. Columns stand under the given top nodes.
+        static ReadYJK BeamsOnOneFloor(long[] columnTops, params (long from, long to, Point a, Point b, int index, Func<int, double> station)[] beams)
         {
             var r = new ReadYJK(Environment.CurrentDirectory);
             var b = r.YJKBeam;
-            // Beam 0 runs from a column top (node 1) to node 2, where beam 1 goes on in line;
-            // beam 2 has no support and no neighbour. Beams 0 and 2 are flagged.
-            b.MdlBeamID = new[] { new long[] { 10, 11, 12 } };
-            b.ToProMdlIDIndex = new[] { new[] { -1, 0, -1 } };
-            b.MdlBeamStartID = new[] { new long[] { 1, 2, 4 } };
-            b.MdlBeamEndID = new[] { new long[] { 2, 3, 5 } };
-            b.MdlBeamStartLoc = new[] { new[] { new Point(0, 0, 0), new Point(3000, 0, 0), new Point(0, 5000, 0) } };
-            b.MdlBeamEndLoc = new[] { new[] { new Point(3000, 0, 0), new Point(6000, 0, 0), new Point(3000, 5000, 0) } };
+            b.MdlBeamID = new[] { beams.Select((x, k) => 10L + k).ToArray() };
+            b.ToProMdlIDIndex = new[] { beams.Select(x => x.index).ToArray() };
+            b.MdlBeamStartID = new[] { beams.Select(x => x.from).ToArray() };
+            b.MdlBeamEndID = new[] { beams.Select(x => x.to).ToArray() };
+            b.MdlBeamStartLoc = new[] { beams.Select(x => x.a).ToArray() };
+            b.MdlBeamEndLoc = new[] { beams.Select(x => x.b).ToArray() };
             b.GetMdlBeamLength();
-            b.MdlMaterailType = new[] { new[] { 0, 6, 0 } };
-            b.MdlBeamMaxAsm = new[] { new[] { 0.0, 8.5, 0.0 } };
+            b.MdlMaterailType = new[] { new int[beams.Length] };
+            b.MdlBeamMaxAsm = new[] { new double[beams.Length] };
             foreach (var f in typeof(Beam).GetFields().Where(IsStationResult))
-                f.SetValue(b, new[] { new[] { new double[9], Enumerable.Repeat(100.0, 9).ToArray(), new double[9] } });
-            r.YJKColumn.MdlColumnID = new[] { new long[] { 7 } };
-            r.YJKColumn.MdlTopNodeID = new[] { new long[] { 1 } };
+                f.SetValue(b, new[] { beams.Select(x => Enumerable.Range(0, 9).Select(x.station).ToArray()).ToArray() });
+            r.YJKColumn.MdlColumnID = new[] { columnTops };
+            r.YJKColumn.MdlTopNodeID = new[] { columnTops };
             r.YJKWall.MdlWallID = new long[1][];
             r.YJKBrace.MdlBraceID = new long[1][];
+            return r;
+        }
+
+        static void AssertStations(Beam b, int j, params double[] expected)
+        {
+            foreach (var f in typeof(Beam).GetFields().Where(IsStationResult))
+                Assert.Equal(expected, ((double[][][])f.GetValue(b))[0][j].Select(v => Math.Round(v, 9)));
+        }
+
+        [Fact]
+        public void GetPairFillsAFlaggedBeamFromItsCollinearNeighbourOnce()
+        {
+            // Beam 0 runs from a column top (node 1) to node 2, where beam 1 goes on in line;
+            // beam 2 has no support and no neighbour. Beams 0 and 2 are flagged.
+            var r = BeamsOnOneFloor(new long[] { 1 },
+                (1, 2, new Point(0, 0, 0), new Point(3000, 0, 0), -1, s => 0),
+                (2, 3, new Point(3000, 0, 0), new Point(6000, 0, 0), 0, s => 100),
+                (4, 5, new Point(0, 5000, 0), new Point(3000, 5000, 0), -1, s => 0));
+            var b = r.YJKBeam;
+            b.MdlMaterailType[0][1] = 6;
+            b.MdlBeamMaxAsm[0][1] = 8.5;
 
             r.GetPair();
 
@@ -41,13 +62,37 @@ namespace TORLAREL.Tests
             Assert.Equal(new[] { -100, 0, -100 }, b.ToProMdlIDIndex[0]);
             Assert.Equal(6, b.MdlMaterailType[0][0]);
             Assert.Equal(8.5, b.MdlBeamMaxAsm[0][0]);
-            foreach (var f in typeof(Beam).GetFields().Where(IsStationResult))
-            {
-                var rows = (double[][][])f.GetValue(b);
-                Assert.All(rows[0][0], v => Assert.Equal(110.0, v, 9));
-                Assert.All(rows[0][1], v => Assert.Equal(100.0, v));
-                Assert.All(rows[0][2], v => Assert.Equal(0.0, v));
-            }
+            AssertStations(b, 0, Enumerable.Repeat(110.0, 9).ToArray());
+            AssertStations(b, 1, Enumerable.Repeat(100.0, 9).ToArray());
+            AssertStations(b, 2, new double[9]);
+        }
+
+        [Fact]
+        public void GetPairTakesEachNeighbourValueAtTheNodeItShares()
+        {
+            var r = BeamsOnOneFloor(new long[] { 12, 42 },
+                // Beams 0 and 8 stand on a column at their end; beam 1 ends at the start of beam 0,
+                // and beam 9 starts at the start of beam 8.
+                (11, 12, new Point(3000, 0, 0), new Point(6000, 0, 0), -1, s => 0),
+                (10, 11, new Point(0, 0, 0), new Point(3000, 0, 0), 0, s => 10 * s),
+                // Beam 2 is free at both nodes: beam 3 ends at its start, beam 4 starts at its end.
+                (21, 22, new Point(3000, 9000, 0), new Point(6000, 9000, 0), -1, s => 0),
+                (20, 21, new Point(0, 9000, 0), new Point(3000, 9000, 0), 0, s => 10 * s),
+                (22, 23, new Point(6000, 9000, 0), new Point(9000, 9000, 0), 0, s => 100 + s),
+                // Beam 5 is free, and only the beam at its start (6) is in line with it.
+                (31, 32, new Point(3000, 20000, 0), new Point(6000, 20000, 0), -1, s => 7),
+                (30, 31, new Point(0, 20000, 0), new Point(3000, 20000, 0), 0, s => 10 * s),
+                (32, 33, new Point(6000, 20000, 0), new Point(6000, 23000, 0), 0, s => 10 * s),
+                (41, 42, new Point(3000, 30000, 0), new Point(6000, 30000, 0), -1, s => 0),
+                (41, 40, new Point(3000, 30000, 0), new Point(0, 30000, 0), 0, s => 10 * s + 5));
+
+            r.GetPair();
+
+            AssertStations(r.YJKBeam, 0, Enumerable.Repeat(88.0, 9).ToArray());
+            AssertStations(r.YJKBeam, 2, 80, 90, 90, 90, 90, 90, 90, 90, 100);
+            AssertStations(r.YJKBeam, 5, Enumerable.Repeat(7.0, 9).ToArray());
+            AssertStations(r.YJKBeam, 8, Enumerable.Repeat(5.5, 9).ToArray());
+            Assert.Equal(-100, r.YJKBeam.ToProMdlIDIndex[0][5]);
         }
 
         // One floor of n columns, every per-column row allocated.
@@ -82,6 +127,23 @@ namespace TORLAREL.Tests
             Assert.Equal(new[] { -1, 4 }, c.MdlCapTypeID[0]);
             Assert.Equal(new[] { 1, 1, 0, 0 }, c.MdlIfregionSee[0][1]);
             Assert.Equal(2, c.MdlIfregionSee[0].Length);
+            Assert.Equal(2, c.ProMdlColumnNodeID[0].Length);
+        }
+
+        [Fact]
+        public void ADefaultThicknessSlabTakesItsStandardFloorsThickness()
+        {
+            var r = new ReadYJK(Environment.CurrentDirectory);
+            r.YJKPlate.PlateNum = 3;
+            r.YJKPlate.Thickness = new[] { 120, 999, 999 };
+            r.YJKPlate.StdFlrID = new long[] { 5, 5, 5 };
+            r.YJKStdFloor.FloorNum = 1;
+            r.YJKStdFloor.FloorID = new long[] { 5 };
+            r.YJKStdFloor.SingleStdFloor = new[] { new SingleStandFloor { FloorThick = 100 } };
+
+            r.GetDefaultThick();
+
+            Assert.Equal(new[] { 120, 100, 100 }, r.YJKPlate.Thickness);
         }
 
         [Fact]
