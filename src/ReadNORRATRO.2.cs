@@ -24,6 +24,7 @@ namespace TORLAREL
                 ++num10;
             }
             num1 = num10;
+            reader1.Close();
 
             #region 读取总轴网信息
             this.YJKGrid.GridNum = num1;
@@ -88,6 +89,7 @@ namespace TORLAREL
                     ++gridIndex;
                 }
             }
+            reader2.Close();
 
             #endregion
             #region 用楼层编号查找对应楼的轴网信息
@@ -102,6 +104,7 @@ namespace TORLAREL
                 // check for null.
                 reader3.Read();
                 var num2 = Convert.ToInt32(((IDataRecord)reader3)[0].ToString());
+                reader3.Close();
 
                 if (num2 != 0)
                 {
@@ -250,6 +253,7 @@ namespace TORLAREL
                             }
                         }
                     }
+                    reader4.Close();
                 }
             }
 
@@ -291,6 +295,7 @@ namespace TORLAREL
                 this.YJKWallType.WallTypeH[num] = Convert.ToInt32(((IDataRecord)reader2)[index].ToString());
                 ++num;
             }
+            reader2.Close();
 
             #endregion
         }
@@ -371,6 +376,7 @@ namespace TORLAREL
                 ++num2;
                 ++num1;
             }
+            reader1.Close();
 
             for (var index = 0; index < this.YJKMdlFloor.FloorNum; ++index)
             {
@@ -379,6 +385,7 @@ namespace TORLAREL
                 var reader2 = sqlHelper.RunQuery(sql);
                 reader2.Read();
                 var num2 = Convert.ToInt32(((IDataRecord)reader2)[0].ToString());
+                reader2.Close();
 
                 if (num2 != 0)
                 {
@@ -657,6 +664,7 @@ namespace TORLAREL
                             }
                         }
                     }
+                    reader3.Close();
                 }
             }
         }

@@ -66,6 +66,7 @@ namespace TORLAREL {
                 YJKSubBeam.EndGridID[i] = Convert.ToInt32(MySQLiteDataReader1[j].ToString());
                 ++j;
             }
+            MySQLiteDataReader1.Close();
         }
 
         /// <summary>
@@ -172,6 +173,7 @@ namespace TORLAREL {
                 // The floor ID is taken from the model's own floor table, so it is a number and
                 // not user text.
                 string MdlSlabCmd = "select Count(*) from pretblMdlSlab where StdFlrID=" + YJKMdlFloor.StdFloorID[floorIndex].ToString();
+                MySQLiteDataReader1.Close();
                 MySQLiteDataReader1 = sqlHelper.RunQuery(MdlSlabCmd);
                 MySQLiteDataReader1.Read();
                 int Rows = Convert.ToInt32(MySQLiteDataReader1[0].ToString());
@@ -193,6 +195,7 @@ namespace TORLAREL {
 
                     MdlSlabCmd = "select * from pretblMdlSlab where StdFlrID=" + YJKMdlFloor.StdFloorID[floorIndex].ToString();
 
+                    MySQLiteDataReader1.Close();
                     MySQLiteDataReader1 = sqlHelper.RunQuery(MdlSlabCmd);
                     int CheckNum = 0;
                     double MdlSumZ = 0;
@@ -248,6 +251,7 @@ namespace TORLAREL {
 
                     // Same query as the first pass, reopened so the rows can be read again from
                     // the first one.
+                    MySQLiteDataReader1.Close();
                     MySQLiteDataReader1 = sqlHelper.RunQuery(MdlSlabCmd);
 
                     int DefThickFlag = 0;

@@ -118,6 +118,7 @@ namespace TORLAREL
 
             }
             j = StringTable.DecodeLookup(9314);
+            reader.Close();
             resultReader = sqlHelper.RunQuery(j);
             while (resultReader.Read())
             {
@@ -183,6 +184,7 @@ namespace TORLAREL
                 }
             }
             j = StringTable.DecodeLookup(9376);
+            resultReader.Close();
             resultReader = sqlHelper.RunQuery(j);
             while (resultReader.Read())
             {

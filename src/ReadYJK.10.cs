@@ -121,6 +121,7 @@ namespace TORLAREL
             for (int i = 0; i < YJKMdlFloor.FloorNum; i++)
             {
                 sqlFloor = "select count(index)from tab_fl Where num=" + (i + 1).ToString();
+                reader.Close();
                 reader = sqlHelper.RunQuery(sqlFloor);
                 reader.Read();
                 if (reader[0] == null)
@@ -141,6 +142,7 @@ namespace TORLAREL
 
             int icount = 0;
             sqlFloor = "select *from model_Node";
+            reader.Close();
             reader = sqlHelper.RunQuery(sqlFloor);
             while (reader.Read() && icount < NumRcdNode)
             {

@@ -162,6 +162,7 @@ namespace TORLAREL
             for (int iStdNo = 0; iStdNo < YJKMdlFloor.FloorNum; iStdNo++)
             {
                 string tablename = "TABLE_BEAM_" + (iStdNo + 1).ToString();
+                tReader.Close();
                 tReader = sqlHelper.RunQuery(tablename);
 
                 while (tReader.Read())
@@ -210,6 +211,7 @@ namespace TORLAREL
             for (int iStdNo = 0; iStdNo < YJKMdlFloor.FloorNum; iStdNo++)
             {
                 string tablename = "TABLE_LTBEAM_" + (iStdNo + 1).ToString();
+                tReader.Close();
                 tReader = sqlHelper.RunQuery(tablename);
                 // Only the first row's first column is tested. A non-empty value means the floor
                 // has eccentric beams, which are then read from the MLTBEAM table.
@@ -217,6 +219,7 @@ namespace TORLAREL
                 if (tReader[0].ToString() != "")
                 {
                     tablename = "TABLE_MLTBEAM_" + (iStdNo + 1).ToString();
+                    tReader.Close();
                     tReader = sqlHelper.RunQuery(tablename);
 
                     while (tReader.Read())

@@ -265,6 +265,7 @@ namespace TORLAREL
                     {
                         List<int> delNoCoordinateInex = new List<int>();
                         locstr = TextResources.StringTable.DecodeLookup(10306) + (i + 1).ToString();
+                        data.Close();
                         data = sqlHelper.RunQuery(locstr);
                         int k = 0;
                         while (data.Read())
@@ -445,6 +446,7 @@ namespace TORLAREL
                             if (size >= 0)
                             {
                                 locstr = TextResources.StringTable.DecodeLookup(10306) + (i + 1).ToString();
+                                data.Close();
                                 data = sqlHelper.RunQuery(locstr);
                                 // temp is the write slot and row the row index to compare
                                 // against delNoCoordinateInex.
@@ -631,6 +633,7 @@ namespace TORLAREL
                         }
                     }
                 }
+                data.Close();
             }
         }
 

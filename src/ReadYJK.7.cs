@@ -228,8 +228,10 @@ public partial class ReadYJK
         YJKStdFloor.FLoorNo = new int[num];
         YJKStdFloor.Height = new double[num];
         YJKStdFloor.SingleStdFloor = new SingleStandFloor[num];
+        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
         int num4 = 0;
+        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
         // The second pass keeps the same -1 filter, so num4 stays in step with the count from the
         // first pass. The num4 < num test stops writes past the arrays.
@@ -312,6 +314,7 @@ public partial class ReadYJK
             YJKStdFloor.SingleStdFloor[i].FloorDeadLoad = Convert.ToDouble(sQLiteDataReader2[num6].ToString());
             sQLiteDataReader2.Read();
             YJKStdFloor.SingleStdFloor[i].FloorLiveLoad = Convert.ToDouble(sQLiteDataReader2[num6].ToString());
+            sQLiteDataReader2.Close();
         }
     }
 
@@ -396,8 +399,10 @@ public partial class ReadYJK
                 num3++;
             }
         }
+        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         num = num3;
+        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         while (sQLiteDataReader.Read() && num2 < num)
         {

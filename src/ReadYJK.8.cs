@@ -141,6 +141,7 @@ namespace TORLAREL
             {
                 string connectSetStr = "Select COUNT(*) From WallHoleCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
 
+                reader.Close();
                 reader = sqlHelper.RunQuery(connectSetStr);
                 // Each floor issues a COUNT query and then a second query for the rows. The loop
                 // below reads exactly COUNT rows, so both queries must use the same filter.
@@ -164,6 +165,7 @@ namespace TORLAREL
 
                 connectSetStr = "Select * From WallHoleCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
 
+                reader.Close();
                 reader = sqlHelper.RunQuery(connectSetStr);
                 for (int j = 0; j < MdlWallHoleNum; j++)
                 {
@@ -468,6 +470,7 @@ namespace TORLAREL
                 {
                     string connectSetStr = "Select COUNT(*) From BeamSegCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
 
+                    reader.Close();
                     reader = sqlHelper.RunQuery(connectSetStr);
                     reader.Read();
                     int MdlBeamNum = Convert.ToInt32(reader[0].ToString());
@@ -520,6 +523,7 @@ namespace TORLAREL
                     //读取相应标准层的梁表得到计算模型层的梁表
                     #region
                     connectSetStr = "Select * From BeamSegCalcData Where StdFlrID=" + YJKMdlFloor.StdFloorID[i].ToString();
+                    reader.Close();
                     reader = sqlHelper.RunQuery(connectSetStr);
 
                     for (int j = 0; j < MdlBeamNum; j++)

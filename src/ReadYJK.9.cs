@@ -57,6 +57,7 @@ namespace TORLAREL
 			YJKCantiPlate.Direction[i] = Convert.ToInt32(reader[j].ToString()); 
 			j++;
 		}
+		reader.Close();
 	}
 
 	#endregion
@@ -245,6 +246,7 @@ namespace TORLAREL
 			if ( k < YJKMdlFloor.FloorNum)
 			{
 				string sql = StringTable.DecodeLookup(8232) + YJKMdlFloor.StdFloorID[k].ToString();
+				reader.Close();
 				reader = sqlHelper.RunQuery(sql);
 				// The first query returns one row whose first column is the segment count for this
 				// standard floor.
@@ -325,6 +327,7 @@ namespace TORLAREL
 					// The second query is expected to return at least iColiumnSegNum rows. Each
 					// row is read by fixed position: 0 ID, 3 type, 4 top node, 5–6 eccentricity, 7
 					// rotation, 8 bottom offset, 9 cap, 10–12 cut data, 13 region.
+					reader.Close();
 					reader = sqlHelper.RunQuery(sql);
 					for(int i = 0; i<iColiumnSegNum; i++)
 					{
