@@ -340,8 +340,8 @@ namespace TORLAREL
         //读取文件信息-柱
         public void ReadYJKColumnInfo()
         {
-            // Any failure in this read is swallowed after closing the connection, so callers
-            // cannot tell a partial read from a complete one.
+            // A failure in this read closes the connection and sets Status to -1, so callers can
+            // tell a partial read from a complete one.
             try
             {
                 ReadFileCommonPart();
@@ -352,6 +352,7 @@ namespace TORLAREL
             }
             catch
             {
+                Status = -1;
                 CloseDBconnecting();
             }
         }
