@@ -1,6 +1,7 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 namespace TORLAREL.Tests
@@ -78,6 +79,21 @@ namespace TORLAREL.Tests
             Assert.Equal(new[] { 0, 251 }, r.YJKPlate.MdlRebarY[0]);
             Assert.Equal("120", mark[1]);
             Assert.Equal("双层", mark[0]);
+        }
+
+        [Fact]
+        public void AFloorReportForAnElevationOfNoFloorLeavesTheFileAlone()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "torlarel-slab-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string report = Path.Combine(folder, "report.txt");
+            File.WriteAllText(report, "earlier report");
+            var r = ModelWithSlabResults(folder);
+
+            // The floor top is 3000; 3040 matches the support reader's tolerance of 51 but no floor here.
+            var write = typeof(ReadYJK).GetMethod("WriteFloorPlateReport", BindingFlags.NonPublic | BindingFlags.Instance);
+            Assert.Throws<TargetInvocationException>(() => write.Invoke(r, new object[] { report, 3040 }));
+            Assert.Equal("earlier report", File.ReadAllText(report));
         }
     }
 }

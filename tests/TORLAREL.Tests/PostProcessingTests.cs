@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 namespace TORLAREL.Tests
@@ -93,6 +95,31 @@ namespace TORLAREL.Tests
             AssertStations(r.YJKBeam, 5, Enumerable.Repeat(7.0, 9).ToArray());
             AssertStations(r.YJKBeam, 8, Enumerable.Repeat(5.5, 9).ToArray());
             Assert.Equal(-100, r.YJKBeam.ToProMdlIDIndex[0][5]);
+        }
+
+        [Fact]
+        public void AnAnalysisBeamMatchedOnlyWithTheWiderToleranceTakesTheModelBeamsSectionAndRise()
+        {
+            var r = new ReadYJK(Environment.CurrentDirectory);
+            r.YJKMdlFloor.StdFloorID = new long[] { 1 };
+            r.YJKStdFloor.FloorID = new long[] { 1 };
+            r.YJKStdFloor.SingleStdFloor = new[] { new SingleStandFloor() };
+            // The model beam lies 300 above the analysis beam, beyond the first pass's 200.
+            r.BeamCalArr = new[] { new List<BeamCal> { new BeamCal { StP = new Point(0, 0, 3000), EndP = new Point(6000, 0, 3000) } } };
+            r.YJKBeam.MdlBeamID = new[] { new long[] { 1 } };
+            r.YJKBeam.MdlBeamStartLoc = new[] { new[] { new Point(0, 0, 3300) } };
+            r.YJKBeam.MdlBeamEndLoc = new[] { new[] { new Point(6000, 0, 3300) } };
+            r.YJKBeam.MdlBeamTypeID = new[] { new long[] { 5 } };
+            r.YJKBeam.MdlRise = new[] { new[] { 120.0 } };
+            r.YJKBeamType.BeamTypeID = new long[] { 5 };
+            r.YJKBeamType.BeamSectPara = new[] { new SectPara { B = 300, H = 600 } };
+            r.YJKBeamType.SIMIndex = new[] { 3 };
+
+            typeof(ReadYJK).GetMethod("MatchBeamSegments", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(r, null);
+
+            var cal = r.BeamCalArr[0][0];
+            Assert.Equal((300, 600, 3, 120.0), (cal.Beam_B, cal.Beam_H, cal.BeamSectType, cal.MdlRise));
+            Assert.Equal(3300, cal.StP.z);
         }
 
         // One floor of n columns, every per-column row allocated.
