@@ -277,7 +277,6 @@ namespace TORLAREL
                 if (!File.Exists(filePath))
                 {
                     MessageBox.Show(filePath + StringTable.DecodeLookup(9468));
-                    continue;
                 }
                 try
                 {
@@ -370,9 +369,11 @@ namespace TORLAREL
                 catch
                 {
                     // Any read or parse failure in the file sets Status to -1 and reports the
-                    // path. Processing then moves on to the next floor.
+                    // path, unless the missing file was reported above. Processing then moves on
+                    // to the next floor.
                     this.Status = -1;
-                    MessageBox.Show(filePath + StringTable.DecodeLookup(9468));
+                    if (File.Exists(filePath))
+                        MessageBox.Show(filePath + StringTable.DecodeLookup(9468));
                 }
                 for (int l = 0; l < this.BeamCalArr[j].Count; l++)
                 {
