@@ -170,7 +170,7 @@ public partial class ReadYJK
     {
         // Each parameter of the model is its own row, with the value in column 1, in the order
         // ProjectInfo declares them. The load case numbers come from ReadCaseNumbers instead.
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText22);
+        using SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText22);
         int num = 1;
         sQLiteDataReader.Read();
         YJKProInfo.BasementNum = Convert.ToInt32(sQLiteDataReader[num].ToString());
@@ -229,9 +229,7 @@ public partial class ReadYJK
         YJKStdFloor.Height = new double[num];
         YJKStdFloor.SingleStdFloor = new SingleStandFloor[num];
         sQLiteDataReader.Close();
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
         int num4 = 0;
-        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
         // The second pass keeps the same -1 filter, so num4 stays in step with the count from the
         // first pass. The num4 < num test stops writes past the arrays.
@@ -251,6 +249,7 @@ public partial class ReadYJK
                 num4++;
             }
         }
+        sQLiteDataReader.Close();
         for (int i = 0; i < YJKStdFloor.FloorID.Length; i++)
         {
             YJKStdFloor.SingleStdFloor[i] = new SingleStandFloor();
@@ -347,6 +346,7 @@ public partial class ReadYJK
         YJKMdlFloor.LevelB = new int[num];
         YJKMdlFloor.Height = new int[num];
         int num4 = 0;
+        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText03);
         while (sQLiteDataReader.Read() && num4 < num)
         {
@@ -368,6 +368,7 @@ public partial class ReadYJK
                 num4++;
             }
         }
+        sQLiteDataReader.Close();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -400,9 +401,7 @@ public partial class ReadYJK
             }
         }
         sQLiteDataReader.Close();
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         num = num3;
-        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
         while (sQLiteDataReader.Read() && num2 < num)
         {
@@ -432,6 +431,7 @@ public partial class ReadYJK
                 }
             }
         }
+        sQLiteDataReader.Close();
         YJKNode.NodeNum = num2;
         Array.Resize(ref YJKNode.NodeID, num2);
         Array.Resize(ref YJKNode.NodeNo, num2);
@@ -442,6 +442,7 @@ public partial class ReadYJK
         for (int i = 0; i < YJKMdlFloor.FloorNum; i++)
         {
             string sql = StringTable.DecodeLookup(7120) + YJKMdlFloor.StdFloorID[i];
+            sQLiteDataReader.Close();
             sQLiteDataReader = sqlHelper.RunQuery(sql);
             sQLiteDataReader.Read();
             int num4 = Convert.ToInt32(sQLiteDataReader[0].ToString());
@@ -480,6 +481,7 @@ public partial class ReadYJK
                 }
             }
             sql = StringTable.DecodeLookup(7218) + YJKMdlFloor.StdFloorID[i];
+            sQLiteDataReader.Close();
             sQLiteDataReader = sqlHelper.RunQuery(sql);
             if (i == 0)
             {
@@ -543,6 +545,7 @@ public partial class ReadYJK
                 }
             }
         }
+        sQLiteDataReader.Close();
         // GetMdlTotalNum runs after all levels are built and resized, so any count it takes
         // reflects dropped rows.
         YJKNode.GetMdlTotalNum();
@@ -571,6 +574,7 @@ public partial class ReadYJK
         YJKAxis.EndPointID = new long[num];
         YJKAxis.IsArc = new int[num];
         int num4 = 0;
+        sQLiteDataReader.Close();
         sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText04);
         while (sQLiteDataReader.Read() && num4 < num)
         {
@@ -600,5 +604,6 @@ public partial class ReadYJK
                 num4++;
             }
         }
+        sQLiteDataReader.Close();
     }
 }
