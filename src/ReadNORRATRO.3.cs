@@ -20,7 +20,7 @@ namespace TORLAREL {
             // text.
             string SubBeamCmd = LookupText13;
             int SubBeamNum = sqlHelper.QueryInt(SubBeamCmd);
-            SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(SubBeamCmd);
+            using SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(SubBeamCmd);
             YJKSubBeam.SubBeamNum = SubBeamNum;
             YJKSubBeam.SubBeamID = new long[SubBeamNum];
             YJKSubBeam.SubBeamNo = new int[SubBeamNum];
@@ -694,6 +694,7 @@ namespace TORLAREL {
                     }
                 }
             }
+            MySQLiteDataReader1.Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -735,7 +736,7 @@ namespace TORLAREL {
         {
             string CantiSlabDefCmd = LookupText15;
             int CantiSlabDefNum = sqlHelper.QueryInt(CantiSlabDefCmd);
-            SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(CantiSlabDefCmd);
+            using SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(CantiSlabDefCmd);
 
             YJKCantiPlateType.CantiPlateTypeNum = CantiSlabDefNum;
             YJKCantiPlateType.CantiPlateTypeID = new long[CantiSlabDefNum];

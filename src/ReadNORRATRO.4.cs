@@ -263,6 +263,7 @@ namespace TORLAREL
                 }
 
             }
+            resultReader.Close();
         }
 
 
@@ -520,6 +521,7 @@ namespace TORLAREL
             // This second property query runs after the first, so for the same beam and property
             // its values overwrite the earlier ones.
             j = StringTable.DecodeLookup(9610);
+            reader.Close();
             nextReader = sqlHelper.RunPrefixedQuery(j);
             while (nextReader.Read())
             {
@@ -590,6 +592,7 @@ namespace TORLAREL
                     }
                 }
             }
+            nextReader.Close();
         }
 
 
@@ -667,6 +670,7 @@ namespace TORLAREL
             for (int k = 0; k < this.YJKMdlFloor.FloorNum; k++)
             {
                 j = StringTable.DecodeLookup(9644) + (k + 1).ToString();
+                reader.Close();
                 reader = sqlHelper.RunQuery(j);
                 reader.Read();
                 int col_number = Convert.ToInt32(reader[0].ToString());
@@ -686,12 +690,14 @@ namespace TORLAREL
             for (int j2 = 0; j2 < this.YJKMdlFloor.FloorNum; j2++)
             {
                 j = StringTable.DecodeLookup(9740) + (j2 + 1).ToString();
+                reader.Close();
                 reader = sqlHelper.RunQuery(j);
                 reader.Read();
                 // Column rows are only read on floors whose count query returned nonzero.
                 if (Convert.ToInt32(reader[0]) != 0)
                 {
                     j = StringTable.DecodeLookup(9836) + (j2 + 1).ToString();
+                    reader.Close();
                     reader = sqlHelper.RunQuery(j);
                     int k = 0;
                     while (reader.Read())
@@ -775,6 +781,7 @@ namespace TORLAREL
                     }
                 }
             }
+            reader.Close();
         }
     }
 }

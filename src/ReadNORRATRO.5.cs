@@ -20,7 +20,7 @@ namespace TORLAREL
                 }
 
             }
-            System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText28);
+            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText28);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());
@@ -130,7 +130,7 @@ namespace TORLAREL
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadColumnDesignResults()
         {
-            System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText29);
+            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText29);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());
@@ -388,7 +388,7 @@ namespace TORLAREL
             {
                 String sql;
                 sql = TextResources.StringTable.DecodeLookup(10024) + (floor + 1).ToString();
-                System.Data.SQLite.SQLiteDataReader countReader = sqlHelper.RunQuery(sql);
+                using System.Data.SQLite.SQLiteDataReader countReader = sqlHelper.RunQuery(sql);
                 countReader.Read();
                 // The first query returns the number of whole walls on the 1-based floor, and the
                 // second query returns that same number of rows, read one by one.
@@ -409,7 +409,7 @@ namespace TORLAREL
                 YJKWholeWall.MdlEndLoc[floor] = new TORLAREL.Point[count];
 
                 sql = TextResources.StringTable.DecodeLookup(10122) + (floor + 1).ToString();
-                System.Data.SQLite.SQLiteDataReader wallReader = sqlHelper.RunQuery(sql);
+                using System.Data.SQLite.SQLiteDataReader wallReader = sqlHelper.RunQuery(sql);
                 long stdFloorId = YJKMdlFloor.StdFloorID[floor];
                 for (int wall = 0; wall < count; wall++)
                 {

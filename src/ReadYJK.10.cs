@@ -96,7 +96,7 @@ namespace TORLAREL
         {
             // Case type 101 marks the live-load case and 100 the dead-load case. If several rows
             // share a type, the last row read sets the case number.
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(CaseCountQuery);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(CaseCountQuery);
             while (reader.Read())
             {
                 if (Convert.ToInt32(reader[1]) == 101)//    101代码活荷载 100代表恒荷载
@@ -205,6 +205,7 @@ namespace TORLAREL
                     }
                 }
             }
+            reader.Close();
         }
         //c.  LoadBeams()获取梁杆件基本信息
         private void LoadBeams()
@@ -283,6 +284,7 @@ namespace TORLAREL
                 // Each floor has its own member table, named tab_fl followed by the 1-based floor
                 // number. The row count sizes that floor's arrays.
                 sqlmember = "select count(Index)from " + "tab_fl" + (i + 1).ToString();
+                reader.Close();
                 reader = sqlHelper.RunQuery(sqlmember);
                 reader.Read();
                 // Convert.ToInt32(reader[0].ToString()) 以Int整型的方式读取数据库的第0列数据并转为字符串
@@ -309,6 +311,7 @@ namespace TORLAREL
             {
                 string sqlMember;
                 sqlMember = "select *from " + "tab_fl" + (i + 1).ToString();
+                reader.Close();
                 reader = sqlHelper.RunQuery(sqlMember);
                 // icount读取数据库行数
                 int iCount = 0;
@@ -394,11 +397,12 @@ namespace TORLAREL
                     }
                 }
             }
+            reader.Close();
         }
         //获取模型梁荷载内力
         private void LoadBeamForces()
         {
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BeamForceQuery);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BeamForceQuery);
             // The force arrays are allocated again here, so every load starts from zeros. A beam
             // that has no force row keeps zeros.
             YJKBeam.MdlBeamDLVForce = new double[YJKMdlFloor.FloorNum][][];
@@ -504,7 +508,7 @@ namespace TORLAREL
         //获取杆件给钢梁传入荷载值
         private void LoadBeamRebar()
         {
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText26);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText26);
             while (reader.Read())
             {
                 int Eleid = Convert.ToInt32(reader[0].ToString());

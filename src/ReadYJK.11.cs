@@ -69,7 +69,7 @@ namespace TORLAREL
                 // Each row is an id, a property kind in column 1 and its value in column 2. Ids
                 // whose floor digits end in 0 map to floor index (id / 1000000) - 1; every other
                 // id is skipped here.
-                SQLiteDataReader tReader = sqlHelper.RunPrefixedQuery(BeamPropertyQuery);
+                using SQLiteDataReader tReader = sqlHelper.RunPrefixedQuery(BeamPropertyQuery);
                 while (tReader.Read())
                 {
                     int id = Convert.ToInt32(tReader[0].ToString());
@@ -333,6 +333,7 @@ namespace TORLAREL
                     }
                 }
             }
+            tReader.Close();
             // SIMIndex must be rebuilt after types are appended, because MatchBeamSegments reads
             // SIMIndex for every type.
             if (YJKBeamType.BeamTypeNum != 0)
@@ -423,6 +424,7 @@ namespace TORLAREL
             }
             //修改活载
             string afx = "SELECT * FROM TABLE_LIVE_RESULT_BEAM";
+            tReader.Close();
             tReader = sqlHelper.RunQuery(afx);
             while (tReader.Read())
             {
@@ -457,6 +459,7 @@ namespace TORLAREL
                     }
                 }
             }
+            tReader.Close();
         }
 
         /// <summary>

@@ -61,7 +61,7 @@ namespace TORLAREL
                 }
             }
 
-            SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText31);
+            using SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText31);
 
             while (data.Read())
             {
@@ -147,7 +147,7 @@ namespace TORLAREL
         /// </summary>
         void LoadWallResults()
         {
-            SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText32);
+            using SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText32);
 
             // When there are no walls, the result arrays are never allocated, and any result row
             // that reaches the loop below throws.
@@ -683,7 +683,7 @@ namespace TORLAREL
         void LoadColumnProperties()
         {
             string locstr = TextResources.StringTable.DecodeLookup(10392);
-            SQLiteDataReader data = sqlHelper.RunQuery(locstr);
+            using SQLiteDataReader data = sqlHelper.RunQuery(locstr);
 
             while (data.Read())
             {

@@ -12,7 +12,7 @@ namespace TORLAREL
         private void LoadColumnRebar()
         {
             string sql = " select JDXH,BCCZJ,BCCZMJ,ASCQ,ASCS,ASCM,ASCB,ASCZ,ASCH,ASCZQB,VJXQ,VJXS,VJXZQB,NUC,ASVJ from COL_DESTORY";
-            SQLiteDataReader reader = sqlHelper.RunQuery(sql);
+            using SQLiteDataReader reader = sqlHelper.RunQuery(sql);
             while (reader.Read())
             {
                 int id = Convert.ToInt32(reader[0].ToString()); //结点编号
@@ -267,7 +267,7 @@ namespace TORLAREL
         {
             string[] rt = new string[2];
             string sql = "select * from BZJSCS";
-            SQLiteDataReader reader = sqlHelper.RunQuery(sql);
+            using SQLiteDataReader reader = sqlHelper.RunQuery(sql);
             // The type stays at 3 when no row with flag 12 is found.
             int type = 3;
             while (reader.Read())
@@ -531,6 +531,7 @@ namespace TORLAREL
             this.YJKPlateSupport.EndLoc[BeamOrWallNum - 1] = new Point[nCount];
 
             sql = "select * from DiaoDurRatio where NLc=" + BeamOrWallNum;
+            reader.Close();
             reader = sqlHelper.RunQuery(sql);
             for (int k = 0; k < nCount; k++)//下面执行反复循环读取操作，循环次数就等于改层DiaoDurRatio表的数据条数，即单个体系的所有梁墙的条数
             {
@@ -548,6 +549,7 @@ namespace TORLAREL
                 this.YJKPlateSupport.LeftArea[BeamOrWallNum - 1][k] = Convert.ToInt32(reader[16]);
                 this.YJKPlateSupport.RightArea[BeamOrWallNum - 1][k] = Convert.ToInt32(reader[17]);
             }
+            reader.Close();
 
             for (int k = 0; k < nCount; k++)
             {
@@ -611,6 +613,7 @@ namespace TORLAREL
                 partici = Convert.ToInt32(reader[0]);
             }
             sql = "select * from LXD where NLc=" + LXDcalNum;//读取LXD表记录，包括板的跨中配筋结果
+            reader.Close();
             reader = sqlHelper.RunQuery(sql);
             for (int k = 0; k < partici; k++)//一个楼层的LXD记录为一条，因此执行partici次
             {
@@ -645,6 +648,7 @@ namespace TORLAREL
                     this.YJKPlate.MdlRebarY[LXDcalNum - 1][nIndex] = Convert.ToInt32(reader[32]);     //配筋画面实配结果Y
                 }
             }
+            reader.Close();
             return true;
         }
 

@@ -76,7 +76,7 @@ namespace TORLAREL
         public void ReadPretblWallHoleDef()
         {
             int WallHoleTypeNum = sqlHelper.QueryInt(LookupText09);
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText09);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText09);
 
             YJKWallHoleType.WallHoleTypeNum = WallHoleTypeNum;
             YJKWallHoleType.WallHoleTypeID = new long[WallHoleTypeNum];
@@ -272,6 +272,7 @@ namespace TORLAREL
                     }
                 }
             }
+            reader.Close();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -369,7 +370,7 @@ namespace TORLAREL
         public void ReadPretblBeamSect()
         {
             int BeamTypeNum = sqlHelper.QueryInt(LookupText11);
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText11);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText11);
 
             YJKBeamType.BeamTypeNum = BeamTypeNum;
             YJKBeamType.BeamTypeID = new long[BeamTypeNum];
@@ -640,6 +641,7 @@ namespace TORLAREL
                 }
 
             }
+            reader.Close();
         }
     }
 }

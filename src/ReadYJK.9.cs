@@ -25,7 +25,7 @@ namespace TORLAREL
 		// The count query sizes the arrays. The row query must return the same columns in the
 		// order assigned below.
 		int iCantiPlateNum = sqlHelper.QueryInt(CantiPlateSql);
-		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(CantiPlateSql);
+		using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(CantiPlateSql);
 		YJKCantiPlate.CantiPlateNum = iCantiPlateNum;
 		YJKCantiPlate.CantiPlateID = new long[iCantiPlateNum];
 		YJKCantiPlate.CantiPlateNo = new int[iCantiPlateNum];
@@ -70,7 +70,7 @@ namespace TORLAREL
 	public void ReadPretblColumnSect()
     {
 		int iColumnTypeNum = sqlHelper.QueryInt(ColumnTypeSql);
-		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnTypeSql);
+		using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnTypeSql);
 		YJKColumnType.ColumnTypeNum = iColumnTypeNum;
 		YJKColumnType.ColumnTypeID = new long[iColumnTypeNum];
 		YJKColumnType.ColumnTypeNo = new int[iColumnTypeNum];
@@ -104,7 +104,7 @@ namespace TORLAREL
 	public void ReadPretblColCapSect()
     {
 		int iColCapTypeNum = sqlHelper.QueryInt(ColCapSql);
-		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColCapSql);
+		using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColCapSql);
 
 		// capTypeList is appended to and never cleared here, so calling this twice adds the caps
 		// again.
@@ -515,6 +515,7 @@ namespace TORLAREL
 			}
 
 		}
+		reader.Close();
 
 	}
 
@@ -563,7 +564,7 @@ namespace TORLAREL
 		{
 			return;
 		}
-		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BraceTypeSql);
+		using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BraceTypeSql);
 		YJKBraceType.BraceTypeNum = iBraceTypeNum;
 		YJKBraceType.BraceTypeID = new long[iBraceTypeNum];
 		YJKBraceType.BraceTypeNo = new int[iBraceTypeNum];
@@ -621,7 +622,7 @@ namespace TORLAREL
 	public void ReadPretblBraceSeg()
 	{
 		int iBraceNum = sqlHelper.QueryInt(LookupText21);
-		SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText21);
+		using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText21);
 		YJKBrace.BraceNum = iBraceNum;
 		YJKBrace.BraceID = new long[iBraceNum];
 		YJKBrace.BraceNo = new int[iBraceNum];
