@@ -10,7 +10,7 @@ namespace TORLAREL
         private void LoadAllModelData()
         {
             //连接数据库
-            OpenDatabase2();
+            OpenResultDatabase();
 
             // 模块间相互调用传入参数
             //a.  ReadCaseNumbers() 获取工程信息函数
@@ -41,7 +41,7 @@ namespace TORLAREL
         // 柱: the column part of LoadAllModelData, with the column shear files
         private void RunBaseImport()
         {
-            OpenDatabase2();
+            OpenResultDatabase();
             GetModelBeamPoint();
             LoadColumnMapping();
             ReadColumnMaterials();
@@ -67,7 +67,7 @@ namespace TORLAREL
         // 梁: UpdateBeamGeometry replaces values read from the files, so it runs last
         private void RunWallImport()
         {
-            OpenDatabase2();
+            OpenResultDatabase();
             ReadCaseNumbers();
             GetModelBeamPoint();
             LoadBeamCalculations();
@@ -79,7 +79,7 @@ namespace TORLAREL
             UpdateBeamGeometry();
         }
 
-        private void OpenDatabase2()
+        private void OpenResultDatabase()
         {
             // Any earlier connection is closed before the helper is rebuilt on new_FileName2, so a
             // second load never keeps the previous database open.

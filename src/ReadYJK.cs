@@ -496,7 +496,7 @@ namespace TORLAREL
         {
             // This relies on the shared static helper having been set up by an earlier read; all
             // instances share the one connection.
-            sqlHelper.Close2();
+            sqlHelper.Close();
         }
     }
 }

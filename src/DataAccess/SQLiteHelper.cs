@@ -11,7 +11,7 @@ namespace DataAccess
     {
         /// <summary>
         /// One connection, command and reader are shared by every call; each RunQuery replaces the
-        /// stored command and reader, so only the latest reader is closed by Close2.
+        /// stored command and reader, so only the latest reader is closed by Close.
         /// </summary>
         private SQLiteConnection sqlite_connect;//sqlite数据库
         private SQLiteCommand sqlite_command;//sqlite命令公共
@@ -51,7 +51,7 @@ namespace DataAccess
                 sqlite_command = sqlite_connect.CreateCommand();
                 sqlite_command.CommandText = queryStr;
                 // The returned reader stays bound to the open connection; the caller must finish
-                // reading before Close2.
+                // reading before Close.
                 sqlite_reader = sqlite_command.ExecuteReader();
             }
             catch (Exception EE)
@@ -65,10 +65,10 @@ namespace DataAccess
         /// 关闭访问连接，置sqlite对象为空，省略可能导致内存泄漏
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public void Close2()
+        public void Close()
         {
             // The reader is closed before the connection, and each field is nulled so a second
-            // Close2 does nothing.
+            // Close does nothing.
             if (sqlite_command != null)
             {
                 sqlite_command.Cancel();
