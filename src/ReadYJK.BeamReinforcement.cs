@@ -19,7 +19,7 @@ namespace TORLAREL
         {
             string j;
             SQLiteDataReader reader, resultReader;
-            reader = sqlHelper.RunPrefixedQuery(LookupText26);
+            reader = sqlHelper.RunPrefixedQuery(BeamRebarQuery);
             while (reader.Read())
             {
                 int num, floor_id;
@@ -660,7 +660,7 @@ namespace TORLAREL
         {
             string j;
             SQLiteDataReader reader;
-            reader = sqlHelper.RunPrefixedQuery(LookupText27);
+            reader = sqlHelper.RunPrefixedQuery(ColumnMappingQuery);
 
             // The per-floor arrays are allocated before any column rows are read. Floors with a
             // zero count stay null and must be skipped by readers.

@@ -110,8 +110,8 @@ namespace TORLAREL
         //b.  GetModelBeamPoint()获取梁杆件节点信息
         private void GetModelBeamPoint()
         {
-            int NumRcdNode = sqlHelper.QueryInt(LookupText33);
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText33);//传入节点表中数据
+            int NumRcdNode = sqlHelper.QueryInt(NodeQuery);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(NodeQuery);//传入节点表中数据
 
             // 从T1建模模型中得到定义MT层级数组 及 梁杆件节点数据；
             string sqlFloor;
@@ -508,7 +508,7 @@ namespace TORLAREL
         //获取杆件给钢梁传入荷载值
         private void LoadBeamRebar()
         {
-            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText26);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BeamRebarQuery);
             while (reader.Read())
             {
                 int Eleid = Convert.ToInt32(reader[0].ToString());

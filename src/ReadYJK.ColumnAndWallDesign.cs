@@ -20,7 +20,7 @@ namespace TORLAREL
                 }
 
             }
-            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText28);
+            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnMaterialQuery);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());
@@ -130,7 +130,7 @@ namespace TORLAREL
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadColumnDesignResults()
         {
-            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText29);
+            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnDesignQuery);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());

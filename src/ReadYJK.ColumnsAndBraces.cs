@@ -621,8 +621,8 @@ namespace TORLAREL
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblBraceSeg()
 	{
-		int iBraceNum = sqlHelper.QueryInt(LookupText21);
-		using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText21);
+		int iBraceNum = sqlHelper.QueryInt(BraceSegSql);
+		using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BraceSegSql);
 		YJKBrace.BraceNum = iBraceNum;
 		YJKBrace.BraceID = new long[iBraceNum];
 		YJKBrace.BraceNo = new int[iBraceNum];

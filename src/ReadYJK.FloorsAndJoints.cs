@@ -170,7 +170,7 @@ public partial class ReadYJK
     {
         // Each parameter of the model is its own row, with the value in column 1, in the order
         // ProjectInfo declares them. The load case numbers come from ReadCaseNumbers instead.
-        using SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText22);
+        using SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(ProjectInfoSql);
         int num = 1;
         sQLiteDataReader.Read();
         YJKProInfo.BasementNum = Convert.ToInt32(sQLiteDataReader[num].ToString());
@@ -211,8 +211,8 @@ public partial class ReadYJK
     {
         // This count is replaced below by the count of rows whose first column is not -1; arrays
         // are sized from that filtered count.
-        int num = sqlHelper.QueryInt(LookupText01);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
+        int num = sqlHelper.QueryInt(StdFlrInfoSql);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(StdFlrInfoSql);
         int num2 = 0;
         while (sQLiteDataReader.Read())
         {
@@ -230,7 +230,7 @@ public partial class ReadYJK
         YJKStdFloor.SingleStdFloor = new SingleStandFloor[num];
         sQLiteDataReader.Close();
         int num4 = 0;
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText01);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(StdFlrInfoSql);
         // The second pass keeps the same -1 filter, so num4 stays in step with the count from the
         // first pass. The num4 < num test stops writes past the arrays.
         while (sQLiteDataReader.Read() && num4 < num)
@@ -327,8 +327,8 @@ public partial class ReadYJK
     {
         // Rows are kept only when column 3 is not -1. Column 3 is also the one read into
         // StdFloorID.
-        int num = sqlHelper.QueryInt(LookupText03);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText03);
+        int num = sqlHelper.QueryInt(FlrInfoSql);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(FlrInfoSql);
         int num2 = 0;
         while (sQLiteDataReader.Read())
         {
@@ -347,7 +347,7 @@ public partial class ReadYJK
         YJKMdlFloor.Height = new int[num];
         int num4 = 0;
         sQLiteDataReader.Close();
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText03);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(FlrInfoSql);
         while (sQLiteDataReader.Read() && num4 < num)
         {
             int num3 = Convert.ToInt32(sQLiteDataReader[3].ToString());
@@ -374,8 +374,8 @@ public partial class ReadYJK
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblJoint()
     {
-        int num = sqlHelper.QueryInt(LookupText06);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
+        int num = sqlHelper.QueryInt(JointSql);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(JointSql);
         // NodeNum and the per-node arrays are sized from QueryInt, before the -1 filter on column
         // 2 is counted; they are cut to the nodes actually read below.
         YJKNode.NodeNum = num;
@@ -402,7 +402,7 @@ public partial class ReadYJK
         }
         sQLiteDataReader.Close();
         num = num3;
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText06);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(JointSql);
         while (sQLiteDataReader.Read() && num2 < num)
         {
             int num4 = Convert.ToInt32(sQLiteDataReader[2].ToString());
@@ -554,8 +554,8 @@ public partial class ReadYJK
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblAxis()
     {
-        int num = sqlHelper.QueryInt(LookupText04);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText04);
+        int num = sqlHelper.QueryInt(AxisSql);
+        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(AxisSql);
         int num2 = 0;
         while (sQLiteDataReader.Read())
         {
@@ -575,7 +575,7 @@ public partial class ReadYJK
         YJKAxis.IsArc = new int[num];
         int num4 = 0;
         sQLiteDataReader.Close();
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(LookupText04);
+        sQLiteDataReader = sqlHelper.RunPrefixedQuery(AxisSql);
         while (sQLiteDataReader.Read() && num4 < num)
         {
             int num3 = Convert.ToInt32(sQLiteDataReader[2].ToString());

@@ -12,8 +12,8 @@ namespace TORLAREL
         public void ReadPretblGrid() 
         {
             int num1;
-            num1 = sqlHelper.QueryInt(LookupText05);
-            SQLiteDataReader reader1 = sqlHelper.RunPrefixedQuery(LookupText05);
+            num1 = sqlHelper.QueryInt(GridSql);
+            SQLiteDataReader reader1 = sqlHelper.RunPrefixedQuery(GridSql);
             int num10 = 0;
             // The first pass only counts rows whose third column is not -1, so the arrays are
             // sized to the filtered set. The count from QueryInt is thrown away. The second pass
@@ -49,7 +49,7 @@ namespace TORLAREL
             this.YJKGrid.MdlCenterLoc = new Point[this.YJKMdlFloor.FloorNum][];
             this.YJKGrid.MdlRise = new double[this.YJKMdlFloor.FloorNum][];
             int gridIndex = 0;
-            var reader2 = sqlHelper.RunPrefixedQuery(LookupText05);
+            var reader2 = sqlHelper.RunPrefixedQuery(GridSql);
             // This re-runs the same query. Stopping at num1 keeps gridIndex in bounds if the row
             // set has changed between the two passes.
             while (reader2.Read() && gridIndex < num1)
@@ -265,11 +265,11 @@ namespace TORLAREL
         {
             // Unlike the grid reader, no rows are filtered out here. The array size comes from
             // QueryInt, and the loop stops at that count even if the query returns more rows.
-            var source = sqlHelper.QueryInt(LookupText07);
+            var source = sqlHelper.QueryInt(WallSectSql);
 
             #region Read WallSection
 
-            var reader2 = sqlHelper.RunPrefixedQuery(LookupText07);
+            var reader2 = sqlHelper.RunPrefixedQuery(WallSectSql);
             this.YJKWallType.WallTypeNum = source;
             this.YJKWallType.WallTypeID = new long[this.YJKWallType.WallTypeNum];
             this.YJKWallType.WallTypeNo = new int[this.YJKWallType.WallTypeNum];
@@ -303,8 +303,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallSeg() 
         {
-            var source = sqlHelper.QueryInt(LookupText08);
-            var reader1 = sqlHelper.RunPrefixedQuery(LookupText08);
+            var source = sqlHelper.QueryInt(WallSegSql);
+            var reader1 = sqlHelper.RunPrefixedQuery(WallSegSql);
             this.YJKWall.WallNum = source;
             this.YJKWall.WallID = new long[this.YJKWall.WallNum];
             this.YJKWall.WallNo = new int[this.YJKWall.WallNum];

@@ -129,39 +129,39 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         static ReadYJK()
         {
-            LookupText01 = TextResources.StringTable.DecodeLookup(11584);
+            StdFlrInfoSql = TextResources.StringTable.DecodeLookup(11584);
             LookupText02 = TextResources.StringTable.DecodeLookup(11606);
-            LookupText03 = TextResources.StringTable.DecodeLookup(11636);
-            LookupText04 = TextResources.StringTable.DecodeLookup(11656);
-            LookupText05 = TextResources.StringTable.DecodeLookup(11674);
-            LookupText06 = TextResources.StringTable.DecodeLookup(11692);
-            LookupText07 = TextResources.StringTable.DecodeLookup(11712);
-            LookupText08 = TextResources.StringTable.DecodeLookup(11738);
-            LookupText09 = TextResources.StringTable.DecodeLookup(11762);
-            LookupText10 = TextResources.StringTable.DecodeLookup(11794);
-            LookupText11 = TextResources.StringTable.DecodeLookup(11820);
-            LookupText12 = TextResources.StringTable.DecodeLookup(11846);
-            LookupText13 = TextResources.StringTable.DecodeLookup(11870);
-            LookupText14 = TextResources.StringTable.DecodeLookup(11894);
-            LookupText15 = TextResources.StringTable.DecodeLookup(11912);
+            FlrInfoSql = TextResources.StringTable.DecodeLookup(11636);
+            AxisSql = TextResources.StringTable.DecodeLookup(11656);
+            GridSql = TextResources.StringTable.DecodeLookup(11674);
+            JointSql = TextResources.StringTable.DecodeLookup(11692);
+            WallSectSql = TextResources.StringTable.DecodeLookup(11712);
+            WallSegSql = TextResources.StringTable.DecodeLookup(11738);
+            WallHoleDefSql = TextResources.StringTable.DecodeLookup(11762);
+            WallHoleSql = TextResources.StringTable.DecodeLookup(11794);
+            BeamSectSql = TextResources.StringTable.DecodeLookup(11820);
+            BeamSegSql = TextResources.StringTable.DecodeLookup(11846);
+            SubBeamSql = TextResources.StringTable.DecodeLookup(11870);
+            SlabSql = TextResources.StringTable.DecodeLookup(11894);
+            CantiSlabDefSql = TextResources.StringTable.DecodeLookup(11912);
             CantiPlateSql = TextResources.StringTable.DecodeLookup(11946);
             ColumnTypeSql = TextResources.StringTable.DecodeLookup(11974);
             ColumnSegSql = TextResources.StringTable.DecodeLookup(11998);
             ColCapSql = TextResources.StringTable.DecodeLookup(12020);
             BraceTypeSql = TextResources.StringTable.DecodeLookup(12050);
-            LookupText21 = TextResources.StringTable.DecodeLookup(12078);
-            LookupText22 = TextResources.StringTable.DecodeLookup(12104);
+            BraceSegSql = TextResources.StringTable.DecodeLookup(12078);
+            ProjectInfoSql = TextResources.StringTable.DecodeLookup(12104);
             BeamDataQuery = TextResources.StringTable.DecodeLookup(11846);
             BeamPropertyQuery = TextResources.StringTable.DecodeLookup(12136);
             BeamForceQuery = TextResources.StringTable.DecodeLookup(12168);
-            LookupText26 = TextResources.StringTable.DecodeLookup(12196);
-            LookupText27 = TextResources.StringTable.DecodeLookup(11998);
-            LookupText28 = TextResources.StringTable.DecodeLookup(12224);
-            LookupText29 = TextResources.StringTable.DecodeLookup(12254);
+            BeamRebarQuery = TextResources.StringTable.DecodeLookup(12196);
+            ColumnMappingQuery = TextResources.StringTable.DecodeLookup(11998);
+            ColumnMaterialQuery = TextResources.StringTable.DecodeLookup(12224);
+            ColumnDesignQuery = TextResources.StringTable.DecodeLookup(12254);
             LookupText30 = TextResources.StringTable.DecodeLookup(12280);
-            LookupText31 = TextResources.StringTable.DecodeLookup(12304);
-            LookupText32 = TextResources.StringTable.DecodeLookup(12336);
-            LookupText33 = TextResources.StringTable.DecodeLookup(11692);
+            WallDataQuery = TextResources.StringTable.DecodeLookup(12304);
+            WallResultQuery = TextResources.StringTable.DecodeLookup(12336);
+            NodeQuery = TextResources.StringTable.DecodeLookup(11692);
             CaseCountQuery = TextResources.StringTable.DecodeLookup(12370);
         }
     }

@@ -18,9 +18,8 @@ namespace TORLAREL {
         {
             // The count comes from one query and the rows from another, both built from the same
             // text.
-            string SubBeamCmd = LookupText13;
-            int SubBeamNum = sqlHelper.QueryInt(SubBeamCmd);
-            using SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(SubBeamCmd);
+            int SubBeamNum = sqlHelper.QueryInt(SubBeamSql);
+            using SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(SubBeamSql);
             YJKSubBeam.SubBeamNum = SubBeamNum;
             YJKSubBeam.SubBeamID = new long[SubBeamNum];
             YJKSubBeam.SubBeamNo = new int[SubBeamNum];
@@ -77,9 +76,8 @@ namespace TORLAREL {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblSlab()
         {
-            string SlabCmd = LookupText14;
-            int SlabNum = sqlHelper.QueryInt(SlabCmd);
-            SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(SlabCmd);
+            int SlabNum = sqlHelper.QueryInt(SlabSql);
+            SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(SlabSql);
             YJKPlate.PlateNum = SlabNum;
             YJKPlate.PlateID = new long[SlabNum];
             YJKPlate.PlateNo = new int[SlabNum];
@@ -734,9 +732,8 @@ namespace TORLAREL {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblCantiSlabDef()
         {
-            string CantiSlabDefCmd = LookupText15;
-            int CantiSlabDefNum = sqlHelper.QueryInt(CantiSlabDefCmd);
-            using SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(CantiSlabDefCmd);
+            int CantiSlabDefNum = sqlHelper.QueryInt(CantiSlabDefSql);
+            using SQLiteDataReader MySQLiteDataReader1 = sqlHelper.RunPrefixedQuery(CantiSlabDefSql);
 
             YJKCantiPlateType.CantiPlateTypeNum = CantiSlabDefNum;
             YJKCantiPlateType.CantiPlateTypeID = new long[CantiSlabDefNum];

@@ -61,7 +61,7 @@ namespace TORLAREL
                 }
             }
 
-            using SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText31);
+            using SQLiteDataReader data = sqlHelper.RunPrefixedQuery(WallDataQuery);
 
             while (data.Read())
             {
@@ -147,7 +147,7 @@ namespace TORLAREL
         /// </summary>
         void LoadWallResults()
         {
-            using SQLiteDataReader data = sqlHelper.RunPrefixedQuery(LookupText32);
+            using SQLiteDataReader data = sqlHelper.RunPrefixedQuery(WallResultQuery);
 
             // When there are no walls, the result arrays are never allocated, and any result row
             // that reaches the loop below throws.

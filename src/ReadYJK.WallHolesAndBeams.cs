@@ -75,8 +75,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallHoleDef()
         {
-            int WallHoleTypeNum = sqlHelper.QueryInt(LookupText09);
-            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText09);
+            int WallHoleTypeNum = sqlHelper.QueryInt(WallHoleDefSql);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(WallHoleDefSql);
 
             YJKWallHoleType.WallHoleTypeNum = WallHoleTypeNum;
             YJKWallHoleType.WallHoleTypeID = new long[WallHoleTypeNum];
@@ -97,8 +97,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallHole()
         {
-            int WallHoleNum = sqlHelper.QueryInt(LookupText10);
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText10);
+            int WallHoleNum = sqlHelper.QueryInt(WallHoleSql);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(WallHoleSql);
 
             WallHole wh = this.YJKWallHole;
 
@@ -369,8 +369,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblBeamSect()
         {
-            int BeamTypeNum = sqlHelper.QueryInt(LookupText11);
-            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText11);
+            int BeamTypeNum = sqlHelper.QueryInt(BeamSectSql);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BeamSectSql);
 
             YJKBeamType.BeamTypeNum = BeamTypeNum;
             YJKBeamType.BeamTypeID = new long[BeamTypeNum];
@@ -399,8 +399,8 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblBeamSeg()
         {
-            int BeamNum = sqlHelper.QueryInt(LookupText12);
-            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(LookupText12);
+            int BeamNum = sqlHelper.QueryInt(BeamSegSql);
+            SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(BeamSegSql);
             #region
             YJKBeam.BeamNum = BeamNum;
             YJKBeam.BeamID = new long[BeamNum];
