@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Data.SQLite;
 using System.Runtime.CompilerServices;
 
@@ -11,23 +10,23 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblGrid() 
         {
-            int num1;
-            num1 = sqlHelper.QueryInt(GridSql);
-            SQLiteDataReader reader1 = sqlHelper.RunPrefixedQuery(GridSql);
-            int num10 = 0;
+            int gridCount;
+            gridCount = sqlHelper.QueryInt(GridSql);
+            SQLiteDataReader countReader = sqlHelper.RunPrefixedQuery(GridSql);
+            int filteredCount = 0;
             // The first pass only counts rows whose third column is not -1, so the arrays are
             // sized to the filtered set. The count from QueryInt is thrown away. The second pass
             // must use the same filter, or rows would be written into the wrong slots.
-            while (reader1.Read()) if (Convert.ToInt32(reader1[2]
+            while (countReader.Read()) if (Convert.ToInt32(countReader[2]
                 .ToString()) != -1)
             {
-                ++num10;
+                ++filteredCount;
             }
-            num1 = num10;
-            reader1.Close();
+            gridCount = filteredCount;
+            countReader.Close();
 
             #region 读取总轴网信息
-            this.YJKGrid.GridNum = num1;
+            this.YJKGrid.GridNum = gridCount;
             this.YJKGrid.GridID = new long[this.YJKGrid.GridNum];
             this.YJKGrid.GridNo = new int[this.YJKGrid.GridNum];
             this.YJKGrid.StdFlrID = new long[this.YJKGrid.GridNum];
@@ -49,26 +48,26 @@ namespace TORLAREL
             this.YJKGrid.MdlCenterLoc = new Point[this.YJKMdlFloor.FloorNum][];
             this.YJKGrid.MdlRise = new double[this.YJKMdlFloor.FloorNum][];
             int gridIndex = 0;
-            var reader2 = sqlHelper.RunPrefixedQuery(GridSql);
-            // This re-runs the same query. Stopping at num1 keeps gridIndex in bounds if the row
+            var gridReader = sqlHelper.RunPrefixedQuery(GridSql);
+            // This re-runs the same query. Stopping at gridCount keeps gridIndex in bounds if the row
             // set has changed between the two passes.
-            while (reader2.Read() && gridIndex < num1)
+            while (gridReader.Read() && gridIndex < gridCount)
             {
-                if (Convert.ToInt32(((IDataRecord)reader2)[2].ToString()) !=
+                if (Convert.ToInt32(gridReader[2].ToString()) !=
                     -1)
                 {
-                    var num2 = 0;
-                    this.YJKGrid.GridID[gridIndex] = Convert.ToInt32(((IDataRecord)reader2)[num2].ToString());
-                    ++num2;
-                    this.YJKGrid.GridNo[gridIndex] = Convert.ToInt32(((IDataRecord)reader2)[num2].ToString());
-                    ++num2;
-                    this.YJKGrid.StdFlrID[gridIndex] = Convert.ToInt32(((IDataRecord)reader2)[num2].ToString());
-                    ++num2;
-                    this.YJKGrid.StartPointID[gridIndex] = Convert.ToInt32(((IDataRecord)reader2)[num2].ToString());
-                    ++num2;
-                    this.YJKGrid.EndPointID[gridIndex] = Convert.ToInt32(((IDataRecord)reader2)[num2].ToString());
-                    ++num2;
-                    this.YJKGrid.AxisID[gridIndex] = Convert.ToInt32(((IDataRecord)reader2)[num2].ToString());
+                    var idx = 0;
+                    this.YJKGrid.GridID[gridIndex] = Convert.ToInt32(gridReader[idx].ToString());
+                    ++idx;
+                    this.YJKGrid.GridNo[gridIndex] = Convert.ToInt32(gridReader[idx].ToString());
+                    ++idx;
+                    this.YJKGrid.StdFlrID[gridIndex] = Convert.ToInt32(gridReader[idx].ToString());
+                    ++idx;
+                    this.YJKGrid.StartPointID[gridIndex] = Convert.ToInt32(gridReader[idx].ToString());
+                    ++idx;
+                    this.YJKGrid.EndPointID[gridIndex] = Convert.ToInt32(gridReader[idx].ToString());
+                    ++idx;
+                    this.YJKGrid.AxisID[gridIndex] = Convert.ToInt32(gridReader[idx].ToString());
                     // The first matching axis decides IsArc. CenterID is set only for arcs and
                     // otherwise stays 0.
                     for (var index2 = 0; index2 < this.YJKAxis.AxisID.Length; ++index2)
@@ -89,7 +88,7 @@ namespace TORLAREL
                     ++gridIndex;
                 }
             }
-            reader2.Close();
+            gridReader.Close();
 
             #endregion
             #region 用楼层编号查找对应楼的轴网信息
@@ -98,53 +97,53 @@ namespace TORLAREL
             {
                 var sql = TextResources.StringTable.DecodeLookup(7302) +
                           this.YJKMdlFloor.StdFloorID[stdFloorsIndex].ToString();
-                var reader3 = sqlHelper.RunQuery(sql);
+                var floorCountReader = sqlHelper.RunQuery(sql);
                 // A COUNT-style query is expected to return exactly one row. When the count is 0,
                 // the per-floor arrays for this floor stay null, so any reader of Mdl* arrays must
                 // check for null.
-                reader3.Read();
-                var num2 = Convert.ToInt32(((IDataRecord)reader3)[0].ToString());
-                reader3.Close();
+                floorCountReader.Read();
+                var floorGridCount = Convert.ToInt32(floorCountReader[0].ToString());
+                floorCountReader.Close();
 
-                if (num2 != 0)
+                if (floorGridCount != 0)
                 {
-                    this.YJKGrid.MdlGridID[stdFloorsIndex] = new long[num2];
-                    this.YJKGrid.MdlAxisID[stdFloorsIndex] = new long[num2];
-                    this.YJKGrid.MdlStartPointID[stdFloorsIndex] = new long[num2];
-                    this.YJKGrid.MdlEndPointID[stdFloorsIndex] = new long[num2];
-                    this.YJKGrid.SIMStartIndex[stdFloorsIndex] = new int[num2];
-                    this.YJKGrid.SIMEndIndex[stdFloorsIndex] = new int[num2];
-                    this.YJKGrid.MdlStartLoc[stdFloorsIndex] = new Point[num2];
-                    this.YJKGrid.MdlEndLoc[stdFloorsIndex] = new Point[num2];
-                    this.YJKGrid.MdlIsArc[stdFloorsIndex] = new int[num2];
-                    this.YJKGrid.MdlCenterPointID[stdFloorsIndex] = new long[num2];
-                    this.YJKGrid.MdlCenterLoc[stdFloorsIndex] = new Point[num2];
-                    this.YJKGrid.MdlRise[stdFloorsIndex] = new double[num2];
+                    this.YJKGrid.MdlGridID[stdFloorsIndex] = new long[floorGridCount];
+                    this.YJKGrid.MdlAxisID[stdFloorsIndex] = new long[floorGridCount];
+                    this.YJKGrid.MdlStartPointID[stdFloorsIndex] = new long[floorGridCount];
+                    this.YJKGrid.MdlEndPointID[stdFloorsIndex] = new long[floorGridCount];
+                    this.YJKGrid.SIMStartIndex[stdFloorsIndex] = new int[floorGridCount];
+                    this.YJKGrid.SIMEndIndex[stdFloorsIndex] = new int[floorGridCount];
+                    this.YJKGrid.MdlStartLoc[stdFloorsIndex] = new Point[floorGridCount];
+                    this.YJKGrid.MdlEndLoc[stdFloorsIndex] = new Point[floorGridCount];
+                    this.YJKGrid.MdlIsArc[stdFloorsIndex] = new int[floorGridCount];
+                    this.YJKGrid.MdlCenterPointID[stdFloorsIndex] = new long[floorGridCount];
+                    this.YJKGrid.MdlCenterLoc[stdFloorsIndex] = new Point[floorGridCount];
+                    this.YJKGrid.MdlRise[stdFloorsIndex] = new double[floorGridCount];
                     var sql2 =
                         TextResources.StringTable.DecodeLookup(7398) +
                         this.YJKMdlFloor.StdFloorID[stdFloorsIndex].ToString();
-                    var reader4 = sqlHelper.RunQuery(sql2);
+                    var floorGridReader = sqlHelper.RunQuery(sql2);
                     // Read is called once per counted row without checking its result. If the
                     // second query returns fewer rows than the count, the field reads will fail.
-                    for (var index1 = 0; index1 < num2; ++index1)
+                    for (var index1 = 0; index1 < floorGridCount; ++index1)
                     {
-                        reader4.Read();
+                        floorGridReader.Read();
                         // Model IDs are made unique per floor by multiplying the database ID by
                         // 1000 and adding a floor offset. This only stays collision-free while
                         // there are fewer than 1000 floors. Grid IDs add stdFloorsIndex, but point
                         // IDs add stdFloorsIndex + 1, so the two schemes are offset by one.
                         this.YJKGrid.MdlGridID[stdFloorsIndex][index1] =
-                            Convert.ToInt64(((IDataRecord)reader4)[0].ToString()) * 1000L +
-                            (long)stdFloorsIndex;
+                            Convert.ToInt64(floorGridReader[0].ToString()) * 1000L +
+                            stdFloorsIndex;
                         // The point IDs use the stdFloorsIndex + 1 suffix because they are matched
                         // against node slot stdFloorsIndex + 1 below. For example, point 7 on
                         // index 0 becomes 7001.
                         this.YJKGrid.MdlStartPointID[stdFloorsIndex][index1] =
-                            Convert.ToInt64(((IDataRecord)reader4)[3].ToString()) * 1000L + stdFloorsIndex + 1L;
+                            Convert.ToInt64(floorGridReader[3].ToString()) * 1000L + stdFloorsIndex + 1L;
                         this.YJKGrid.MdlEndPointID[stdFloorsIndex][index1] =
-                            Convert.ToInt64(((IDataRecord)reader4)[4].ToString()) * 1000L + stdFloorsIndex + 1L;
+                            Convert.ToInt64(floorGridReader[4].ToString()) * 1000L + stdFloorsIndex + 1L;
                         this.YJKGrid.MdlAxisID[stdFloorsIndex][index1] =
-                            Convert.ToInt64(((IDataRecord)reader4)[5].ToString());
+                            Convert.ToInt64(floorGridReader[5].ToString());
                         // Nodes are read from slot stdFloorsIndex + 1, so YJKNode.MdlNodeID
                         // must have FloorNum + 1 entries. If no node matches, MdlStartLoc keeps
                         // its default Point and SIMStartIndex stays 0.
@@ -201,7 +200,7 @@ namespace TORLAREL
                                         }
                                     }
 
-                                    var num3 =
+                                    var radius =
                                         Math.Sqrt(
                                             Math.Pow(
                                                 this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].x -
@@ -209,7 +208,7 @@ namespace TORLAREL
                                             Math.Pow(
                                                 this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].y -
                                                 this.YJKGrid.MdlCenterLoc[stdFloorsIndex][index1].y, 2.0));
-                                    var num4 =
+                                    var chord =
                                         Math.Sqrt(
                                             Math.Pow(
                                                 this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].x -
@@ -217,27 +216,27 @@ namespace TORLAREL
                                             Math.Pow(
                                                 this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].y -
                                                 this.YJKGrid.MdlEndLoc[stdFloorsIndex][index1].y, 2.0));
-                                    // Sagitta of the arc: with radius r (num3) and chord c (num4),
+                                    // Sagitta of the arc: with radius r and chord c,
                                     // the rise is r - sqrt(r² - c²/4). For r = 5000 and c = 6000:
                                     // sqrt(25000000 - 9000000) = 4000, so the rise is 1000. If the
                                     // chord is longer than twice the radius, the root is NaN and
                                     // that NaN becomes the rise.
-                                    var num5 = Math.Sqrt(num3 * num3 - num4 * num4 / 4.0);
-                                    this.YJKGrid.MdlRise[stdFloorsIndex][index1] = num3 - num5;
-                                    var x1 = this.YJKGrid.MdlEndLoc[stdFloorsIndex][index1].x -
+                                    var centerToChord = Math.Sqrt(radius * radius - chord * chord / 4.0);
+                                    this.YJKGrid.MdlRise[stdFloorsIndex][index1] = radius - centerToChord;
+                                    var chordX = this.YJKGrid.MdlEndLoc[stdFloorsIndex][index1].x -
                                              this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].x;
-                                    var num6 = this.YJKGrid.MdlEndLoc[stdFloorsIndex][index1].y -
+                                    var chordY = this.YJKGrid.MdlEndLoc[stdFloorsIndex][index1].y -
                                                this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].y;
-                                    var x2 = this.YJKGrid.MdlCenterLoc[stdFloorsIndex][index1].x -
+                                    var toCenterX = this.YJKGrid.MdlCenterLoc[stdFloorsIndex][index1].x -
                                              this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].x;
-                                    var num7 = this.YJKGrid.MdlCenterLoc[stdFloorsIndex][index1].y -
+                                    var toCenterY = this.YJKGrid.MdlCenterLoc[stdFloorsIndex][index1].y -
                                                this.YJKGrid.MdlStartLoc[stdFloorsIndex][index1].y;
                                     // The sign of this 2D cross product (chord × start-to-center)
                                     // tells which side of the chord the center lies on. When the
                                     // center is to the left (positive), the rise is negated, so
                                     // the sign of MdlRise carries the arc direction. Later wall
                                     // code reads only that sign.
-                                    if (x1 * num7 - num6 * x2 > 0.0)
+                                    if (chordX * toCenterY - chordY * toCenterX > 0.0)
                                     {
                                         this.YJKGrid.MdlRise[stdFloorsIndex][index1] *= -1.0;
                                     }
@@ -253,7 +252,7 @@ namespace TORLAREL
                             }
                         }
                     }
-                    reader4.Close();
+                    floorGridReader.Close();
                 }
             }
 
@@ -265,37 +264,37 @@ namespace TORLAREL
         {
             // Unlike the grid reader, no rows are filtered out here. The array size comes from
             // QueryInt, and the loop stops at that count even if the query returns more rows.
-            var source = sqlHelper.QueryInt(WallSectSql);
+            var wallTypeCount = sqlHelper.QueryInt(WallSectSql);
 
             #region Read WallSection
 
-            var reader2 = sqlHelper.RunPrefixedQuery(WallSectSql);
-            this.YJKWallType.WallTypeNum = source;
+            var reader = sqlHelper.RunPrefixedQuery(WallSectSql);
+            this.YJKWallType.WallTypeNum = wallTypeCount;
             this.YJKWallType.WallTypeID = new long[this.YJKWallType.WallTypeNum];
             this.YJKWallType.WallTypeNo = new int[this.YJKWallType.WallTypeNum];
             this.YJKWallType.WallTypeMat = new int[this.YJKWallType.WallTypeNum];
             this.YJKWallType.WallTypeKind = new int[this.YJKWallType.WallTypeNum];
             this.YJKWallType.WallTypeB = new int[this.YJKWallType.WallTypeNum];
             this.YJKWallType.WallTypeH = new int[this.YJKWallType.WallTypeNum];
-            var num = 0;
+            var i = 0;
 
-            while (reader2.Read() && num < source)
+            while (reader.Read() && i < wallTypeCount)
             {
                 var index = 0;
-                this.YJKWallType.WallTypeID[num] = Convert.ToInt32(((IDataRecord)reader2)[index].ToString());
+                this.YJKWallType.WallTypeID[i] = Convert.ToInt32(reader[index].ToString());
                 ++index;
-                this.YJKWallType.WallTypeNo[num] = Convert.ToInt32(((IDataRecord)reader2)[index].ToString());
+                this.YJKWallType.WallTypeNo[i] = Convert.ToInt32(reader[index].ToString());
                 ++index;
-                this.YJKWallType.WallTypeMat[num] = Convert.ToInt32(((IDataRecord)reader2)[index].ToString());
+                this.YJKWallType.WallTypeMat[i] = Convert.ToInt32(reader[index].ToString());
                 ++index;
-                this.YJKWallType.WallTypeKind[num] = Convert.ToInt32(((IDataRecord)reader2)[index].ToString());
+                this.YJKWallType.WallTypeKind[i] = Convert.ToInt32(reader[index].ToString());
                 ++index;
-                this.YJKWallType.WallTypeB[num] = Convert.ToInt32(((IDataRecord)reader2)[index].ToString());
+                this.YJKWallType.WallTypeB[i] = Convert.ToInt32(reader[index].ToString());
                 ++index;
-                this.YJKWallType.WallTypeH[num] = Convert.ToInt32(((IDataRecord)reader2)[index].ToString());
-                ++num;
+                this.YJKWallType.WallTypeH[i] = Convert.ToInt32(reader[index].ToString());
+                ++i;
             }
-            reader2.Close();
+            reader.Close();
 
             #endregion
         }
@@ -303,9 +302,9 @@ namespace TORLAREL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallSeg() 
         {
-            var source = sqlHelper.QueryInt(WallSegSql);
-            var reader1 = sqlHelper.RunPrefixedQuery(WallSegSql);
-            this.YJKWall.WallNum = source;
+            var wallCount = sqlHelper.QueryInt(WallSegSql);
+            var reader = sqlHelper.RunPrefixedQuery(WallSegSql);
+            this.YJKWall.WallNum = wallCount;
             this.YJKWall.WallID = new long[this.YJKWall.WallNum];
             this.YJKWall.WallNo = new int[this.YJKWall.WallNum];
             this.YJKWall.StdFlrID = new long[this.YJKWall.WallNum];
@@ -344,94 +343,94 @@ namespace TORLAREL
             this.YJKWall.MdlWallStartLoc = new Point[this.YJKMdlFloor.FloorNum][];
             this.YJKWall.MdlWallEndLoc = new Point[this.YJKMdlFloor.FloorNum][];
             this.YJKWall.MdlRise = new double[this.YJKMdlFloor.FloorNum][];
-            var num1 = 0;
-            while (reader1.Read() && num1 < source)
+            var i = 0;
+            while (reader.Read() && i < wallCount)
             {
-                var num2 = 0;
-                this.YJKWall.WallID[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallNo[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.StdFlrID[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallTypeID[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.GridID[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallOffset[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallStartTopZOff[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallEndTopZOff[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallBottomZOff[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallIsSlop[num1] = Convert.ToInt32(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallBottomOffset[num1] = Convert.ToDouble(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallStartExtend[num1] = Convert.ToDouble(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                this.YJKWall.WallEndExtend[num1] = Convert.ToDouble(((IDataRecord)reader1)[num2].ToString());
-                ++num2;
-                ++num1;
+                var idx = 0;
+                this.YJKWall.WallID[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallNo[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.StdFlrID[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallTypeID[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.GridID[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallOffset[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallStartTopZOff[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallEndTopZOff[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallBottomZOff[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallIsSlop[i] = Convert.ToInt32(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallBottomOffset[i] = Convert.ToDouble(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallStartExtend[i] = Convert.ToDouble(reader[idx].ToString());
+                ++idx;
+                this.YJKWall.WallEndExtend[i] = Convert.ToDouble(reader[idx].ToString());
+                ++idx;
+                ++i;
             }
-            reader1.Close();
+            reader.Close();
 
             for (var index = 0; index < this.YJKMdlFloor.FloorNum; ++index)
             {
                 var sql = TextResources.StringTable.DecodeLookup(7480) +
                           this.YJKMdlFloor.StdFloorID[index].ToString();
-                var reader2 = sqlHelper.RunQuery(sql);
-                reader2.Read();
-                var num2 = Convert.ToInt32(((IDataRecord)reader2)[0].ToString());
-                reader2.Close();
+                var floorCountReader = sqlHelper.RunQuery(sql);
+                floorCountReader.Read();
+                var floorWallCount = Convert.ToInt32(floorCountReader[0].ToString());
+                floorCountReader.Close();
 
-                if (num2 != 0)
+                if (floorWallCount != 0)
                 {
-                    this.YJKWall.MdlWallID[index] = new long[num2];
-                    this.YJKWall.MdlWallTypeID[index] = new long[num2];
-                    this.YJKWall.SIMTypeIndex[index] = new int[num2];
-                    this.YJKWall.MdlGridID[index] = new long[num2];
-                    this.YJKWall.MdlWallOffSet[index] = new int[num2];
-                    this.YJKWall.MdlStartTopZOff[index] = new int[num2];
-                    this.YJKWall.MdlEndTopZOff[index] = new int[num2];
-                    this.YJKWall.MdlBottomZoff[index] = new int[num2];
-                    this.YJKWall.MdlWallIsSlop[index] = new int[num2];
-                    this.YJKWall.MdlWallStartID[index] = new long[num2];
-                    this.YJKWall.MdlWallEndID[index] = new long[num2];
-                    this.YJKWall.SIMStartIndex[index] = new int[num2];
-                    this.YJKWall.SIMEndIndex[index] = new int[num2];
-                    this.YJKWall.MdlWallStartLoc[index] = new Point[num2];
-                    this.YJKWall.MdlWallEndLoc[index] = new Point[num2];
-                    this.YJKWall.MdlBottomWallStartID[index] = new long[num2];
-                    this.YJKWall.MdlBottomWallEndID[index] = new long[num2];
-                    this.YJKWall.SIMBottomStartIndex[index] = new int[num2];
-                    this.YJKWall.SIMBottomEndIndex[index] = new int[num2];
-                    this.YJKWall.MdlBottomWallStartLoc[index] = new Point[num2];
-                    this.YJKWall.MdlBottomWallEndLoc[index] = new Point[num2];
-                    this.YJKWall.MdlWallLength[index] = new int[num2];
-                    this.YJKWall.MdlWallNo[index] = new int[num2];
-                    this.YJKWall.MdlWallStdFlrID[index] = new long[num2];
-                    this.YJKWall.MdlRise[index] = new double[num2];
+                    this.YJKWall.MdlWallID[index] = new long[floorWallCount];
+                    this.YJKWall.MdlWallTypeID[index] = new long[floorWallCount];
+                    this.YJKWall.SIMTypeIndex[index] = new int[floorWallCount];
+                    this.YJKWall.MdlGridID[index] = new long[floorWallCount];
+                    this.YJKWall.MdlWallOffSet[index] = new int[floorWallCount];
+                    this.YJKWall.MdlStartTopZOff[index] = new int[floorWallCount];
+                    this.YJKWall.MdlEndTopZOff[index] = new int[floorWallCount];
+                    this.YJKWall.MdlBottomZoff[index] = new int[floorWallCount];
+                    this.YJKWall.MdlWallIsSlop[index] = new int[floorWallCount];
+                    this.YJKWall.MdlWallStartID[index] = new long[floorWallCount];
+                    this.YJKWall.MdlWallEndID[index] = new long[floorWallCount];
+                    this.YJKWall.SIMStartIndex[index] = new int[floorWallCount];
+                    this.YJKWall.SIMEndIndex[index] = new int[floorWallCount];
+                    this.YJKWall.MdlWallStartLoc[index] = new Point[floorWallCount];
+                    this.YJKWall.MdlWallEndLoc[index] = new Point[floorWallCount];
+                    this.YJKWall.MdlBottomWallStartID[index] = new long[floorWallCount];
+                    this.YJKWall.MdlBottomWallEndID[index] = new long[floorWallCount];
+                    this.YJKWall.SIMBottomStartIndex[index] = new int[floorWallCount];
+                    this.YJKWall.SIMBottomEndIndex[index] = new int[floorWallCount];
+                    this.YJKWall.MdlBottomWallStartLoc[index] = new Point[floorWallCount];
+                    this.YJKWall.MdlBottomWallEndLoc[index] = new Point[floorWallCount];
+                    this.YJKWall.MdlWallLength[index] = new int[floorWallCount];
+                    this.YJKWall.MdlWallNo[index] = new int[floorWallCount];
+                    this.YJKWall.MdlWallStdFlrID[index] = new long[floorWallCount];
+                    this.YJKWall.MdlRise[index] = new double[floorWallCount];
                     var sql2 = TextResources.StringTable.DecodeLookup(7582) +
                                this.YJKMdlFloor.StdFloorID[index].ToString();
-                    var reader3 = sqlHelper.RunQuery(sql2);
-                    for (var index1 = 0; index1 < num2; ++index1)
+                    var floorWallReader = sqlHelper.RunQuery(sql2);
+                    for (var index1 = 0; index1 < floorWallCount; ++index1)
                     {
-                        reader3.Read();
-                        var num3 = 0;
+                        floorWallReader.Read();
+                        var idx = 0;
                         this.YJKWall.MdlWallID[index][index1] =
-                            Convert.ToInt64(((IDataRecord)reader3)[num3].ToString()) * 1000L + index;
-                        ++num3;
-                        this.YJKWall.MdlWallNo[index][index1] = Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
-                        ++num3;
+                            Convert.ToInt64(floorWallReader[idx].ToString()) * 1000L + index;
+                        ++idx;
+                        this.YJKWall.MdlWallNo[index][index1] = Convert.ToInt32(floorWallReader[idx].ToString());
+                        ++idx;
                         this.YJKWall.MdlWallStdFlrID[index][index1] =
-                            Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
-                        ++num3;
+                            Convert.ToInt32(floorWallReader[idx].ToString());
+                        ++idx;
                         this.YJKWall.MdlWallTypeID[index][index1] =
-                            Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
-                        ++num3;
+                            Convert.ToInt32(floorWallReader[idx].ToString());
+                        ++idx;
                         // There is no break here, so if a wall type ID appears twice, the last
                         // match wins. The loop is bounded by SIMIndex.Length but indexes
                         // WallTypeID, so the two arrays must be the same length.
@@ -447,22 +446,22 @@ namespace TORLAREL
                         // YJKGrid.MdlGridID, which is what lets the lookup below match a wall
                         // to its grid on the same floor.
                         this.YJKWall.MdlGridID[index][index1] =
-                            Convert.ToInt64(((IDataRecord)reader3)[num3].ToString()) * 1000L + index;
-                        ++num3;
+                            Convert.ToInt64(floorWallReader[idx].ToString()) * 1000L + index;
+                        ++idx;
                         this.YJKWall.MdlWallOffSet[index][index1] =
-                            Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
-                        ++num3;
+                            Convert.ToInt32(floorWallReader[idx].ToString());
+                        ++idx;
                         this.YJKWall.MdlStartTopZOff[index][index1] =
-                            Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
-                        ++num3;
+                            Convert.ToInt32(floorWallReader[idx].ToString());
+                        ++idx;
                         this.YJKWall.MdlEndTopZOff[index][index1] =
-                            Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
-                        ++num3;
+                            Convert.ToInt32(floorWallReader[idx].ToString());
+                        ++idx;
                         this.YJKWall.MdlBottomZoff[index][index1] =
-                            Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
-                        ++num3;
+                            Convert.ToInt32(floorWallReader[idx].ToString());
+                        ++idx;
                         this.YJKWall.MdlWallIsSlop[index][index1] =
-                            Convert.ToInt32(((IDataRecord)reader3)[num3].ToString());
+                            Convert.ToInt32(floorWallReader[idx].ToString());
                         // A wall whose grid is not found on this floor keeps default locations,
                         // IDs and length, and gets no bottom nodes.
                         for (var index6 = 0; index6 < this.YJKGrid.MdlGridID[index].Length; ++index6)
@@ -476,10 +475,10 @@ namespace TORLAREL
                                 this.YJKWall.MdlWallStartID[index][index1] = this.YJKGrid.MdlStartPointID[index][index6];
                                 var mdlWallOffSet = this.YJKWall.MdlWallOffSet[index][index1];
                                 this.YJKWall.MdlRise[index][index1] = this.YJKGrid.MdlRise[index][index6];
-                                var num5 = 1;
+                                var riseSign = 1;
                                 if (this.YJKGrid.MdlRise[index][index6] < 0.0)
                                 {
-                                    num5 = -1;
+                                    riseSign = -1;
                                 }
 
                                 // A positive offset moves the wall along the perpendicular for a
@@ -514,27 +513,27 @@ namespace TORLAREL
                                         // recomputed from the new radius and chord and keeps the
                                         // sign of the grid's rise.
                                         var mdlCenterLoc = this.YJKGrid.MdlCenterLoc[index][index6];
-                                        var point = this.YJKWall.MdlWallStartLoc[index][index1] - mdlCenterLoc;
-                                        var pt2 = this.YJKWall.MdlWallEndLoc[index][index1] - mdlCenterLoc;
+                                        var startRadial = this.YJKWall.MdlWallStartLoc[index][index1] - mdlCenterLoc;
+                                        var endRadial = this.YJKWall.MdlWallEndLoc[index][index1] - mdlCenterLoc;
                                         var pt = this.YJKWall.MdlWallEndLoc[index][index1] -
                                                  this.YJKWall.MdlWallStartLoc[index][index1];
                                         Point.GetNormalizedVector(ref pt);
-                                        Point.GetNormalizedVector(ref point);
-                                        Point.GetNormalizedVector(ref pt2);
+                                        Point.GetNormalizedVector(ref startRadial);
+                                        Point.GetNormalizedVector(ref endRadial);
                                         this.YJKWall.MdlWallStartLoc[index][index1] +=
-                                            point * (double)mdlWallOffSet;
+                                            startRadial * mdlWallOffSet;
                                         this.YJKWall.MdlWallEndLoc[index][index1] +=
-                                            pt2 * (double)mdlWallOffSet;
-                                        var length1 =
+                                            endRadial * mdlWallOffSet;
+                                        var radius =
                                             (this.YJKWall.MdlWallStartLoc[index][index1] - mdlCenterLoc).Length;
-                                        var length2 =
+                                        var chord =
                                             (this.YJKWall.MdlWallEndLoc[index][index1] -
                                              this.YJKWall.MdlWallStartLoc[index][index1]).Length;
                                         // This is the same sagitta formula as for grids: r -
                                         // sqrt(r² - (c/2)²). With r = 5100 and c = 6120 it gives
                                         // 5100 - 4080 = 1020.
-                                        var num6 = length1 - Math.Sqrt(length1 * length1 - length2 / 2.0 * (length2 / 2.0));
-                                        this.YJKWall.MdlRise[index][index1] = num6 * (double)num5;
+                                        var rise = radius - Math.Sqrt(radius * radius - chord / 2.0 * (chord / 2.0));
+                                        this.YJKWall.MdlRise[index][index1] = rise * riseSign;
                                     }
                                 }
 
@@ -546,8 +545,8 @@ namespace TORLAREL
                                 var mdlEndPointId = this.YJKGrid.MdlEndPointID[index][index6];
                                 var mdlStartLoc = this.YJKGrid.MdlStartLoc[index][index6];
                                 var mdlEndLoc = this.YJKGrid.MdlEndLoc[index][index6];
-                                var num7 = -1;
-                                var num8 = -1;
+                                var startNodeIndex = -1;
+                                var endNodeIndex = -1;
                                 // Bottom nodes are matched by position within 10 units on each
                                 // axis, not by ID. The matching uses the grid's unshifted ends.
                                 // The last node that matches wins. Note this searches node slot
@@ -557,13 +556,13 @@ namespace TORLAREL
                                     if (Math.Abs(mdlStartLoc.x - this.YJKNode.MdlNodeLoc[index][index7].x) < 10.0 &&
                                         Math.Abs(mdlStartLoc.y - this.YJKNode.MdlNodeLoc[index][index7].y) < 10.0)
                                     {
-                                        num7 = index7;
+                                        startNodeIndex = index7;
                                     }
 
                                     if (Math.Abs(mdlEndLoc.x - this.YJKNode.MdlNodeLoc[index][index7].x) < 10.0 &&
                                         Math.Abs(mdlEndLoc.y - this.YJKNode.MdlNodeLoc[index][index7].y) < 10.0)
                                     {
-                                        num8 = index7;
+                                        endNodeIndex = index7;
                                     }
                                 }
 
@@ -572,7 +571,7 @@ namespace TORLAREL
                                 // point ID minus 1, which ties it to that point, and it gets the
                                 // next global SIM index and IsAdd = 1. All four node arrays must
                                 // grow together so their indexes stay aligned.
-                                if (num7 == -1)
+                                if (startNodeIndex == -1)
                                 {
                                     var index7 = this.YJKNode.MdlNodeID[index].Length;
                                     Array.Resize<long>(ref this.YJKNode.MdlNodeID[index],
@@ -602,9 +601,9 @@ namespace TORLAREL
                                 else
                                 {
                                     this.YJKWall.MdlBottomWallStartID[index][index1] =
-                                        this.YJKNode.MdlNodeID[index][num7];
+                                        this.YJKNode.MdlNodeID[index][startNodeIndex];
                                     this.YJKWall.SIMBottomStartIndex[index][index1] =
-                                        this.YJKNode.SIMIndex[index][num7];
+                                        this.YJKNode.SIMIndex[index][startNodeIndex];
                                     // When a node already exists, the bottom location uses the
                                     // grid's unshifted point with z forced to LevelB, not the
                                     // offset wall point.
@@ -613,7 +612,7 @@ namespace TORLAREL
                                         this.YJKMdlFloor.LevelB[index];
                                 }
 
-                                if (num8 == -1)
+                                if (endNodeIndex == -1)
                                 {
                                     var index7 = this.YJKNode.MdlNodeID[index].Length;
                                     Array.Resize<long>(ref this.YJKNode.MdlNodeID[index],
@@ -640,8 +639,8 @@ namespace TORLAREL
                                 }
                                 else
                                 {
-                                    this.YJKWall.MdlBottomWallEndID[index][index1] = this.YJKNode.MdlNodeID[index][num8];
-                                    this.YJKWall.SIMBottomEndIndex[index][index1] = this.YJKNode.SIMIndex[index][num8];
+                                    this.YJKWall.MdlBottomWallEndID[index][index1] = this.YJKNode.MdlNodeID[index][endNodeIndex];
+                                    this.YJKWall.SIMBottomEndIndex[index][index1] = this.YJKNode.SIMIndex[index][endNodeIndex];
                                     this.YJKWall.MdlBottomWallEndLoc[index][index1] = new Point(mdlEndLoc);
                                     this.YJKWall.MdlBottomWallEndLoc[index][index1].z =
                                         this.YJKMdlFloor.LevelB[index];
@@ -655,16 +654,16 @@ namespace TORLAREL
                                     this.YJKWall.MdlStartTopZOff[index][index1];
                                 this.YJKWall.MdlWallEndLoc[index][index1].z +=
                                     this.YJKWall.MdlEndTopZOff[index][index1];
-                                var pt3 = this.YJKWall.MdlWallEndLoc[index][index1] -
+                                var wallVector = this.YJKWall.MdlWallEndLoc[index][index1] -
                                           this.YJKWall.MdlWallStartLoc[index][index1];
                                 // The length is stored in an int array, so the fractional part is
                                 // dropped.
-                                this.YJKWall.MdlWallLength[index][index1] = pt3.Length;
+                                this.YJKWall.MdlWallLength[index][index1] = wallVector.Length;
                                 break;
                             }
                         }
                     }
-                    reader3.Close();
+                    floorWallReader.Close();
                 }
             }
         }
