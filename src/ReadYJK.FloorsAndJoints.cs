@@ -170,40 +170,40 @@ public partial class ReadYJK
     {
         // Each parameter of the model is its own row, with the value in column 1, in the order
         // ProjectInfo declares them. The load case numbers come from ReadCaseNumbers instead.
-        using SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(ProjectInfoSql);
-        int num = 1;
-        sQLiteDataReader.Read();
-        YJKProInfo.BasementNum = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.FixedFloor = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.BeamLongRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.ColumnLongRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.WallRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.WallHoriRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.WallVertRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.BounDaryEleStirrupRebarTye = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.BeamStirrupRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.ColumnStirrupRebarType = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.FrameSeismisGrade = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.WallSeismisGrade = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.ColumnDesignCase = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.Seismic_Intensity = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.BeamProtectiveLayerThick = Convert.ToInt32(sQLiteDataReader[num].ToString());
-        sQLiteDataReader.Read();
-        YJKProInfo.WallHoriSpace = Convert.ToInt32(sQLiteDataReader[num].ToString());
+        using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ProjectInfoSql);
+        int valueColumn = 1;
+        reader.Read();
+        YJKProInfo.BasementNum = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.FixedFloor = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.BeamLongRebarType = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.ColumnLongRebarType = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.WallRebarType = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.WallHoriRebarType = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.WallVertRebarType = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.BounDaryEleStirrupRebarTye = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.BeamStirrupRebarType = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.ColumnStirrupRebarType = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.FrameSeismisGrade = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.WallSeismisGrade = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.ColumnDesignCase = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.Seismic_Intensity = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.BeamProtectiveLayerThick = Convert.ToInt32(reader[valueColumn].ToString());
+        reader.Read();
+        YJKProInfo.WallHoriSpace = Convert.ToInt32(reader[valueColumn].ToString());
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -211,45 +211,45 @@ public partial class ReadYJK
     {
         // This count is replaced below by the count of rows whose first column is not -1; arrays
         // are sized from that filtered count.
-        int num = sqlHelper.QueryInt(StdFlrInfoSql);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(StdFlrInfoSql);
-        int num2 = 0;
-        while (sQLiteDataReader.Read())
+        int floorCount = sqlHelper.QueryInt(StdFlrInfoSql);
+        SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(StdFlrInfoSql);
+        int filteredCount = 0;
+        while (reader.Read())
         {
-            int num3 = Convert.ToInt32(sQLiteDataReader[0].ToString());
-            if (num3 != -1)
+            int floorId = Convert.ToInt32(reader[0].ToString());
+            if (floorId != -1)
             {
-                num2++;
+                filteredCount++;
             }
         }
-        num = num2;
-        YJKStdFloor.FloorNum = num;
-        YJKStdFloor.FloorID = new long[num];
-        YJKStdFloor.FLoorNo = new int[num];
-        YJKStdFloor.Height = new double[num];
-        YJKStdFloor.SingleStdFloor = new SingleStandFloor[num];
-        sQLiteDataReader.Close();
-        int num4 = 0;
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(StdFlrInfoSql);
-        // The second pass keeps the same -1 filter, so num4 stays in step with the count from the
-        // first pass. The num4 < num test stops writes past the arrays.
-        while (sQLiteDataReader.Read() && num4 < num)
+        floorCount = filteredCount;
+        YJKStdFloor.FloorNum = floorCount;
+        YJKStdFloor.FloorID = new long[floorCount];
+        YJKStdFloor.FLoorNo = new int[floorCount];
+        YJKStdFloor.Height = new double[floorCount];
+        YJKStdFloor.SingleStdFloor = new SingleStandFloor[floorCount];
+        reader.Close();
+        int floorIndex = 0;
+        reader = sqlHelper.RunPrefixedQuery(StdFlrInfoSql);
+        // The second pass keeps the same -1 filter, so floorIndex stays in step with the count
+        // from the first pass. The floorIndex < floorCount test stops writes past the arrays.
+        while (reader.Read() && floorIndex < floorCount)
         {
-            int num3 = Convert.ToInt32(sQLiteDataReader[0].ToString());
-            if (num3 != -1)
+            int floorId = Convert.ToInt32(reader[0].ToString());
+            if (floorId != -1)
             {
-                int num5 = 0;
+                int idx = 0;
                 // Column order is FloorID, FLoorNo, Height, at columns 0, 1 and 2.
-                YJKStdFloor.FloorID[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKStdFloor.FLoorNo[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKStdFloor.Height[num4] = Convert.ToDouble(sQLiteDataReader[num5].ToString());
-                num5++;
-                num4++;
+                YJKStdFloor.FloorID[floorIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKStdFloor.FLoorNo[floorIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKStdFloor.Height[floorIndex] = Convert.ToDouble(reader[idx].ToString());
+                idx++;
+                floorIndex++;
             }
         }
-        sQLiteDataReader.Close();
+        reader.Close();
         for (int i = 0; i < YJKStdFloor.FloorID.Length; i++)
         {
             YJKStdFloor.SingleStdFloor[i] = new SingleStandFloor();
@@ -257,63 +257,63 @@ public partial class ReadYJK
             // Fields are assigned by row order, so inserting or reordering a Read shifts every
             // later field.
             string sql = StringTable.DecodeLookup(7026) + YJKStdFloor.FloorID[i];
-            SQLiteDataReader sQLiteDataReader2 = sqlHelper.RunQuery(sql);
-            int num6 = 2;
-            sQLiteDataReader2.Read();
-            int num3 = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            // A value of 999 or more is replaced by DefaultRetryCount. ColumnProThick below does
-            // the same with DefaultTimeoutSeconds.
-            YJKStdFloor.SingleStdFloor[i].BeamProThick = ((num3 >= 999) ? DefaultRetryCount : Convert.ToInt32(sQLiteDataReader2[num6].ToString()));
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].FloorThick = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
+            SQLiteDataReader paramReader = sqlHelper.RunQuery(sql);
+            int valueColumn = 2;
+            paramReader.Read();
+            int beamProThick = Convert.ToInt32(paramReader[valueColumn].ToString());
+            // A value of 999 or more is replaced by DefaultBeamProThick. ColumnProThick below does
+            // the same with DefaultColumnProThick.
+            YJKStdFloor.SingleStdFloor[i].BeamProThick = ((beamProThick >= 999) ? DefaultBeamProThick : Convert.ToInt32(paramReader[valueColumn].ToString()));
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].FloorThick = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
             // Concrete grades are stored times ten and divided with integer division; for example,
             // 305 becomes 30.
-            YJKStdFloor.SingleStdFloor[i].FloorConcGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].FloorProThick = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].ColumnConcGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].BeamConcGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].WallConcGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].BeamLongRebarGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
+            YJKStdFloor.SingleStdFloor[i].FloorConcGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].FloorProThick = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].ColumnConcGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].BeamConcGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].WallConcGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].BeamLongRebarGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
             // Masonry grades use floating division, so a stored 75 becomes 7.5.
-            YJKStdFloor.SingleStdFloor[i].MasonryMortarGrade = (double)Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10.0;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].MasonryBrickGrade = (double)Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10.0;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].MasonryConcGrade = (double)Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10.0;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].WallLongRebarGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].MortarType = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].ColumnProThick = ((Convert.ToInt32(sQLiteDataReader2[num6].ToString()) >= 999) ? DefaultTimeoutSeconds : Convert.ToInt32(sQLiteDataReader2[num6].ToString()));
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].BraceConcGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString()) / 10;
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].BeamStirrupGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].BounDaryEleStirrupGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].WallHorizRebarGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].WallVerticalRebarGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].SteelGrade = Convert.ToInt32(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].FloorDeadLoad = Convert.ToDouble(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Read();
-            YJKStdFloor.SingleStdFloor[i].FloorLiveLoad = Convert.ToDouble(sQLiteDataReader2[num6].ToString());
-            sQLiteDataReader2.Close();
+            YJKStdFloor.SingleStdFloor[i].MasonryMortarGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10.0;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].MasonryBrickGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10.0;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].MasonryConcGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10.0;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].WallLongRebarGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].MortarType = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].ColumnProThick = ((Convert.ToInt32(paramReader[valueColumn].ToString()) >= 999) ? DefaultColumnProThick : Convert.ToInt32(paramReader[valueColumn].ToString()));
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].BraceConcGrade = Convert.ToInt32(paramReader[valueColumn].ToString()) / 10;
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].BeamStirrupGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].BounDaryEleStirrupGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].WallHorizRebarGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].WallVerticalRebarGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].SteelGrade = Convert.ToInt32(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].FloorDeadLoad = Convert.ToDouble(paramReader[valueColumn].ToString());
+            paramReader.Read();
+            YJKStdFloor.SingleStdFloor[i].FloorLiveLoad = Convert.ToDouble(paramReader[valueColumn].ToString());
+            paramReader.Close();
         }
     }
 
@@ -327,128 +327,128 @@ public partial class ReadYJK
     {
         // Rows are kept only when column 3 is not -1. Column 3 is also the one read into
         // StdFloorID.
-        int num = sqlHelper.QueryInt(FlrInfoSql);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(FlrInfoSql);
-        int num2 = 0;
-        while (sQLiteDataReader.Read())
+        int floorCount = sqlHelper.QueryInt(FlrInfoSql);
+        SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(FlrInfoSql);
+        int filteredCount = 0;
+        while (reader.Read())
         {
-            int num3 = Convert.ToInt32(sQLiteDataReader[3].ToString());
-            if (num3 != -1)
+            int stdFloorId = Convert.ToInt32(reader[3].ToString());
+            if (stdFloorId != -1)
             {
-                num2++;
+                filteredCount++;
             }
         }
-        num = num2;
-        YJKMdlFloor.FloorNum = num;
-        YJKMdlFloor.FloorID = new long[num];
-        YJKMdlFloor.FLoorNo = new int[num];
-        YJKMdlFloor.StdFloorID = new long[num];
-        YJKMdlFloor.LevelB = new int[num];
-        YJKMdlFloor.Height = new int[num];
-        int num4 = 0;
-        sQLiteDataReader.Close();
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(FlrInfoSql);
-        while (sQLiteDataReader.Read() && num4 < num)
+        floorCount = filteredCount;
+        YJKMdlFloor.FloorNum = floorCount;
+        YJKMdlFloor.FloorID = new long[floorCount];
+        YJKMdlFloor.FLoorNo = new int[floorCount];
+        YJKMdlFloor.StdFloorID = new long[floorCount];
+        YJKMdlFloor.LevelB = new int[floorCount];
+        YJKMdlFloor.Height = new int[floorCount];
+        int floorIndex = 0;
+        reader.Close();
+        reader = sqlHelper.RunPrefixedQuery(FlrInfoSql);
+        while (reader.Read() && floorIndex < floorCount)
         {
-            int num3 = Convert.ToInt32(sQLiteDataReader[3].ToString());
-            if (num3 != -1)
+            int stdFloorId = Convert.ToInt32(reader[3].ToString());
+            if (stdFloorId != -1)
             {
-                int num5 = 0;
-                YJKMdlFloor.FloorID[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKMdlFloor.FLoorNo[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
+                int idx = 0;
+                YJKMdlFloor.FloorID[floorIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKMdlFloor.FLoorNo[floorIndex] = Convert.ToInt32(reader[idx].ToString());
                 // Skipping by two leaves column 2 unread; StdFloorID comes from column 3, LevelB
                 // from column 4 and Height from column 5.
-                num5 += 2;
-                YJKMdlFloor.StdFloorID[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKMdlFloor.LevelB[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKMdlFloor.Height[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num4++;
+                idx += 2;
+                YJKMdlFloor.StdFloorID[floorIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKMdlFloor.LevelB[floorIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKMdlFloor.Height[floorIndex] = Convert.ToInt32(reader[idx].ToString());
+                floorIndex++;
             }
         }
-        sQLiteDataReader.Close();
+        reader.Close();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblJoint()
     {
-        int num = sqlHelper.QueryInt(JointSql);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(JointSql);
+        int nodeCount = sqlHelper.QueryInt(JointSql);
+        SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(JointSql);
         // NodeNum and the per-node arrays are sized from QueryInt, before the -1 filter on column
         // 2 is counted; they are cut to the nodes actually read below.
-        YJKNode.NodeNum = num;
-        YJKNode.NodeID = new long[num];
-        YJKNode.NodeNo = new int[num];
-        YJKNode.StdFlrID = new long[num];
-        YJKNode.x = new double[num];
-        YJKNode.y = new double[num];
-        YJKNode.z_offset = new double[num];
+        YJKNode.NodeNum = nodeCount;
+        YJKNode.NodeID = new long[nodeCount];
+        YJKNode.NodeNo = new int[nodeCount];
+        YJKNode.StdFlrID = new long[nodeCount];
+        YJKNode.x = new double[nodeCount];
+        YJKNode.y = new double[nodeCount];
+        YJKNode.z_offset = new double[nodeCount];
         // There are FloorNum + 1 node levels. Level i is the bottom of model floor i and level i +
         // 1 is its top, so adjacent floors share a level.
         YJKNode.MdlNodeID = new long[YJKMdlFloor.FloorNum + 1][];
         YJKNode.MdlNodeLoc = new Point[YJKMdlFloor.FloorNum + 1][];
         YJKNode.IsAdd = new int[YJKMdlFloor.FloorNum + 1][];
-        int num2 = 0;
-        int num3 = 0;
-        while (sQLiteDataReader.Read())
+        int nodeIndex = 0;
+        int filteredCount = 0;
+        while (reader.Read())
         {
-            int num4 = Convert.ToInt32(sQLiteDataReader[2].ToString());
-            if (num4 != -1)
+            int stdFlrId = Convert.ToInt32(reader[2].ToString());
+            if (stdFlrId != -1)
             {
-                num3++;
+                filteredCount++;
             }
         }
-        sQLiteDataReader.Close();
-        num = num3;
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(JointSql);
-        while (sQLiteDataReader.Read() && num2 < num)
+        reader.Close();
+        nodeCount = filteredCount;
+        reader = sqlHelper.RunPrefixedQuery(JointSql);
+        while (reader.Read() && nodeIndex < nodeCount)
         {
-            int num4 = Convert.ToInt32(sQLiteDataReader[2].ToString());
-            if (num4 != -1)
+            int stdFlrId = Convert.ToInt32(reader[2].ToString());
+            if (stdFlrId != -1)
             {
-                int num5 = 0;
-                // When a row fails to convert, num2 is not advanced, so the next good row fills
+                int idx = 0;
+                // When a row fails to convert, nodeIndex is not advanced, so the next good row fills
                 // the same slot.
                 try
                 {
-                    YJKNode.NodeID[num2] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                    num5++;
-                    YJKNode.NodeNo[num2] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                    num5++;
-                    YJKNode.StdFlrID[num2] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                    num5++;
-                    YJKNode.x[num2] = Convert.ToDouble(sQLiteDataReader[num5].ToString());
-                    num5++;
-                    YJKNode.y[num2] = Convert.ToDouble(sQLiteDataReader[num5].ToString());
-                    num5++;
-                    YJKNode.z_offset[num2] = Convert.ToDouble(sQLiteDataReader[num5].ToString());
-                    num2++;
+                    YJKNode.NodeID[nodeIndex] = Convert.ToInt32(reader[idx].ToString());
+                    idx++;
+                    YJKNode.NodeNo[nodeIndex] = Convert.ToInt32(reader[idx].ToString());
+                    idx++;
+                    YJKNode.StdFlrID[nodeIndex] = Convert.ToInt32(reader[idx].ToString());
+                    idx++;
+                    YJKNode.x[nodeIndex] = Convert.ToDouble(reader[idx].ToString());
+                    idx++;
+                    YJKNode.y[nodeIndex] = Convert.ToDouble(reader[idx].ToString());
+                    idx++;
+                    YJKNode.z_offset[nodeIndex] = Convert.ToDouble(reader[idx].ToString());
+                    nodeIndex++;
                 }
                 catch
                 {
                 }
             }
         }
-        sQLiteDataReader.Close();
-        YJKNode.NodeNum = num2;
-        Array.Resize(ref YJKNode.NodeID, num2);
-        Array.Resize(ref YJKNode.NodeNo, num2);
-        Array.Resize(ref YJKNode.StdFlrID, num2);
-        Array.Resize(ref YJKNode.x, num2);
-        Array.Resize(ref YJKNode.y, num2);
-        Array.Resize(ref YJKNode.z_offset, num2);
+        reader.Close();
+        YJKNode.NodeNum = nodeIndex;
+        Array.Resize(ref YJKNode.NodeID, nodeIndex);
+        Array.Resize(ref YJKNode.NodeNo, nodeIndex);
+        Array.Resize(ref YJKNode.StdFlrID, nodeIndex);
+        Array.Resize(ref YJKNode.x, nodeIndex);
+        Array.Resize(ref YJKNode.y, nodeIndex);
+        Array.Resize(ref YJKNode.z_offset, nodeIndex);
         for (int i = 0; i < YJKMdlFloor.FloorNum; i++)
         {
             string sql = StringTable.DecodeLookup(7120) + YJKMdlFloor.StdFloorID[i];
-            sQLiteDataReader.Close();
-            sQLiteDataReader = sqlHelper.RunQuery(sql);
-            sQLiteDataReader.Read();
-            int num4 = Convert.ToInt32(sQLiteDataReader[0].ToString());
+            reader.Close();
+            reader = sqlHelper.RunQuery(sql);
+            reader.Read();
+            int floorNodeCount = Convert.ToInt32(reader[0].ToString());
             // A floor whose standard floor has no nodes leaves its level arrays null. Consumers of
             // MdlNodeID must handle that.
-            if (num4 == 0)
+            if (floorNodeCount == 0)
             {
                 continue;
             }
@@ -458,13 +458,13 @@ public partial class ReadYJK
             {
                 // This line assumes floor 0 is present. If it is skipped as empty, level 0 stays
                 // null.
-                YJKNode.MdlNodeID[i] = new long[num4];
-                YJKNode.MdlNodeLoc[i] = new Point[num4];
-                YJKNode.MdlNodeID[i + 1] = new long[num4];
-                YJKNode.MdlNodeLoc[i + 1] = new Point[num4];
-                YJKNode.IsAdd[i] = new int[num4];
-                YJKNode.IsAdd[i + 1] = new int[num4];
-                for (int j = 0; j < num4; j++)
+                YJKNode.MdlNodeID[i] = new long[floorNodeCount];
+                YJKNode.MdlNodeLoc[i] = new Point[floorNodeCount];
+                YJKNode.MdlNodeID[i + 1] = new long[floorNodeCount];
+                YJKNode.MdlNodeLoc[i + 1] = new Point[floorNodeCount];
+                YJKNode.IsAdd[i] = new int[floorNodeCount];
+                YJKNode.IsAdd[i + 1] = new int[floorNodeCount];
+                for (int j = 0; j < floorNodeCount; j++)
                 {
                     YJKNode.IsAdd[i][j] = 0;
                     YJKNode.IsAdd[i + 1][j] = 0;
@@ -472,46 +472,46 @@ public partial class ReadYJK
             }
             else
             {
-                YJKNode.MdlNodeID[i + 1] = new long[num4];
-                YJKNode.MdlNodeLoc[i + 1] = new Point[num4];
-                YJKNode.IsAdd[i + 1] = new int[num4];
-                for (int j = 0; j < num4; j++)
+                YJKNode.MdlNodeID[i + 1] = new long[floorNodeCount];
+                YJKNode.MdlNodeLoc[i + 1] = new Point[floorNodeCount];
+                YJKNode.IsAdd[i + 1] = new int[floorNodeCount];
+                for (int j = 0; j < floorNodeCount; j++)
                 {
                     YJKNode.IsAdd[i + 1][j] = 0;
                 }
             }
             sql = StringTable.DecodeLookup(7218) + YJKMdlFloor.StdFloorID[i];
-            sQLiteDataReader.Close();
-            sQLiteDataReader = sqlHelper.RunQuery(sql);
+            reader.Close();
+            reader = sqlHelper.RunQuery(sql);
             if (i == 0)
             {
-                for (int k = 0; k < num4; k++)
+                for (int k = 0; k < floorNodeCount; k++)
                 {
                     try
                     {
-                        sQLiteDataReader.Read();
+                        reader.Read();
                         // Model node ID is the database node ID times 1000 plus the level; node 57
                         // on level 3 gives 57003. IDs stay distinct only while there are fewer
                         // than 1000 levels.
-                        YJKNode.MdlNodeID[i][k] = Convert.ToInt64(sQLiteDataReader[0].ToString()) * 1000 + i;
+                        YJKNode.MdlNodeID[i][k] = Convert.ToInt64(reader[0].ToString()) * 1000 + i;
                         YJKNode.MdlNodeLoc[i][k] = new Point();
-                        YJKNode.MdlNodeLoc[i][k].x = Convert.ToDouble(sQLiteDataReader[3].ToString());
-                        YJKNode.MdlNodeLoc[i][k].y = Convert.ToDouble(sQLiteDataReader[4].ToString());
+                        YJKNode.MdlNodeLoc[i][k].x = Convert.ToDouble(reader[3].ToString());
+                        YJKNode.MdlNodeLoc[i][k].y = Convert.ToDouble(reader[4].ToString());
                         // The bottom z is the node's z offset plus the floor's base level. The top
                         // z below also adds the floor height.
-                        YJKNode.MdlNodeLoc[i][k].z = Convert.ToDouble(sQLiteDataReader[5].ToString()) + (double)YJKMdlFloor.LevelB[i];
-                        YJKNode.MdlNodeID[i + 1][k] = Convert.ToInt64(sQLiteDataReader[0].ToString()) * 1000 + i + 1;
+                        YJKNode.MdlNodeLoc[i][k].z = Convert.ToDouble(reader[5].ToString()) + YJKMdlFloor.LevelB[i];
+                        YJKNode.MdlNodeID[i + 1][k] = Convert.ToInt64(reader[0].ToString()) * 1000 + i + 1;
                         YJKNode.MdlNodeLoc[i + 1][k] = new Point();
-                        YJKNode.MdlNodeLoc[i + 1][k].x = Convert.ToDouble(sQLiteDataReader[3].ToString());
-                        YJKNode.MdlNodeLoc[i + 1][k].y = Convert.ToDouble(sQLiteDataReader[4].ToString());
-                        YJKNode.MdlNodeLoc[i + 1][k].z = Convert.ToDouble(sQLiteDataReader[5].ToString()) + (double)YJKMdlFloor.LevelB[i] + (double)YJKMdlFloor.Height[i];
+                        YJKNode.MdlNodeLoc[i + 1][k].x = Convert.ToDouble(reader[3].ToString());
+                        YJKNode.MdlNodeLoc[i + 1][k].y = Convert.ToDouble(reader[4].ToString());
+                        YJKNode.MdlNodeLoc[i + 1][k].z = Convert.ToDouble(reader[5].ToString()) + YJKMdlFloor.LevelB[i] + YJKMdlFloor.Height[i];
                     }
                     catch
                     {
                         // A row that fails conversion is dropped: k is stepped back so the next
                         // row reuses the slot, and the arrays shrink by one. A read past the last
                         // row also fails, and each failure shrinks the arrays until the loop ends.
-                        num4--;
+                        floorNodeCount--;
                         k--;
                         System.Array.Resize(ref YJKNode.MdlNodeID[i], YJKNode.MdlNodeID[i].Length - 1);
                         System.Array.Resize(ref YJKNode.MdlNodeLoc[i], YJKNode.MdlNodeLoc[i].Length - 1);
@@ -523,29 +523,29 @@ public partial class ReadYJK
                 // loop below is skipped for it.
                 continue;
             }
-            for (int l = 0; l < num4; l++)
+            for (int l = 0; l < floorNodeCount; l++)
             {
                 try
                 {
-                    sQLiteDataReader.Read();
-                    YJKNode.MdlNodeID[i + 1][l] = Convert.ToInt64(sQLiteDataReader[0].ToString()) * 1000 + i + 1;
+                    reader.Read();
+                    YJKNode.MdlNodeID[i + 1][l] = Convert.ToInt64(reader[0].ToString()) * 1000 + i + 1;
                     YJKNode.MdlNodeLoc[i + 1][l] = new Point();
-                    YJKNode.MdlNodeLoc[i + 1][l].x = Convert.ToDouble(sQLiteDataReader[3].ToString());
-                    YJKNode.MdlNodeLoc[i + 1][l].y = Convert.ToDouble(sQLiteDataReader[4].ToString());
-                    YJKNode.MdlNodeLoc[i + 1][l].z = Convert.ToDouble(sQLiteDataReader[5].ToString()) + (double)YJKMdlFloor.LevelB[i] + (double)YJKMdlFloor.Height[i];
+                    YJKNode.MdlNodeLoc[i + 1][l].x = Convert.ToDouble(reader[3].ToString());
+                    YJKNode.MdlNodeLoc[i + 1][l].y = Convert.ToDouble(reader[4].ToString());
+                    YJKNode.MdlNodeLoc[i + 1][l].z = Convert.ToDouble(reader[5].ToString()) + YJKMdlFloor.LevelB[i] + YJKMdlFloor.Height[i];
                 }
                 catch
                 {
                     // This is the same drop-and-shrink handling as for floor 0, applied only to
                     // the top level.
-                    num4--;
+                    floorNodeCount--;
                     l--;
                     System.Array.Resize(ref YJKNode.MdlNodeID[i + 1], YJKNode.MdlNodeID[i + 1].Length - 1);
                     System.Array.Resize(ref YJKNode.MdlNodeLoc[i + 1], YJKNode.MdlNodeLoc[i + 1].Length - 1);
                 }
             }
         }
-        sQLiteDataReader.Close();
+        reader.Close();
         // GetMdlTotalNum runs after all levels are built and resized, so any count it takes
         // reflects dropped rows.
         YJKNode.GetMdlTotalNum();
@@ -554,56 +554,56 @@ public partial class ReadYJK
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblAxis()
     {
-        int num = sqlHelper.QueryInt(AxisSql);
-        SQLiteDataReader sQLiteDataReader = sqlHelper.RunPrefixedQuery(AxisSql);
-        int num2 = 0;
-        while (sQLiteDataReader.Read())
+        int axisCount = sqlHelper.QueryInt(AxisSql);
+        SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(AxisSql);
+        int filteredCount = 0;
+        while (reader.Read())
         {
-            int num3 = Convert.ToInt32(sQLiteDataReader[2].ToString());
-            if (num3 != -1)
+            int stdFlrId = Convert.ToInt32(reader[2].ToString());
+            if (stdFlrId != -1)
             {
-                num2++;
+                filteredCount++;
             }
         }
-        num = num2;
-        YJKAxis.AxisNum = num;
-        YJKAxis.AxisID = new long[num];
-        YJKAxis.AxisNo = new int[num];
-        YJKAxis.StdFlrID = new long[num];
-        YJKAxis.StartPointID = new long[num];
-        YJKAxis.EndPointID = new long[num];
-        YJKAxis.IsArc = new int[num];
-        int num4 = 0;
-        sQLiteDataReader.Close();
-        sQLiteDataReader = sqlHelper.RunPrefixedQuery(AxisSql);
-        while (sQLiteDataReader.Read() && num4 < num)
+        axisCount = filteredCount;
+        YJKAxis.AxisNum = axisCount;
+        YJKAxis.AxisID = new long[axisCount];
+        YJKAxis.AxisNo = new int[axisCount];
+        YJKAxis.StdFlrID = new long[axisCount];
+        YJKAxis.StartPointID = new long[axisCount];
+        YJKAxis.EndPointID = new long[axisCount];
+        YJKAxis.IsArc = new int[axisCount];
+        int axisIndex = 0;
+        reader.Close();
+        reader = sqlHelper.RunPrefixedQuery(AxisSql);
+        while (reader.Read() && axisIndex < axisCount)
         {
-            int num3 = Convert.ToInt32(sQLiteDataReader[2].ToString());
-            if (num3 != -1)
+            int stdFlrId = Convert.ToInt32(reader[2].ToString());
+            if (stdFlrId != -1)
             {
-                int num5 = 0;
-                YJKAxis.AxisID[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKAxis.AxisNo[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKAxis.StdFlrID[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKAxis.StartPointID[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
-                num5++;
-                YJKAxis.EndPointID[num4] = Convert.ToInt32(sQLiteDataReader[num5].ToString());
+                int idx = 0;
+                YJKAxis.AxisID[axisIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKAxis.AxisNo[axisIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKAxis.StdFlrID[axisIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKAxis.StartPointID[axisIndex] = Convert.ToInt32(reader[idx].ToString());
+                idx++;
+                YJKAxis.EndPointID[axisIndex] = Convert.ToInt32(reader[idx].ToString());
                 // A negative start point ID marks the axis as an arc (IsArc = 1); otherwise IsArc
                 // is -1, never 0.
-                if (YJKAxis.StartPointID[num4] < 0)
+                if (YJKAxis.StartPointID[axisIndex] < 0)
                 {
-                    YJKAxis.IsArc[num4] = 1;
+                    YJKAxis.IsArc[axisIndex] = 1;
                 }
                 else
                 {
-                    YJKAxis.IsArc[num4] = -1;
+                    YJKAxis.IsArc[axisIndex] = -1;
                 }
-                num4++;
+                axisIndex++;
             }
         }
-        sQLiteDataReader.Close();
+        reader.Close();
     }
 }

@@ -131,8 +131,8 @@ namespace TORLAREL
         string ProjectTitle;
         string databasePath;
 
-        int DefaultRetryCount;
-        int DefaultTimeoutSeconds;
+        int DefaultBeamProThick;
+        int DefaultColumnProThick;
 
         public int Status;
 
@@ -192,10 +192,10 @@ namespace TORLAREL
             //荷载节点
             YJKPNode = new ProjectNode();
 
-            // Retry count and timeout are both set to 20 here and are not read by anything in this
-            // class itself.
-            DefaultRetryCount = 20;
-            DefaultTimeoutSeconds = 20;
+            // ReadPretblStdFlrInfo puts these protective layer thicknesses in place of a stored
+            // value of 999 or more.
+            DefaultBeamProThick = 20;
+            DefaultColumnProThick = 20;
 
             ModelPath = modelPath;
             SavePath = savePath;
@@ -318,8 +318,8 @@ namespace TORLAREL
             //荷载节点
             YJKPNode = new ProjectNode();
 
-            DefaultRetryCount = 20;
-            DefaultTimeoutSeconds = 20;
+            DefaultBeamProThick = 20;
+            DefaultColumnProThick = 20;
 
             ModelPath = modelPath;
         }
