@@ -22,12 +22,12 @@ namespace TORLAREL
             reader = sqlHelper.RunPrefixedQuery(BeamRebarQuery);
             while (reader.Read())
             {
-                int num, floor_id;
-                num = Convert.ToInt32(reader[0].ToString());
+                int beamId, floor_id;
+                beamId = Convert.ToInt32(reader[0].ToString());
                 // Beam ids carry their floor in the digits above the last five. For example,
                 // 1203045 / 100000 gives floor 12, and 10012345 / 100000 gives 100, which ends in
                 // zero and so becomes floor 10.
-                floor_id = num / 100000;
+                floor_id = beamId / 100000;
 
                 // A quotient ending in zero is divided by ten once more, so floors whose id has an
                 // extra trailing zero map back to the same 1-based floor index.
@@ -41,7 +41,7 @@ namespace TORLAREL
                 {
                     for (int i = 0; i < this.BeamCalArr[floor_id - 1].Count; i++)
                     {
-                        if (num == this.BeamCalArr[floor_id - 1][i].BeamId)
+                        if (beamId == this.BeamCalArr[floor_id - 1][i].BeamId)
                         {
                             int j2;
                             j2 = 1;
@@ -122,9 +122,9 @@ namespace TORLAREL
             resultReader = sqlHelper.RunQuery(j);
             while (resultReader.Read())
             {
-                int num2, floor_id;
-                num2 = Convert.ToInt32(resultReader[0].ToString());
-                floor_id = num2 / 100000;
+                int beamId, floor_id;
+                beamId = Convert.ToInt32(resultReader[0].ToString());
+                floor_id = beamId / 100000;
 
                 if (floor_id % 10 == 0)
                 {
@@ -135,7 +135,7 @@ namespace TORLAREL
                 {
                     for (int i = 0; i < this.BeamCalArr[floor_id - 1].Count; i++)
                     {
-                        if (num2 == this.BeamCalArr[floor_id - 1][i].BeamId)
+                        if (beamId == this.BeamCalArr[floor_id - 1][i].BeamId)
                         {
                             int j2;
                             j2 = 1;
@@ -188,9 +188,9 @@ namespace TORLAREL
             resultReader = sqlHelper.RunQuery(j);
             while (resultReader.Read())
             {
-                int num3, floor_id;
-                num3 = Convert.ToInt32(resultReader[0].ToString());
-                floor_id = num3 / 100000;
+                int beamId, floor_id;
+                beamId = Convert.ToInt32(resultReader[0].ToString());
+                floor_id = beamId / 100000;
 
                 if (floor_id % 10 == 0)
                 {
@@ -200,7 +200,7 @@ namespace TORLAREL
                 {
                     for (int i = 0; i < this.BeamCalArr[floor_id - 1].Count; i++)
                     {
-                        if (num3 == this.BeamCalArr[floor_id - 1][i].BeamId)
+                        if (beamId == this.BeamCalArr[floor_id - 1][i].BeamId)
                         {
                             int j2;
                             j2 = 1;
@@ -285,38 +285,38 @@ namespace TORLAREL
                     StreamReader streamReader = new StreamReader(fileStream, Encoding.Default);
                     while (true)
                     {
-                        string text11 = streamReader.ReadLine();
+                        string line = streamReader.ReadLine();
                         // A blank line ends the file only at end of stream. Blank lines in the
                         // middle are passed to the marker checks below.
-                        if ((text11 == null || text11 == "") && streamReader.EndOfStream)
+                        if ((line == null || line == "") && streamReader.EndOfStream)
                         {
                             break;
                         }
                         int max_Asm = -1;
                         int seisGrade = -1;
-                        if (text11.Contains(StringTable.DecodeLookup(9510)))
+                        if (line.Contains(StringTable.DecodeLookup(9510)))
                         {
                             // The header line gives the start and end node ids at split positions
                             // 3 and 5. They are matched against StId and EndId further down.
-                            string[] array5 = text11.Split(new[] { '#', ',', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
-                            int num13 = Convert.ToInt32(array5[3]);
-                            int num14 = Convert.ToInt32(array5[5]);
+                            string[] parts = line.Split(new[] { '#', ',', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
+                            int startNodeId = Convert.ToInt32(parts[3]);
+                            int endNodeId = Convert.ToInt32(parts[5]);
                             // The block for one beam runs until the next empty line or the end
                             // of the file.
-                            while (!string.IsNullOrEmpty(text11 = streamReader.ReadLine()))
+                            while (!string.IsNullOrEmpty(line = streamReader.ReadLine()))
                             {
-                                if (text11.Contains(StringTable.DecodeLookup(9522)))
+                                if (line.Contains(StringTable.DecodeLookup(9522)))
                                 {
-                                    array5 = text11.Split(new[] { '#', ',', ' ', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
+                                    parts = line.Split(new[] { '#', ',', ' ', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
                                     try
                                     {
-                                        for (int i = 0; i < array5.Length; i++)
+                                        for (int i = 0; i < parts.Length; i++)
                                         {
                                             // The grade is the token right after the matching
                                             // label. The index guard keeps i + 1 inside the array.
-                                            if (array5[i] == StringTable.DecodeLookup(9522) && i < array5.Length - 1)
+                                            if (parts[i] == StringTable.DecodeLookup(9522) && i < parts.Length - 1)
                                             {
-                                                seisGrade = Convert.ToInt32(array5[i + 1]);
+                                                seisGrade = Convert.ToInt32(parts[i + 1]);
                                             }
                                         }
                                         continue;
@@ -330,15 +330,15 @@ namespace TORLAREL
                                         continue;
                                     }
                                 }
-                                if (text11.Contains(StringTable.DecodeLookup(9570)))
+                                if (line.Contains(StringTable.DecodeLookup(9570)))
                                 {
-                                    array5 = text11.Split(new[] { '#', ',', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
+                                    parts = line.Split(new[] { '#', ',', '(', ')', '=', ':' }, StringSplitOptions.RemoveEmptyEntries);
                                     // The maximum area is the last token of its line. Finding it
                                     // ends the block early.
-                                    max_Asm = Convert.ToInt32(array5[array5.Length - 1]);
+                                    max_Asm = Convert.ToInt32(parts[parts.Length - 1]);
                                     break;
                                 }
-                                if (text11.Contains(StringTable.DecodeLookup(9590)))
+                                if (line.Contains(StringTable.DecodeLookup(9590)))
                                 {
                                     break;
                                 }
@@ -348,7 +348,7 @@ namespace TORLAREL
                                 // Every beam with this start and end node pair gets the value, not
                                 // just the first one. A grade of -1 means none was found, so the
                                 // earlier grade is kept.
-                                if (this.BeamCalArr[j][k].StId == num13 && this.BeamCalArr[j][k].EndId == num14)
+                                if (this.BeamCalArr[j][k].StId == startNodeId && this.BeamCalArr[j][k].EndId == endNodeId)
                                 {
                                     this.BeamCalArr[j][k].max_Asm = max_Asm;
                                     // SeisGrade is only overwritten when the report gave one, so
@@ -440,39 +440,39 @@ namespace TORLAREL
             reader = sqlHelper.RunPrefixedQuery(BeamPropertyQuery);
             while (reader.Read())
             {
-                int num4 = Convert.ToInt32(reader[0].ToString());
-                int num5 = num4 / 100000;
+                int beamId = Convert.ToInt32(reader[0].ToString());
+                int floor = beamId / 100000;
                 // Unlike the result loaders, ids whose floor quotient does not end in zero are
                 // skipped entirely here.
-                if (num5 % 10 == 0)
+                if (floor % 10 == 0)
                 {
-                    num5 = num5 / 10;
-                    if (num5 <= this.BeamCalArr.Length)
+                    floor = floor / 10;
+                    if (floor <= this.BeamCalArr.Length)
                     {
-                        for (int k = 0; k < this.BeamCalArr[num5 - 1].Count; k++)
+                        for (int k = 0; k < this.BeamCalArr[floor - 1].Count; k++)
                         {
-                            if (num4 == this.BeamCalArr[num5 - 1][k].BeamId)
+                            if (beamId == this.BeamCalArr[floor - 1][k].BeamId)
                             {
-                                int num6 = Convert.ToInt32(reader[1]);
+                                int paramKind = Convert.ToInt32(reader[1]);
                                 // Column 1 selects which property column 2 holds. The cases listed
                                 // with no action are read but ignored.
-                                switch (num6)
+                                switch (paramKind)
                                 {
                                     case 0:
-                                        this.BeamCalArr[num5 - 1][k].MdlMaterailType = Convert.ToInt32(reader[2]);
+                                        this.BeamCalArr[floor - 1][k].MdlMaterailType = Convert.ToInt32(reader[2]);
                                         // Codes 6 and 101 collapse to material 1, and everything
                                         // else becomes 2. The second query accepts only 6.
-                                        if (this.BeamCalArr[num5 - 1][k].MdlMaterailType == 6 || this.BeamCalArr[num5 - 1][k].MdlMaterailType == 101)
+                                        if (this.BeamCalArr[floor - 1][k].MdlMaterailType == 6 || this.BeamCalArr[floor - 1][k].MdlMaterailType == 101)
                                         {
-                                            this.BeamCalArr[num5 - 1][k].MdlMaterailType = 1;
+                                            this.BeamCalArr[floor - 1][k].MdlMaterailType = 1;
                                         }
                                         else
                                         {
-                                            this.BeamCalArr[num5 - 1][k].MdlMaterailType = 2;
+                                            this.BeamCalArr[floor - 1][k].MdlMaterailType = 2;
                                         }
                                         break;
                                     case 1:
-                                        this.BeamCalArr[num5 - 1][k].Rcc = Convert.ToInt32(reader[2]);
+                                        this.BeamCalArr[floor - 1][k].Rcc = Convert.ToInt32(reader[2]);
                                         break;
                                     case 2:
                                     case 4:
@@ -492,25 +492,25 @@ namespace TORLAREL
                                     case 3:
                                         // The grade is stored as an offset from 70101. For
                                         // example, a stored 70103 gives SeisGrade 2.
-                                        this.BeamCalArr[num5 - 1][k].SeisGrade = Convert.ToInt32(reader[2]) - 70101;
+                                        this.BeamCalArr[floor - 1][k].SeisGrade = Convert.ToInt32(reader[2]) - 70101;
                                         break;
                                     case 5:
                                         // The yield values are converted from the stored integer
                                         // code through SectionConverter instead of being copied
                                         // directly.
-                                        this.BeamCalArr[num5 - 1][k].fy = SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                        this.BeamCalArr[floor - 1][k].fy = SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
                                         break;
                                     case 6:
-                                        this.BeamCalArr[num5 - 1][k].fyv = SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                        this.BeamCalArr[floor - 1][k].fyv = SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
                                         break;
                                     case 8:
-                                        this.BeamCalArr[num5 - 1][k].IsStartHinge = Convert.ToInt32(reader[2]);
+                                        this.BeamCalArr[floor - 1][k].IsStartHinge = Convert.ToInt32(reader[2]);
                                         break;
                                     case 9:
-                                        this.BeamCalArr[num5 - 1][k].IsEndHinge = Convert.ToInt32(reader[2]);
+                                        this.BeamCalArr[floor - 1][k].IsEndHinge = Convert.ToInt32(reader[2]);
                                         break;
                                     case 15:
-                                        this.BeamCalArr[num5 - 1][k].IsWallBeam = Convert.ToInt32(reader[2]);
+                                        this.BeamCalArr[floor - 1][k].IsWallBeam = Convert.ToInt32(reader[2]);
                                         break;
                                 }
                             }
@@ -525,33 +525,33 @@ namespace TORLAREL
             nextReader = sqlHelper.RunPrefixedQuery(j);
             while (nextReader.Read())
             {
-                int num7 = Convert.ToInt32(nextReader[0].ToString());
-                int num8 = num7 / 100000;
-                if (num8 % 10 == 0)
+                int beamId = Convert.ToInt32(nextReader[0].ToString());
+                int floor = beamId / 100000;
+                if (floor % 10 == 0)
                 {
-                    num8 = num8 / 10;
-                    if (num8 <= this.BeamCalArr.Length)
+                    floor = floor / 10;
+                    if (floor <= this.BeamCalArr.Length)
                     {
-                        for (int k = 0; k < this.BeamCalArr[num8 - 1].Count; k++)
+                        for (int k = 0; k < this.BeamCalArr[floor - 1].Count; k++)
                         {
-                            if (num7 == this.BeamCalArr[num8 - 1][k].BeamId)
+                            if (beamId == this.BeamCalArr[floor - 1][k].BeamId)
                             {
-                                int num9 = Convert.ToInt32(nextReader[1]);
-                                switch (num9)
+                                int paramKind = Convert.ToInt32(nextReader[1]);
+                                switch (paramKind)
                                 {
                                     case 0:
-                                        this.BeamCalArr[num8 - 1][k].MdlMaterailType = Convert.ToInt32(nextReader[2]);
-                                        if (this.BeamCalArr[num8 - 1][k].MdlMaterailType == 6)
+                                        this.BeamCalArr[floor - 1][k].MdlMaterailType = Convert.ToInt32(nextReader[2]);
+                                        if (this.BeamCalArr[floor - 1][k].MdlMaterailType == 6)
                                         {
-                                            this.BeamCalArr[num8 - 1][k].MdlMaterailType = 1;
+                                            this.BeamCalArr[floor - 1][k].MdlMaterailType = 1;
                                         }
                                         else
                                         {
-                                            this.BeamCalArr[num8 - 1][k].MdlMaterailType = 2;
+                                            this.BeamCalArr[floor - 1][k].MdlMaterailType = 2;
                                         }
                                         break;
                                     case 1:
-                                        this.BeamCalArr[num8 - 1][k].Rcc = Convert.ToInt32(nextReader[2]);
+                                        this.BeamCalArr[floor - 1][k].Rcc = Convert.ToInt32(nextReader[2]);
                                         break;
                                     case 2:
                                     case 4:
@@ -569,22 +569,22 @@ namespace TORLAREL
                                     case 21:
                                         break;
                                     case 3:
-                                        this.BeamCalArr[num8 - 1][k].SeisGrade = Convert.ToInt32(nextReader[2]) - 70101;
+                                        this.BeamCalArr[floor - 1][k].SeisGrade = Convert.ToInt32(nextReader[2]) - 70101;
                                         break;
                                     case 5:
-                                        this.BeamCalArr[num8 - 1][k].fy = SectionConverter.GetSectionSize(Convert.ToInt32(nextReader[2]));
+                                        this.BeamCalArr[floor - 1][k].fy = SectionConverter.GetSectionSize(Convert.ToInt32(nextReader[2]));
                                         break;
                                     case 6:
-                                        this.BeamCalArr[num8 - 1][k].fyv = SectionConverter.GetSectionSize(Convert.ToInt32(nextReader[2]));
+                                        this.BeamCalArr[floor - 1][k].fyv = SectionConverter.GetSectionSize(Convert.ToInt32(nextReader[2]));
                                         break;
                                     case 8:
-                                        this.BeamCalArr[num8 - 1][k].IsStartHinge = Convert.ToInt32(nextReader[2]);
+                                        this.BeamCalArr[floor - 1][k].IsStartHinge = Convert.ToInt32(nextReader[2]);
                                         break;
                                     case 9:
-                                        this.BeamCalArr[num8 - 1][k].IsEndHinge = Convert.ToInt32(nextReader[2]);
+                                        this.BeamCalArr[floor - 1][k].IsEndHinge = Convert.ToInt32(nextReader[2]);
                                         break;
                                     case 15:
-                                        this.BeamCalArr[num8 - 1][k].IsWallBeam = Convert.ToInt32(nextReader[2]);
+                                        this.BeamCalArr[floor - 1][k].IsWallBeam = Convert.ToInt32(nextReader[2]);
                                         break;
                                 }
                             }
@@ -703,10 +703,10 @@ namespace TORLAREL
                     while (reader.Read())
                     {
                         this.YJKColumn.ProMdlColumnID[j2][k] = Convert.ToInt32(reader[0]);
-                        int num14 = Convert.ToInt32(reader[5]);
-                        this.YJKColumn.ProMdlColumnNodeID[j2][k] = num14;
-                        Point item4 = null;
-                        int num15 = 0;
+                        int nodeId = Convert.ToInt32(reader[5]);
+                        this.YJKColumn.ProMdlColumnNodeID[j2][k] = nodeId;
+                        Point nodeLoc = null;
+                        int nodeMatches = 0;
                         // The column's node is looked for first on the node table one floor up,
                         // then two floors up, and finally on its own floor. Bounds and null checks
                         // guard the upper lookups.
@@ -714,41 +714,41 @@ namespace TORLAREL
                         {
                             for (int l = 0; l < this.YJKNode.ProMdlNodeID[j2 + 1].Length; l++)
                             {
-                                if (num14 == this.YJKNode.ProMdlNodeID[j2 + 1][l])
+                                if (nodeId == this.YJKNode.ProMdlNodeID[j2 + 1][l])
                                 {
-                                    item4 = new Point(this.YJKNode.ProMdlNodeLoc[j2 + 1][l]);
-                                    num15++;
+                                    nodeLoc = new Point(this.YJKNode.ProMdlNodeLoc[j2 + 1][l]);
+                                    nodeMatches++;
                                     break;
                                 }
                             }
                         }
-                        if (num15 == 0 && j2 + 2 < this.YJKNode.ProMdlNodeID.Length && this.YJKNode.ProMdlNodeID[j2 + 2] != null)
+                        if (nodeMatches == 0 && j2 + 2 < this.YJKNode.ProMdlNodeID.Length && this.YJKNode.ProMdlNodeID[j2 + 2] != null)
                         {
                             for (int m = 0; m < this.YJKNode.ProMdlNodeID[j2 + 2].Length; m++)
                             {
-                                if (num14 == this.YJKNode.ProMdlNodeID[j2 + 2][m])
+                                if (nodeId == this.YJKNode.ProMdlNodeID[j2 + 2][m])
                                 {
-                                    item4 = new Point(this.YJKNode.ProMdlNodeLoc[j2 + 2][m]);
-                                    num15++;
+                                    nodeLoc = new Point(this.YJKNode.ProMdlNodeLoc[j2 + 2][m]);
+                                    nodeMatches++;
                                     break;
                                 }
                             }
                         }
-                        if (num15 == 0)
+                        if (nodeMatches == 0)
                         {
                             // The same-floor node table is used without a null check, so it must
                             // exist for every floor that has columns.
                             for (int i = 0; i < this.YJKNode.ProMdlNodeID[j2].Length; i++)
                             {
-                                if (num14 == this.YJKNode.ProMdlNodeID[j2][i])
+                                if (nodeId == this.YJKNode.ProMdlNodeID[j2][i])
                                 {
-                                    item4 = new Point(this.YJKNode.ProMdlNodeLoc[j2][i]);
-                                    num15++;
+                                    nodeLoc = new Point(this.YJKNode.ProMdlNodeLoc[j2][i]);
+                                    nodeMatches++;
                                     break;
                                 }
                             }
                         }
-                        if (num15 == 0)
+                        if (nodeMatches == 0)
                         {
                             this.YJKColumn.ProMdlColumnIndex[j2][k] = -1;
                             k++;
@@ -759,19 +759,19 @@ namespace TORLAREL
                             // 7200). The first and tightest step that finds a column wins.
                             for (int l = 1; l < 10; l++)
                             {
-                                int num16 = 0;
+                                int columnMatches = 0;
                                 for (int j3 = 0; j3 < this.YJKColumn.MdlColumnID[j2].Length; j3++)
                                 {
                                     // The first model column within tolerance takes the match.
                                     // Later columns are not compared for a closer fit.
-                                    if (this.YJKColumn.MdlTopLoc[j2][j3].IsMerge(item4, 100 * l, 800 * l))
+                                    if (this.YJKColumn.MdlTopLoc[j2][j3].IsMerge(nodeLoc, 100 * l, 800 * l))
                                     {
                                         this.YJKColumn.ProMdlColumnIndex[j2][k] = j3;
-                                        num16++;
+                                        columnMatches++;
                                         break;
                                     }
                                 }
-                                if (num16 != 0)
+                                if (columnMatches != 0)
                                 {
                                     break;
                                 }
