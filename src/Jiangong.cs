@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace TORLAREL
 {
@@ -62,7 +61,7 @@ namespace TORLAREL
         /// Builds the jagged per-plate arrays from the stored strings. PlateNum must not exceed the
         /// length of any per-plate input array, or the loop reads past its end.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] public void GetArr()
+        public void GetArr()
         {
             this.NotSupportIDArr = new long[this.PlateNum][] ;
             this.GridIDArr = new long[this.PlateNum][] ;
@@ -147,7 +146,7 @@ namespace TORLAREL
         /// then column order. Rows [2 plates, null, 3 plates] get [1,2], null, [3,4,5]; a null row
         /// keeps a null SIMIndex row and uses no numbers.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] public void GetSIMIndex()
+        public void GetSIMIndex()
         {
             int n = 0;
             // MdlPlateID must be set before this call; if it is null, reading Length throws.
@@ -180,7 +179,7 @@ namespace TORLAREL
         /// Same numbering as for plates: supports are counted from 1 across rows, and null rows are
         /// skipped and stay null, so numbering continues unbroken past them.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] public void GetSIMIndex()
+        public void GetSIMIndex()
         {
             int n = 0 ;
             // Numbering restarts at 1 on every call, so calling again after changing MdlSupportID
@@ -209,7 +208,7 @@ namespace TORLAREL
         public int[] Width ;
         public int[] Thick ;
         public int CantiPlateTypeNum ;
-        [MethodImpl(MethodImplOptions.NoInlining)] public void GetDefaultThick()
+        public void GetDefaultThick()
         {
         }
     }
@@ -284,7 +283,7 @@ namespace TORLAREL
         /// Overwrites every rebar strength field from its matching type field, so the type fields
         /// must be loaded first; a strength read from the model before this call is replaced.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)] public void GetStrength()
+        public void GetStrength()
         {
             this.BeamLongRebarStrength = Materials.SectionConverter.GetSectionSize(this.BeamLongRebarType);
             this.ColumnLongRebarStrength = Materials.SectionConverter.GetSectionSize(this.ColumnLongRebarType);

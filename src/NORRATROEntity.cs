@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace TORLAREL
 {
@@ -16,7 +15,6 @@ namespace TORLAREL
         public int FloorNum;
         public SingleStandFloor[] SingleStdFloor;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public StandFloor()
         {
         }
@@ -53,7 +51,6 @@ namespace TORLAREL
         public double FloorDeadLoad;//恒载标准值
         public double FloorLiveLoad;//活载标准值
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SingleStandFloor()
         {
         }
@@ -72,7 +69,6 @@ namespace TORLAREL
         public int FloorNum;//楼层数
         public int[] SIMIndex;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetSIMIndex()
         {
             SIMIndex = new int[FloorNum];
@@ -84,7 +80,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Floor()
         {
         }
@@ -100,7 +95,6 @@ namespace TORLAREL
         public int[] IsArc;//是否为弧线
         public int AxisNum;//轴网数量
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Axis()
         {
         }
@@ -133,7 +127,6 @@ namespace TORLAREL
         public int[][] SIMEndIndex;//模型网格的终止点的映射索引
         public int[][] SIMIndex;//网格映射索引
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetSIMIndex()
         {
             int t = 0;
@@ -149,7 +142,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Grid()
         {
         }
@@ -177,7 +169,6 @@ namespace TORLAREL
         public int[][] IsAdd;
         public List<int[]> ShowIndex;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetMdlTotalNum()
         {
             int temp_Num = 0;
@@ -191,7 +182,6 @@ namespace TORLAREL
             MdlTotalNum = temp_Num;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetSIMIndex()
         {
             if(MdlNodeID!= null)
@@ -214,7 +204,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetShowIndex()
         {
             ShowIndex = new List<int[]>();
@@ -259,7 +248,6 @@ namespace TORLAREL
             ShowIndex = temp_Index1.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Node()
         {
         }
@@ -279,7 +267,6 @@ namespace TORLAREL
         public int WallTypeNum;//墙类型数量
         public int[] SIMIndex;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetSIMIndex()
         {
             SIMIndex = new int[WallTypeNum];
@@ -291,7 +278,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public WallType()
         {
         }
@@ -355,7 +341,6 @@ namespace TORLAREL
         public long[][] MdlWallStdFlrID;//单个墙所属的标准层的ID   
         public int[][] SIMIndex;//映射索引
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetSIMIndex()
         {
             if(MdlWallID != null)
@@ -377,7 +362,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Wall()
         {
         }
@@ -427,7 +411,6 @@ namespace TORLAREL
         public int[][] SIMEndIndex;//映射的标准层构件表示的几面墙的索引
         public int[][] SIMIndex;//映射索引
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetSIMIndex()
         {
             if(WholeWallID != null)
@@ -449,7 +432,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public WholeWall()
         {
         }
@@ -467,7 +449,6 @@ namespace TORLAREL
         public int WallHoleTypeNum;//洞口类型的数量
         public int[] SIMIndex;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetSIMIndex()
         {
             SIMIndex = new int[WallHoleTypeNum];
@@ -479,7 +460,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public WallHoleType()
         {
         }

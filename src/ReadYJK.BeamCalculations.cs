@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Data.SQLite;
 using System.Windows.Forms;
 
@@ -14,7 +13,6 @@ namespace TORLAREL
         /// <summary>
         /// 获得YJK中的梁属性数据
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitBeamProperties()
         {
             {
@@ -144,7 +142,6 @@ namespace TORLAREL
         /// <summary>
         /// 获得YJK中的梁数据
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadBeamCalculations()
         {
             // There is one list per floor, and each is created even when empty. Later loops index
@@ -345,7 +342,6 @@ namespace TORLAREL
         /// <summary>
         /// 获得梁计算信息
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadBeamLoads()
         {
             SQLiteDataReader tReader = sqlHelper.RunPrefixedQuery(BeamForceQuery);
@@ -465,7 +461,6 @@ namespace TORLAREL
         /// <summary>
         /// 将信息整理到梁对象中
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void MatchBeamSegments()
         {
 

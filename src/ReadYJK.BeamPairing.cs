@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using System.Diagnostics.CodeAnalysis;
-using System.Runtime.CompilerServices;
 using TORLAREL.Properties;
 
 namespace TORLAREL
@@ -15,7 +14,6 @@ namespace TORLAREL
 		/// <summary>
 		/// Inlining is disabled for this method.
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void GetPair()
 		{
 			// MdlDeleteID is rebuilt from scratch on each call, with one row per group i. A row

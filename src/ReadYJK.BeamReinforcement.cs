@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Data.SQLite;
 using System.Text;
-using System.Runtime.CompilerServices;
 using DataAccess;
 using Materials;
 using TextResources;
@@ -14,7 +13,6 @@ namespace TORLAREL
 {
     public partial class ReadYJK
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadBeamReinforcement()
         {
             string j;
@@ -267,7 +265,6 @@ namespace TORLAREL
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadBeamAsmFiles()
         {
             string filePath = null;
@@ -389,7 +386,6 @@ namespace TORLAREL
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void UpdateBeamGeometry()
         {
             if (this.BeamCalArr != null)
@@ -430,7 +426,6 @@ namespace TORLAREL
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadBeamProperties()
         {
             string j;
@@ -596,7 +591,6 @@ namespace TORLAREL
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ComputeBeamRatios()
         {
             // The ratio arrays mirror the jagged shape of MdlBeamID: floors first, then beams,
@@ -655,7 +649,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadColumnMapping()
         {
             string j;

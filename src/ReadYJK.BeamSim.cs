@@ -2,13 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Runtime.CompilerServices;
 
 namespace TORLAREL
 {
     public partial class ReadYJK
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void WriteBeamSIM()
         {
             // An existing file is cut to zero length first. File.Open with OpenOrCreate below does

@@ -6,7 +6,6 @@ namespace TORLAREL
 {
     public partial class ReadYJK
     {
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadColumnMaterials()
         {
             // Every column starts at the frame seismic grade, so a column with no key-3 row keeps
@@ -127,7 +126,6 @@ namespace TORLAREL
                 }
             }
         }//读取柱配筋截面信息
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadColumnDesignResults()
         {
             using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnDesignQuery);
@@ -258,7 +256,6 @@ namespace TORLAREL
 
             }
         }//读取柱配筋计算结果
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void ReadSeismicGradeFiles()
         {
             string filePath = null;
@@ -365,7 +362,6 @@ namespace TORLAREL
             }
 
         }//读取柱计算书上的柱端剪力
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void LoadWholeWalls()
         {
             // All per-floor arrays are made afresh here; a floor with no whole walls keeps null

@@ -18,7 +18,6 @@ namespace TORLAREL
 
         #region 悬挑板关联化
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblCantiSlab()
 	{
 
@@ -66,7 +65,6 @@ namespace TORLAREL
 
 	#region 柱截面	
 
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblColumnSect()
     {
 		int iColumnTypeNum = sqlHelper.QueryInt(ColumnTypeSql);
@@ -100,7 +98,6 @@ namespace TORLAREL
 		YJKColumnType.GetSectPara();
 
 	}
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblColCapSect()
     {
 		int iColCapTypeNum = sqlHelper.QueryInt(ColCapSql);
@@ -135,7 +132,6 @@ namespace TORLAREL
 		
 		
 	}	
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblColSeg()
 	{
 		int iColumnNum = sqlHelper.QueryInt(ColumnSegSql);
@@ -519,7 +515,6 @@ namespace TORLAREL
 
 	}
 
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void UpdateColSeg()
 	{
 		// This runs after ReadPretblColSeg, once top locations are set for each floor.
@@ -554,7 +549,6 @@ namespace TORLAREL
 
 	#region 支撑截面	
 
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblBraceSect()
 	{
 		int iBraceTypeNum = sqlHelper.QueryInt(BraceTypeSql);
@@ -618,7 +612,6 @@ namespace TORLAREL
 			YJKColumnType.GetSectPara();
 		}
 	}
-	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void ReadPretblBraceSeg()
 	{
 		int iBraceNum = sqlHelper.QueryInt(BraceSegSql);

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SQLite;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using DataAccess;
 using TextResources;
@@ -10,13 +9,11 @@ namespace TORLAREL;
 
 public partial class ReadYJK
 {
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadWriteLevelInfo(string fullPathName)
     {
         WriteLevelInfo(fullPathName);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void WriteLevelInfo(string fullPathName)
     {
         // The connection is closed before the file is written, so everything the file needs must
@@ -58,7 +55,6 @@ public partial class ReadYJK
         fileStream.Close();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void ReadYJKFloor()
     {
         OpenYJKPreFile();
@@ -72,7 +68,6 @@ public partial class ReadYJK
         }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void ReadFileCommonPart()
     {
         // The order matters: each GetSIMIndex call follows the read that fills its arrays, and the
@@ -156,7 +151,6 @@ public partial class ReadYJK
         }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void OpenYJKPreFile()
     {
         // The connection string is a fixed prefix plus new_FileName1. Every Read* method uses
@@ -165,7 +159,6 @@ public partial class ReadYJK
         sqlHelper = new SqliteHelper(databasePath);
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadProjectInfo()
     {
         // Each parameter of the model is its own row, with the value in column 1, in the order
@@ -206,7 +199,6 @@ public partial class ReadYJK
         YJKProInfo.WallHoriSpace = Convert.ToInt32(reader[valueColumn].ToString());
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblStdFlrInfo()
     {
         // This count is replaced below by the count of rows whose first column is not -1; arrays
@@ -317,12 +309,10 @@ public partial class ReadYJK
         }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void AttachHoleToWall()
     {
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblFlrInfo()
     {
         // Rows are kept only when column 3 is not -1. Column 3 is also the one read into
@@ -371,7 +361,6 @@ public partial class ReadYJK
         reader.Close();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblJoint()
     {
         int nodeCount = sqlHelper.QueryInt(JointSql);
@@ -551,7 +540,6 @@ public partial class ReadYJK
         YJKNode.GetMdlTotalNum();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void ReadPretblAxis()
     {
         int axisCount = sqlHelper.QueryInt(AxisSql);

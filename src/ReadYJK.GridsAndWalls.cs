@@ -1,13 +1,11 @@
 using System;
 using System.Data.SQLite;
-using System.Runtime.CompilerServices;
 
 
 namespace TORLAREL
 {
     public partial class ReadYJK
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblGrid() 
         {
             int gridCount;
@@ -259,7 +257,6 @@ namespace TORLAREL
             #endregion
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallSect() 
         {
             // Unlike the grid reader, no rows are filtered out here. The array size comes from
@@ -299,7 +296,6 @@ namespace TORLAREL
             #endregion
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallSeg() 
         {
             var wallCount = sqlHelper.QueryInt(WallSegSql);

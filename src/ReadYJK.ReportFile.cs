@@ -1,6 +1,5 @@
 using System.Data.SQLite;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Forms;
 
@@ -8,7 +7,6 @@ namespace TORLAREL
 {
     public partial class ReadYJK
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriteReportFile()
         {
             // OpenOrCreate below does not truncate, so an existing file is emptied first.

@@ -4,13 +4,11 @@ using System.Data.SQLite;
 using System.IO;
 using System.Windows.Forms;
 using System.Windows;
-using System.Runtime.CompilerServices;
 
 namespace TORLAREL
 {
     public partial class ReadYJK
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriteSupportReport()
         {
             // These are 1-based floor numbers. Every lookup into the per-floor support arrays
@@ -55,7 +53,6 @@ namespace TORLAREL
             stream.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void WriteFloorPlateReport(string path, int elevation)
         {
             int floorIndex;
@@ -126,7 +123,6 @@ namespace TORLAREL
             stream.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static ReadYJK()
         {
             StdFlrInfoSql = TextResources.StringTable.DecodeLookup(11584);

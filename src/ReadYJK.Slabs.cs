@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System;
 using System.Linq;
 using System.Data.SQLite;
@@ -13,7 +12,6 @@ namespace TORLAREL {
         /// length SubBeamNum. Column order in the query result must match the order of assignment
         /// below.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblSubBeam()
         {
             // The count comes from one query and the rows from another, both built from the same
@@ -73,7 +71,6 @@ namespace TORLAREL {
         /// model slabs: grid links, corrected vertex elevations and distinct thickness types. The
         /// floor, grid, beam, node and standard-floor data must be loaded first.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblSlab()
         {
             int SlabNum = sqlHelper.QueryInt(SlabSql);
@@ -695,7 +692,6 @@ namespace TORLAREL {
             MySQLiteDataReader1.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetDefaultThick()
         {
             // Replaces a thickness of 999 or more with the standard floor's FloorThick. If no
@@ -729,7 +725,6 @@ namespace TORLAREL {
         /// Loads cantilever slab types into parallel arrays of length CantiPlateTypeNum. The
         /// columns are read in query order.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblCantiSlabDef()
         {
             int CantiSlabDefNum = sqlHelper.QueryInt(CantiSlabDefSql);

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SQLite;
-using System.Runtime.CompilerServices;
 using Materials;
 
 namespace TORLAREL
@@ -11,7 +10,6 @@ namespace TORLAREL
 
     public partial class ReadYJK
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdatetblWallSeg()
         {
             if (YJKWall.MdlWallID == null)
@@ -72,7 +70,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallHoleDef()
         {
             int WallHoleTypeNum = sqlHelper.QueryInt(WallHoleDefSql);
@@ -94,7 +91,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblWallHole()
         {
             int WallHoleNum = sqlHelper.QueryInt(WallHoleSql);
@@ -275,7 +271,6 @@ namespace TORLAREL
             reader.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdateWallHoleToWall()
         {
             if (YJKWall.MdlWallID == null)
@@ -366,7 +361,6 @@ namespace TORLAREL
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblBeamSect()
         {
             int BeamTypeNum = sqlHelper.QueryInt(BeamSectSql);
@@ -396,7 +390,6 @@ namespace TORLAREL
             YJKBeamType.GetSectPara();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ReadPretblBeamSeg()
         {
             int BeamNum = sqlHelper.QueryInt(BeamSegSql);

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SQLite;
-using System.Runtime.CompilerServices;
 
 namespace DataAccess
 {
@@ -21,7 +20,6 @@ namespace DataAccess
         /// 建立数据连接，根据具体路径访问数据库
         /// </summary>
         /// <param name="SQLiteConnStr">访问路径</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SqliteHelper(string SQLiteConnStr)
         {
             try
@@ -43,7 +41,6 @@ namespace DataAccess
         /// </summary>
         /// <param name="queryStr">SQL语句</param>
         /// <returns>结果数据集的Reader</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SQLiteDataReader RunQuery(string queryStr)
         {
             try
@@ -64,7 +61,6 @@ namespace DataAccess
         /// <summary>
         /// 关闭访问连接，置sqlite对象为空，省略可能导致内存泄漏
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Close()
         {
             // The reader is closed before the connection, and each field is nulled so a second
@@ -93,7 +89,6 @@ namespace DataAccess
         /// </summary>
         /// <param name="key">SQL语句中Select字段</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SQLiteDataReader RunPrefixedQuery(string key)
         {
             string sql = "SELECT " + key;
@@ -105,7 +100,6 @@ namespace DataAccess
         /// </summary>
         /// <param name="key">SQL语句FROM后的字符</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int QueryInt(string key)
         {
             // The key is pasted in unescaped after FROM, e.g. "Beams WHERE Id>3" gives "SELECT
