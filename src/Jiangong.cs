@@ -285,16 +285,16 @@ namespace TORLAREL
         /// </summary>
         public void GetStrength()
         {
-            this.BeamLongRebarStrength = Materials.SectionConverter.GetSectionSize(this.BeamLongRebarType);
-            this.ColumnLongRebarStrength = Materials.SectionConverter.GetSectionSize(this.ColumnLongRebarType);
-            this.WallRebarStrength = Materials.SectionConverter.GetSectionSize(this.WallRebarType);
-            this.WallHoriRebarStrength = Materials.SectionConverter.GetSectionSize(this.WallHoriRebarType);
-            this.WallVertRebarStrength = Materials.SectionConverter.GetSectionSize(this.WallVertRebarType);
+            this.BeamLongRebarStrength = Materials.SectionConverter.GetRebarStrength(this.BeamLongRebarType);
+            this.ColumnLongRebarStrength = Materials.SectionConverter.GetRebarStrength(this.ColumnLongRebarType);
+            this.WallRebarStrength = Materials.SectionConverter.GetRebarStrength(this.WallRebarType);
+            this.WallHoriRebarStrength = Materials.SectionConverter.GetRebarStrength(this.WallHoriRebarType);
+            this.WallVertRebarStrength = Materials.SectionConverter.GetRebarStrength(this.WallVertRebarType);
             // The boundary element stirrup strength comes from the field spelled
             // BounDaryEleStirrupRebarTye; renaming it must update this line too.
-            this.BounDaryEleStirrupRebarStrength = Materials.SectionConverter.GetSectionSize(this.BounDaryEleStirrupRebarTye);
-            this.BeamStirrupRebarStrength = Materials.SectionConverter.GetSectionSize(this.BeamStirrupRebarType);
-            this.ColumnStirrupRebarStrength = Materials.SectionConverter.GetSectionSize(this.ColumnStirrupRebarType);
+            this.BounDaryEleStirrupRebarStrength = Materials.SectionConverter.GetRebarStrength(this.BounDaryEleStirrupRebarTye);
+            this.BeamStirrupRebarStrength = Materials.SectionConverter.GetRebarStrength(this.BeamStirrupRebarType);
+            this.ColumnStirrupRebarStrength = Materials.SectionConverter.GetRebarStrength(this.ColumnStirrupRebarType);
         }
     }
     public class ProjectNode

@@ -112,13 +112,13 @@ namespace TORLAREL
                                             YJKBeam.MdlSeismisGrade[tid - 1][index] = Convert.ToInt32(tReader[2]) - 70101;
                                             break;
                                         case 5:
-                                            // The raw value is passed through GetSectionSize
+                                            // The raw value is passed through GetRebarStrength
                                             // before it is stored as a strength, the same
                                             // conversion used for the floor-level grades below.
-                                            YJKBeam.Fy[tid - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(tReader[2]));
+                                            YJKBeam.Fy[tid - 1][index] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(tReader[2]));
                                             break;
                                         case 6:
-                                            YJKBeam.Fyv[tid - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(tReader[2]));
+                                            YJKBeam.Fyv[tid - 1][index] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(tReader[2]));
                                             break;
                                         case 8:
                                             YJKBeam.MdlIsStartHinge[tid - 1][index] = Convert.ToInt32(tReader[2]);
@@ -478,8 +478,8 @@ namespace TORLAREL
                         break;
                     }
                 }
-                int beamfy = Materials.SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[FloorNo].BeamLongRebarGrade);
-                int beamfyv = Materials.SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[FloorNo].BeamStirrupGrade);
+                int beamfy = Materials.SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[FloorNo].BeamLongRebarGrade);
+                int beamfyv = Materials.SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[FloorNo].BeamStirrupGrade);
                 int fc = YJKStdFloor.SingleStdFloor[FloorNo].BeamConcGrade;
                 int seis = YJKProInfo.FrameSeismisGrade;
                 bool[] ISMerageCalArr = null;

@@ -493,10 +493,10 @@ namespace TORLAREL
                                         // The yield values are converted from the stored integer
                                         // code through SectionConverter instead of being copied
                                         // directly.
-                                        this.BeamCalArr[floor - 1][k].fy = SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                        this.BeamCalArr[floor - 1][k].fy = SectionConverter.GetRebarStrength(Convert.ToInt32(reader[2]));
                                         break;
                                     case 6:
-                                        this.BeamCalArr[floor - 1][k].fyv = SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                        this.BeamCalArr[floor - 1][k].fyv = SectionConverter.GetRebarStrength(Convert.ToInt32(reader[2]));
                                         break;
                                     case 8:
                                         this.BeamCalArr[floor - 1][k].IsStartHinge = Convert.ToInt32(reader[2]);
@@ -567,10 +567,10 @@ namespace TORLAREL
                                         this.BeamCalArr[floor - 1][k].SeisGrade = Convert.ToInt32(nextReader[2]) - 70101;
                                         break;
                                     case 5:
-                                        this.BeamCalArr[floor - 1][k].fy = SectionConverter.GetSectionSize(Convert.ToInt32(nextReader[2]));
+                                        this.BeamCalArr[floor - 1][k].fy = SectionConverter.GetRebarStrength(Convert.ToInt32(nextReader[2]));
                                         break;
                                     case 6:
-                                        this.BeamCalArr[floor - 1][k].fyv = SectionConverter.GetSectionSize(Convert.ToInt32(nextReader[2]));
+                                        this.BeamCalArr[floor - 1][k].fyv = SectionConverter.GetRebarStrength(Convert.ToInt32(nextReader[2]));
                                         break;
                                     case 8:
                                         this.BeamCalArr[floor - 1][k].IsStartHinge = Convert.ToInt32(nextReader[2]);

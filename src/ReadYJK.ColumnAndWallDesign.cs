@@ -79,10 +79,10 @@ namespace TORLAREL
                                 case 4:
                                     break;
                                 case 5:
-                                    YJKColumn.MdlFy[floorNo - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                    YJKColumn.MdlFy[floorNo - 1][index] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(reader[2]));
                                     break;
                                 case 6:
-                                    YJKColumn.MdlFyv[floorNo - 1][index] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(reader[2]));
+                                    YJKColumn.MdlFyv[floorNo - 1][index] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(reader[2]));
                                     break;
                                 case 7:
                                     break;

@@ -274,8 +274,8 @@ namespace TORLAREL
 					{
 						if (YJKStdFloor.FloorID[i] == YJKMdlFloor.StdFloorID[k])
 						{
-							iMaxZujinGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade);
-							iMaxGyvGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade);
+							iMaxZujinGrade = SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade);
+							iMaxGyvGrade = SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade);
 						}
 					}
 					// Every segment on the floor gets the same floor-level longitudinal and
@@ -687,8 +687,8 @@ namespace TORLAREL
 			{
 				if (YJKStdFloor.FloorID[i] == YJKMdlFloor.StdFloorID[k])
 				{
-					iMaxZujinGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade);
-					iMaxGyvGrade = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade);
+					iMaxZujinGrade = SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[i].ColumnLongRebarGrade);
+					iMaxGyvGrade = SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[i].ColumnStirrupGrade);
 				}
 			}
 			for (int i = 0; i < n; i++)

@@ -116,16 +116,16 @@ namespace TORLAREL
                                         break;
                                     case 5:
                                         // Strength codes 5 to 7 go through
-                                        // SectionConverter.GetSectionSize, and the model stores
+                                        // SectionConverter.GetRebarStrength, and the model stores
                                         // its result. Subtype 2 and any unknown subtype are
                                         // ignored.
-                                        YJKWholeWall.MdlBoundaryEleRebarStrength[num - 1][j] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(data[2]));
+                                        YJKWholeWall.MdlBoundaryEleRebarStrength[num - 1][j] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(data[2]));
                                         break;
                                     case 6:
-                                        YJKWholeWall.MdlHoriRebarStrength[num - 1][j] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(data[2]));
+                                        YJKWholeWall.MdlHoriRebarStrength[num - 1][j] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(data[2]));
                                         break;
                                     case 7:
-                                        YJKWholeWall.MdlVertRebarStrength[num - 1][j] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(data[2]));
+                                        YJKWholeWall.MdlVertRebarStrength[num - 1][j] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(data[2]));
                                         break;
                                     default:
                                         break;
@@ -752,10 +752,10 @@ namespace TORLAREL
                                             YJKColumn.MdlSeismisGrade[num - 1][yjkaIndex] = Convert.ToInt32(data[2]) - 70101;
                                             break;
                                         case 5:
-                                            YJKColumn.MdlFy[num - 1][yjkaIndex] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(data[2]));
+                                            YJKColumn.MdlFy[num - 1][yjkaIndex] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(data[2]));
                                             break;
                                         case 6:
-                                            YJKColumn.MdlFyv[num - 1][yjkaIndex] = Materials.SectionConverter.GetSectionSize(Convert.ToInt32(data[2]));
+                                            YJKColumn.MdlFyv[num - 1][yjkaIndex] = Materials.SectionConverter.GetRebarStrength(Convert.ToInt32(data[2]));
                                             break;
                                         case 8:
                                             YJKColumn.MdlIsStartHinge[num - 1][yjkaIndex] = Convert.ToInt32(data[2]);

@@ -503,8 +503,8 @@ namespace TORLAREL
                         if (YJKStdFloor.FloorID[j] == YJKMdlFloor.StdFloorID[i])
                         {
                             MdlBeamRcc = YJKStdFloor.SingleStdFloor[j].BeamConcGrade;
-                            MdlBeamFy = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[j].BeamLongRebarGrade);
-                            MdlBeamFyv = SectionConverter.GetSectionSize(YJKStdFloor.SingleStdFloor[j].BeamStirrupGrade);
+                            MdlBeamFy = SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[j].BeamLongRebarGrade);
+                            MdlBeamFyv = SectionConverter.GetRebarStrength(YJKStdFloor.SingleStdFloor[j].BeamStirrupGrade);
                         }
                     }
                     for (int j = 0; j < MdlBeamNum; j++)

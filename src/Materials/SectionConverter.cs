@@ -418,7 +418,7 @@ namespace Materials
 		/// Codes of 81100 and above are offset by 81100; lower codes are shifted up by one. So 0
 		/// and 81101 both give 210, and anything unmapped gives 0.
 		/// </summary>
-		public static int GetSectionSize(int i)
+		public static int GetRebarStrength(int i)
 		{
 			int result = 0;
 			if (i >= 81100)
