@@ -925,9 +925,9 @@ namespace TORLAREL
             {
                 Point Pvert = Point.GetVertVector(pl1.Vector);
                 Point Pvert1 = Point.GetVertVector(pl2.Vector);
-                PlateLine pl1__2 = new PlateLine(pl1.EndP, pl1.EndP + Pvert1);
-                PlateLine pl2__2 = new PlateLine(pl2.EndP, pl2.EndP + Pvert);
-                p1 = PlateLine.GetIntersection(pl1__2, pl2);
+                PlateLine pl1VertLine = new PlateLine(pl1.EndP, pl1.EndP + Pvert1);
+                PlateLine pl2VertLine = new PlateLine(pl2.EndP, pl2.EndP + Pvert);
+                p1 = PlateLine.GetIntersection(pl1VertLine, pl2);
                 int LocRes = -1;
                 if (p1 != null)
                 {
@@ -940,7 +940,7 @@ namespace TORLAREL
                 if (LocRes != 0)
                 {
                     // p1 may be null here, and LocRelation is called without a check.
-                    p1 = PlateLine.GetIntersection(pl2__2, pl1);
+                    p1 = PlateLine.GetIntersection(pl2VertLine, pl1);
                     LocRes = PlateLine.LocRelation(pl1, p1);
                     if (LocRes == 0)
                     {
@@ -953,9 +953,9 @@ namespace TORLAREL
             {
                 Point Pvert = Point.GetVertVector(pl1.Vector);
                 Point Pvert1 = Point.GetVertVector(pl2.Vector);
-                PlateLine pl1__2 = new PlateLine(pl1.EndP, pl1.EndP + Pvert1);
-                PlateLine pl2__2 = new PlateLine(pl2.StartPoint, pl2.StartPoint + Pvert);
-                p1 = PlateLine.GetIntersection(pl1__2, pl2);
+                PlateLine pl1VertLine = new PlateLine(pl1.EndP, pl1.EndP + Pvert1);
+                PlateLine pl2VertLine = new PlateLine(pl2.StartPoint, pl2.StartPoint + Pvert);
+                p1 = PlateLine.GetIntersection(pl1VertLine, pl2);
                 int LocRes = -1;
                 if (p1 != null)
                 {
@@ -967,7 +967,7 @@ namespace TORLAREL
                 }
                 if (LocRes != 0)
                 {
-                    p1 = PlateLine.GetIntersection(pl2__2, pl1);
+                    p1 = PlateLine.GetIntersection(pl2VertLine, pl1);
                     LocRes = PlateLine.LocRelation(pl1, p1);
                     if (LocRes == 0)
                     {
@@ -980,9 +980,9 @@ namespace TORLAREL
             {
                 Point Pvert = Point.GetVertVector(pl1.Vector);
                 Point Pvert1 = Point.GetVertVector(pl2.Vector);
-                PlateLine pl1__2 = new PlateLine(pl1.StartPoint, pl1.StartPoint + Pvert1);
-                PlateLine pl2__2 = new PlateLine(pl2.EndP, pl2.EndP + Pvert);
-                p1 = PlateLine.GetIntersection(pl1__2, pl2);
+                PlateLine pl1VertLine = new PlateLine(pl1.StartPoint, pl1.StartPoint + Pvert1);
+                PlateLine pl2VertLine = new PlateLine(pl2.EndP, pl2.EndP + Pvert);
+                p1 = PlateLine.GetIntersection(pl1VertLine, pl2);
                 int LocRes = -1;
                 if (p1 != null)
                 {
@@ -994,7 +994,7 @@ namespace TORLAREL
                 }
                 if (LocRes != 0)
                 {
-                    p1 = PlateLine.GetIntersection(pl2__2, pl1);
+                    p1 = PlateLine.GetIntersection(pl2VertLine, pl1);
                     LocRes = PlateLine.LocRelation(pl1, p1);
                     if (LocRes == 0)
                     {
@@ -1007,9 +1007,9 @@ namespace TORLAREL
             {
                 Point Pvert = Point.GetVertVector(pl1.Vector);
                 Point Pvert1 = Point.GetVertVector(pl2.Vector);
-                PlateLine pl1__2 = new PlateLine(pl1.StartPoint, pl1.StartPoint + Pvert1);
-                PlateLine pl2__2 = new PlateLine(pl2.StartPoint, pl2.StartPoint + Pvert);
-                p1 = PlateLine.GetIntersection(pl1__2, pl2);
+                PlateLine pl1VertLine = new PlateLine(pl1.StartPoint, pl1.StartPoint + Pvert1);
+                PlateLine pl2VertLine = new PlateLine(pl2.StartPoint, pl2.StartPoint + Pvert);
+                p1 = PlateLine.GetIntersection(pl1VertLine, pl2);
                 int LocRes = -1;
                 if (p1 != null)
                 {
@@ -1021,7 +1021,7 @@ namespace TORLAREL
                 }
                 if (LocRes != 0)
                 {
-                    p1 = PlateLine.GetIntersection(pl2__2, pl1);
+                    p1 = PlateLine.GetIntersection(pl2VertLine, pl1);
                     LocRes = PlateLine.LocRelation(pl1, p1);
                     if (LocRes == 0)
                     {
@@ -1047,14 +1047,14 @@ namespace TORLAREL
             if (res1[1] == 1)
             {
                 Point Pvert = Point.GetVertVector(pl1.Vector);
-                PlateLine pl2__2 = new PlateLine(pl2.EndP, pl2.EndP + Pvert);
-                p1 = PlateLine.GetIntersection(pl2__2, pl1);
+                PlateLine pl2VertLine = new PlateLine(pl2.EndP, pl2.EndP + Pvert);
+                p1 = PlateLine.GetIntersection(pl2VertLine, pl1);
             }
             else
             {
                 Point Pvert = Point.GetVertVector(pl1.Vector);
-                PlateLine pl2__2 = new PlateLine(pl2.StartPoint, pl2.StartPoint + Pvert);
-                p1 = PlateLine.GetIntersection(pl2__2, pl1);
+                PlateLine pl2VertLine = new PlateLine(pl2.StartPoint, pl2.StartPoint + Pvert);
+                p1 = PlateLine.GetIntersection(pl2VertLine, pl1);
             }
             return p1;
         }

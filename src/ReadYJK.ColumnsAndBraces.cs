@@ -447,7 +447,7 @@ namespace TORLAREL
 								// at whatever they held when the failure happened.
 								try
 								{
-									if ((reader)[10].ToString() != null && (reader)[10].ToString().Length > 3 || (reader)[11].ToString() != null && (reader)[11].ToString().Length > 3 || (reader)[12].ToString() != null && (reader)[12].ToString().Length > 3)
+									if (reader[10].ToString() != null && reader[10].ToString().Length > 3 || reader[11].ToString() != null && reader[11].ToString().Length > 3 || reader[12].ToString() != null && reader[12].ToString().Length > 3)
 									{
 										// The raw cap ID from column 9 is replaced by its position
 										// in capTypeList, so later code indexes capTypeList
@@ -472,16 +472,16 @@ namespace TORLAREL
 										// Four test corners at ±300 around the column origin. The
 										// flag for each corner is set to 1 when that corner lies
 										// inside the region polygon.
-										Point[] enum2 = new Point[4];
-										enum2[0] = new Point(300, 300, 0);
-										enum2[1] = new Point(300, -300, 0);
-										enum2[2] = new Point(-300, -300, 0);
-										enum2[3] = new Point(-300, 300, 0);
+										Point[] corners = new Point[4];
+										corners[0] = new Point(300, 300, 0);
+										corners[1] = new Point(300, -300, 0);
+										corners[2] = new Point(-300, -300, 0);
+										corners[3] = new Point(-300, 300, 0);
 										// Column 13 is a comma list whose first value is the point
 										// count, followed by x,y pairs. For example,
 										// "3,0,0,100,0,0,100" gives three points. Empty entries
 										// are dropped before indexing.
-										string[] t = (reader)[13].ToString().Split(new char[1]
+										string[] t = reader[13].ToString().Split(new char[1]
 										{
 											','
 										}, StringSplitOptions.RemoveEmptyEntries);
@@ -492,9 +492,9 @@ namespace TORLAREL
 											PointsRegion[ised].x = Convert.ToDouble(t[2 * ised + 1]);
 											PointsRegion[ised].y = Convert.ToDouble(t[2 * ised + 2]);
 										}
-										for (int iii = 0; iii < enum2.Length; iii++)
+										for (int iii = 0; iii < corners.Length; iii++)
 										{
-											if (PlateLine.IsPointInPolygon(PointsRegion, enum2[iii]))
+											if (PlateLine.IsPointInPolygon(PointsRegion, corners[iii]))
 											{
 												YJKColumn.MdlIfregionSee[k][i][iii] = 1;
 											}
