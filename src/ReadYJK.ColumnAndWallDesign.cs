@@ -1,4 +1,5 @@
 using System;
+using System.Data.SQLite;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
@@ -19,7 +20,7 @@ namespace TORLAREL
                 }
 
             }
-            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnMaterialQuery);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnMaterialQuery);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());
@@ -128,7 +129,7 @@ namespace TORLAREL
         }//读取柱配筋截面信息
         private void ReadColumnDesignResults()
         {
-            using System.Data.SQLite.SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnDesignQuery);
+            using SQLiteDataReader reader = sqlHelper.RunPrefixedQuery(ColumnDesignQuery);
             while (reader.Read())
             {
                 int columnId = Convert.ToInt32(reader[0].ToString());
@@ -165,24 +166,24 @@ namespace TORLAREL
                         // Each field is a list of numbers split on the punctuation characters
                         // shown; fields 3 and 4 and field 10 are skipped by bumping the index
                         // without reading them.
-                        string[] designAs = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, System.StringSplitOptions.RemoveEmptyEntries);
+                        string[] designAs = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, StringSplitOptions.RemoveEmptyEntries);
                         field++;
-                        string[] checkAs = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, System.StringSplitOptions.RemoveEmptyEntries);
-                        field++;
-                        field++;
-                        field++;
-                        string[] caseAsA = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, System.StringSplitOptions.RemoveEmptyEntries);
-                        field++;
-                        string[] caseAsB = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, System.StringSplitOptions.RemoveEmptyEntries);
-                        field++;
-                        string[] ratios = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, System.StringSplitOptions.RemoveEmptyEntries);
-                        field++;
-                        string[] ucParts = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, System.StringSplitOptions.RemoveEmptyEntries);
-                        field++;
-                        string[] jointParts = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+                        string[] checkAs = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, StringSplitOptions.RemoveEmptyEntries);
                         field++;
                         field++;
-                        string[] vParts = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, System.StringSplitOptions.RemoveEmptyEntries);
+                        field++;
+                        string[] caseAsA = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, StringSplitOptions.RemoveEmptyEntries);
+                        field++;
+                        string[] caseAsB = reader[field].ToString().Split(new char[5] { '#', ',', '(', ')', ':' }, StringSplitOptions.RemoveEmptyEntries);
+                        field++;
+                        string[] ratios = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, StringSplitOptions.RemoveEmptyEntries);
+                        field++;
+                        string[] ucParts = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, StringSplitOptions.RemoveEmptyEntries);
+                        field++;
+                        string[] jointParts = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, StringSplitOptions.RemoveEmptyEntries);
+                        field++;
+                        field++;
+                        string[] vParts = reader[field].ToString().Split(new char[6] { '#', ',', '(', ')', ':', ';' }, StringSplitOptions.RemoveEmptyEntries);
                         field++;
                         // When design case 1 is set and both extra case fields hold all five
                         // values, each area is the largest of the design, check and case values.
@@ -377,14 +378,14 @@ namespace TORLAREL
             YJKWholeWall.RelationWithWallEle = new int[YJKMdlFloor.FloorNum][][];
             YJKWholeWall.ProMidNodeID = new long[YJKMdlFloor.FloorNum][][];
             YJKWholeWall.MdlMidNodeIndex = new int[YJKMdlFloor.FloorNum][][];
-            YJKWholeWall.MdlMidLoc = new TORLAREL.Point[YJKMdlFloor.FloorNum][][];
-            YJKWholeWall.MdlStartLoc = new TORLAREL.Point[YJKMdlFloor.FloorNum][];
-            YJKWholeWall.MdlEndLoc = new TORLAREL.Point[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.MdlMidLoc = new Point[YJKMdlFloor.FloorNum][][];
+            YJKWholeWall.MdlStartLoc = new Point[YJKMdlFloor.FloorNum][];
+            YJKWholeWall.MdlEndLoc = new Point[YJKMdlFloor.FloorNum][];
             for (int floor = 0; floor < YJKMdlFloor.FloorNum; floor++)
             {
                 String sql;
                 sql = TextResources.StringTable.DecodeLookup(10024) + (floor + 1).ToString();
-                using System.Data.SQLite.SQLiteDataReader countReader = sqlHelper.RunQuery(sql);
+                using SQLiteDataReader countReader = sqlHelper.RunQuery(sql);
                 countReader.Read();
                 // The first query returns the number of whole walls on the 1-based floor, and the
                 // second query returns that same number of rows, read one by one.
@@ -400,12 +401,12 @@ namespace TORLAREL
                 YJKWholeWall.SIMMdlWallEleIndexIndex[floor] = new int[count][];
                 YJKWholeWall.RelationWithWallEle[floor] = new int[count][];
                 YJKWholeWall.MdlMidNodeIndex[floor] = new int[count][];
-                YJKWholeWall.MdlMidLoc[floor] = new TORLAREL.Point[count][];
-                YJKWholeWall.MdlStartLoc[floor] = new TORLAREL.Point[count];
-                YJKWholeWall.MdlEndLoc[floor] = new TORLAREL.Point[count];
+                YJKWholeWall.MdlMidLoc[floor] = new Point[count][];
+                YJKWholeWall.MdlStartLoc[floor] = new Point[count];
+                YJKWholeWall.MdlEndLoc[floor] = new Point[count];
 
                 sql = TextResources.StringTable.DecodeLookup(10122) + (floor + 1).ToString();
-                using System.Data.SQLite.SQLiteDataReader wallReader = sqlHelper.RunQuery(sql);
+                using SQLiteDataReader wallReader = sqlHelper.RunQuery(sql);
                 long stdFloorId = YJKMdlFloor.StdFloorID[floor];
                 for (int wall = 0; wall < count; wall++)
                 {
@@ -442,7 +443,7 @@ namespace TORLAREL
                     {
                         if (YJKNode.ProMdlNodeID[floor + 1][n] == YJKWholeWall.ProStartID[floor][wall])
                         {
-                            YJKWholeWall.MdlStartLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
+                            YJKWholeWall.MdlStartLoc[floor][wall] = new Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
                             startFound++;
                             break;
                         }
@@ -453,7 +454,7 @@ namespace TORLAREL
                         {
                             if (YJKNode.ProMdlNodeID[floor][n] == YJKWholeWall.ProStartID[floor][wall])
                             {
-                                YJKWholeWall.MdlStartLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor][n]);
+                                YJKWholeWall.MdlStartLoc[floor][wall] = new Point(YJKNode.ProMdlNodeLoc[floor][n]);
                                 startFound++;
                                 break;
                             }
@@ -465,7 +466,7 @@ namespace TORLAREL
                         if (YJKNode.ProMdlNodeID[floor + 1][n] == YJKWholeWall.ProEndID[floor][wall])
                         {
                             endFound++;
-                            YJKWholeWall.MdlEndLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
+                            YJKWholeWall.MdlEndLoc[floor][wall] = new Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
                             break;
                         }
                     }
@@ -476,7 +477,7 @@ namespace TORLAREL
                             if (YJKNode.ProMdlNodeID[floor][n] == YJKWholeWall.ProEndID[floor][wall])
                             {
                                 endFound++;
-                                YJKWholeWall.MdlEndLoc[floor][wall] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor][n]);
+                                YJKWholeWall.MdlEndLoc[floor][wall] = new Point(YJKNode.ProMdlNodeLoc[floor][n]);
                                 break;
                             }
                         }
@@ -487,7 +488,7 @@ namespace TORLAREL
                     YJKWholeWall.MdlWallEleIndex[floor][wall] = new int[wallNos.Length];
                     YJKWholeWall.RelationWithWallEle[floor][wall] = new int[wallNos.Length];
                     YJKWholeWall.MdlMidNodeIndex[floor][wall] = new int[midNodeIds.Length];
-                    YJKWholeWall.MdlMidLoc[floor][wall] = new TORLAREL.Point[midNodeIds.Length];
+                    YJKWholeWall.MdlMidLoc[floor][wall] = new Point[midNodeIds.Length];
                     if (wallNos != null)
                     {
                         for (int w = 0; w < wallNos.Length; w++)
@@ -514,7 +515,7 @@ namespace TORLAREL
                         {
                             if (midNodeId == YJKNode.ProMdlNodeID[floor + 1][n])
                             {
-                                YJKWholeWall.MdlMidLoc[floor][wall][m] = new TORLAREL.Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
+                                YJKWholeWall.MdlMidLoc[floor][wall][m] = new Point(YJKNode.ProMdlNodeLoc[floor + 1][n]);
                             }
                         }
                     }
