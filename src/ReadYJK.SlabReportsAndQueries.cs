@@ -13,17 +13,14 @@ namespace TORLAREL
         {
             // These are 1-based floor numbers. Every lookup into the per-floor support arrays
             // subtracts 1, so entry 1 reads index 0.
-            int[] floorNumbers;
-            floorNumbers = new int[1] { 1 };
+            int[] floorNumbers = new int[1] { 1 };
             // FileMode.Create truncates any existing file at SavePath, so each run replaces the
             // report rather than appending to it.
-            System.IO.FileStream stream; stream = System.IO.File.Open(SavePath, System.IO.FileMode.Create);
-            System.IO.StreamWriter writer;
-            writer = new System.IO.StreamWriter(stream, Encoding.Default);
+            FileStream stream = File.Open(SavePath, FileMode.Create);
+            StreamWriter writer = new StreamWriter(stream, Encoding.Default);
             // The row number runs across all floors in this report. It is incremented before it is
             // written, so the first support row is numbered 1.
-            int counter;
-            counter = 0;
+            int counter = 0;
             writer.Write(TextResources.StringTable.DecodeLookup(11176));
             writer.Write(TextResources.StringTable.DecodeLookup(268));
             // The header gives the number of floors in the report. This count is what follows the
@@ -55,8 +52,7 @@ namespace TORLAREL
 
         private void WriteFloorPlateReport(string path, int elevation)
         {
-            int floorIndex;
-            floorIndex = -1;
+            int floorIndex = -1;
             // The loop never breaks, so when several floors fall within tolerance, the last match
             // is used.
             for (int f = 0; f < YJKMdlFloor.FloorNum; f++)
@@ -75,13 +71,11 @@ namespace TORLAREL
             {
                 throw new ArgumentOutOfRangeException(nameof(elevation));
             }
-            System.IO.FileStream stream; stream = System.IO.File.Open(path, System.IO.FileMode.Create);
-            System.IO.StreamWriter writer;
-            writer = new System.IO.StreamWriter(stream, Encoding.Default);
+            FileStream stream = File.Open(path, FileMode.Create);
+            StreamWriter writer = new StreamWriter(stream, Encoding.Default);
             // One counter numbers both sections. Slab rows carry on from the last support row,
             // e.g. 4 supports give the first slab row number 5.
-            int counter;
-            counter = 0;
+            int counter = 0;
             writer.Write(TextResources.StringTable.DecodeLookup(11216) + YJKMdlFloor.SIMIndex[floorIndex].ToString());
             writer.Write(TextResources.StringTable.DecodeLookup(268));
             writer.Write(TextResources.StringTable.DecodeLookup(11226) + YJKPlateSupport.MdlSupportID[floorIndex].Length.ToString());
